@@ -1,0 +1,20 @@
+using System.Diagnostics.CodeAnalysis;
+using System.Windows.Controls;
+
+namespace AlvoNo.Revit.FramingExtensions4D.Forms.FramingDimensioning.UI.Views
+{
+    public partial class MeasureDetailsSectionView
+    {
+        #region Constructors
+
+        /// <summary>
+        /// Code-behind only loads the XAML. Behaviour comes from the bound view model.
+        /// </summary>
+        public MeasureDetailsSectionView()
+        {
+            InitializeComponent();
+        }
+
+        #endregion Constructors
+    }
+}

@@ -1,0 +1,6 @@
+namespace AlvoNo.Revit.RAS.Classes
+{
+    internal class AssemblyUtils
+    {
+    }
+}

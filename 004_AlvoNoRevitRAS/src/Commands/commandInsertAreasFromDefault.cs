@@ -1,0 +1,45 @@
+using Autodesk.Revit.UI;
+using Autodesk.Revit.Attributes;
+using Autodesk.Revit.DB;
+using Ac.AppApi.Controllers.Interfaces;
+using AlvoNo.Revit.RAS.Core;
+
+namespace AlvoNo.Revit.RAS.Commands
+{
+    [Regeneration(RegenerationOption.Manual)]
+    [Transaction(TransactionMode.Manual)]
+    public class commandInsertAreasFromDefault : IExternalCommand, ISmartRevitAppWithResult
+    {
+        /// <summary>
+        /// Revit entry point that delegates to Start.
+        /// </summary>
+        public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
+        {
+            return Start(commandData.Application);
+        }
+
+        /// <summary>
+        /// The action key "InsertAreasFromDefault" differs from the class name. It is passed with
+        /// an empty parameter.
+        /// </summary>
+        public Result Start(UIApplication UiApp)
+        {        
+            Core.Core initModul = new Core.Core();
+            initModul.uiApp = UiApp;
+            initModul.action = "InsertAreasFromDefault";
+            initModul.actionParam = "";
+            initModul.Start();
+
+            return initModul.Result;
+        }
+
+        /// <summary>
+        /// Always true, so the button stays enabled whatever the selection or view.
+        /// </summary>
+        public bool IsCommandAvailable(UIApplication applicationData, CategorySet selectedCategories)
+        {
+            return true;
+        }
+
+    }
+}

@@ -1,0 +1,22 @@
+using System.Windows;
+using System.Windows.Controls;
+
+using AlvoNo.BimCore.BimComponentFilters;
+using AlvoNo.Repository.Model;
+using AlvoNo.Repository.Model.Elements.ParameterComponent;
+
+namespace AlvoNo.CommonControls.Filtering.Implementations.RecursiveFilter.View;
+
+/// <summary>
+/// Interaction logic for FilterSetUserControlAutoSize.xaml
+/// </summary>
+public partial class FilterSetUserControlAutoSize : UserControl
+{
+    /// <summary>
+    /// The constructor takes no arguments, which lets XAML markup create this control directly.
+    /// </summary>
+    public FilterSetUserControlAutoSize()
+    {
+        this.InitializeComponent();
+    }
+}

@@ -1,0 +1,20 @@
+using System.Windows;
+using System.Windows.Controls;
+
+using AlvoNo.BimCore.BimComponentFilters;
+using AlvoNo.Repository.Model;
+using AlvoNo.Repository.Model.Elements.ParameterComponent;
+
+namespace AlvoNo.CommonControls.Filtering.Implementations.RecursiveFilter.View;
+
+/// <summary>
+/// Interaction logic for FilterSetUserControlFixedSize.xaml
+/// </summary>
+public partial class FilterSetUserControlFixedSize : UserControl
+{
+    public FilterSetUserControlFixedSize()
+    {
+        // Keep InitializeComponent as the first call; named XAML elements stay null until it runs.
+        InitializeComponent();
+    }
+}

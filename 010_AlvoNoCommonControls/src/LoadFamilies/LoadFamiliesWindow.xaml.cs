@@ -1,0 +1,100 @@
+using System.ComponentModel;
+using System.Windows;
+using System.Windows.Controls;
+using AlvoNo.HelpWindow.ToolTipModlessWindow;
+using AlvoNo.Wpf.Preload;
+using MessageBox = System.Windows.MessageBox;
+using Point = System.Windows.Point;
+
+namespace AlvoNo.CommonControls.LoadFamilies;
+
+public partial class LoadFamiliesWindow : HelpWindowBase
+{
+    public LoadFamiliesWindow()
+    {
+        Preloader.Load();
+        InitializeComponent();
+    }
+}
+
+/// <summary>
+/// One offered item with two exclusive choices, local or web load. Both may be false, but never
+/// both true.
+/// </summary>
+public class SelectItemModel<T> : INotifyPropertyChanged
+{
+    private T _item;
+
+    public SelectItemModel()
+    {
+    }
+
+    /// <summary>
+    /// If both flags are true, the web flag is set last and wins.
+    /// </summary>
+    public SelectItemModel(T item, bool isSelectedLoad, bool isSelectedWebLoad)
+    {
+        IsSelectedLoad = isSelectedLoad;
+        IsSelectedWebLoad = isSelectedWebLoad;
+        Item = item;
+    }
+
+    private bool _isSelectedLoad;
+
+    public bool IsSelectedLoad
+    {
+        get => _isSelectedLoad;
+        set
+        {
+            // The other flag is cleared through its field, which avoids a setter call. Both names
+            // are raised so both bound checkboxes refresh.
+            if (value)
+            {
+                _isSelectedLoad = value;
+                _isSelectedWebLoad = false;
+            }
+            else
+            {
+                _isSelectedLoad = value;
+            }
+
+            OnPropertyChanged(nameof(IsSelectedLoad));
+            OnPropertyChanged(nameof(IsSelectedWebLoad));
+        }
+    }
+
+    private bool _isSelectedWebLoad;
+
+    public bool IsSelectedWebLoad
+    {
+        get => _isSelectedWebLoad;
+        set
+        {
+            if (value)
+            {
+                _isSelectedLoad = false;
+                _isSelectedWebLoad = value;
+            }
+            else
+            {
+                _isSelectedWebLoad = value;
+            }
+
+            OnPropertyChanged(nameof(IsSelectedLoad));
+            OnPropertyChanged(nameof(IsSelectedWebLoad));
+        }
+    }
+
+    public T Item
+    {
+        get { return _item; }
+        set { _item = value; }
+    }
+
+    public event PropertyChangedEventHandler? PropertyChanged;
+
+    public void OnPropertyChanged(string name)
+    {
+        PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(name));
+    }
+}

@@ -1,0 +1,11 @@
+using System.Windows.Controls;
+
+namespace AlvoNo.CommonControls.LoadFamilies;
+
+public partial class MultiSelectItemsControl : UserControl
+{
+    public MultiSelectItemsControl()
+    {
+        InitializeComponent();
+    }
+}

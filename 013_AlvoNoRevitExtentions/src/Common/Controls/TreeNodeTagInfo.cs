@@ -1,0 +1,46 @@
+using System.Drawing;
+using Autodesk.Revit.DB;
+
+namespace AlvoNo.Revit.Extentions.Common.Controls;
+
+public class TreeNodeTagInfo
+{
+   private ElementId _categoryId;
+   private Bitmap _previewImage;
+
+   private ElementId _typeId;
+   private ElementId _familyId;
+
+   /// <summary>
+   /// Set independently of PreviewImage; neither constructor derives it from a null image.
+   /// </summary>
+   public bool NoImage { get; set; } = false;
+
+   /// <summary>
+   /// Leaves FamilyId null; use the four-argument constructor when the entry belongs to a family.
+   /// </summary>
+   public TreeNodeTagInfo(ElementId catId, ElementId typeId, Bitmap image)
+   {
+      _categoryId = catId;
+      _typeId = typeId;
+      _previewImage = image;
+   }
+
+   public TreeNodeTagInfo(ElementId catId, ElementId famId, ElementId typeId, Bitmap image)
+   {
+      _categoryId = catId;
+      _typeId = typeId;
+      _familyId = famId;
+      _previewImage = image;
+   }
+
+   public ElementId TypeId { get => _typeId; set => _typeId = value; }
+   public ElementId FamilyId { get => _familyId; set => _familyId = value; }
+   public Bitmap PreviewImage
+   {
+      get => _previewImage;
+      set => _previewImage = value;
+   }
+
+   public ElementId CategoryId { get => _categoryId; set => _categoryId = value; }
+}
