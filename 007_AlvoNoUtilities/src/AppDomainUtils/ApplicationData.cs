@@ -761,6 +761,17 @@ public class ApplicationData
         }
     }
 
+    /// <summary>
+    /// The name of the running feature for captions: the component's display name, followed by the
+    /// active function when one is set.
+    /// </summary>
+    public static string GetFeatureDisplayString()
+    {
+        string displayName = ConfigAppDomain.GetComponentDisplayName();
+        string activeFunction = ConfigAppDomain.GetActiveFunction();
+        return string.IsNullOrEmpty(activeFunction) ? displayName : displayName + " - " + activeFunction;
+    }
+
     public enum FileExistsAction
     {
         None = 0,

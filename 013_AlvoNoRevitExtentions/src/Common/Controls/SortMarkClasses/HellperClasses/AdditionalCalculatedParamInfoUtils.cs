@@ -1,4 +1,3 @@
-using AlvoNo.BimCore.Common.Models.Parameters;
 using AlvoNo.BimCore.Enums;
 using AlvoNo.ElementExtentions;
 using AlvoNo.Revit.Extentions.Utilities;

@@ -1,0 +1,8 @@
+namespace AlvoNo.Wpf.Styles;
+
+/// <summary>
+/// Resources of one theme, registered by AvailableThemeResources.
+/// </summary>
+class CommonTheme : IThemeResources
+{
+}

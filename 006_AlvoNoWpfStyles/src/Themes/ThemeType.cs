@@ -1,0 +1,7 @@
+namespace AlvoNo.Wpf.Styles;
+
+public enum ThemeType
+{
+    Light,
+    Dark
+}

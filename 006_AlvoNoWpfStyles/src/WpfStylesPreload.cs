@@ -1,0 +1,8 @@
+namespace AlvoNo.Wpf.Styles;
+
+/// <summary>
+/// Constructed by Preloader.Load so that this library is loaded before its first window.
+/// </summary>
+public class WpfStylesPreload
+{
+}

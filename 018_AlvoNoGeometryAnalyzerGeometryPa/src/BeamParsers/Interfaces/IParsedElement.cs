@@ -1,0 +1,8 @@
+namespace AlvoNo.GeometryAnalyzer.GeometryParsers.BeamParsers.Interfaces;
+
+/// <summary>
+/// An element whose geometry has been parsed.
+/// </summary>
+public interface IParsedElement
+{
+}

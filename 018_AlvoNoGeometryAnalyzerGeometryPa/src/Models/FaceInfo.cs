@@ -1,0 +1,5 @@
+namespace AlvoNo.GeometryAnalyzer.Models;
+
+public class FaceInfo
+{
+}

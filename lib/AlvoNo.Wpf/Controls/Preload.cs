@@ -1,0 +1,8 @@
+namespace AlvoNo.Wpf.Controls;
+
+/// <summary>
+/// Constructed by Preloader.Load so that this library is loaded before its first window.
+/// </summary>
+public class Preload
+{
+}

@@ -1,0 +1,13 @@
+// Stand-in for Revit's Autodesk.Revit.DB.BuiltInCategory: the categories the add-ins name.
+namespace Autodesk.Revit.DB
+{
+    public enum BuiltInCategory
+    {
+        INVALID = -1,
+        OST_Walls = -2000011,
+        OST_Floors = -2000032,
+        OST_Rooms = -2000160,
+        OST_Areas = -2003200,
+        OST_MEPSpaces = -2003600,
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for Revit's Autodesk.Revit.DB.FamilySymbol: a loadable family's type.
+namespace Autodesk.Revit.DB
+{
+    public class FamilySymbol : ElementType
+    {
+        public FamilySymbol(Document document) : base(document) { }
+    }
+}

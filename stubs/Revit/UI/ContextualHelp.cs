@@ -1,0 +1,12 @@
+// Stand-in for Revit's Autodesk.Revit.UI.ContextualHelp: where F1 on a ribbon item leads.
+namespace Autodesk.Revit.UI
+{
+    public enum ContextualHelpType { None = 0, Url = 1, ChmFile = 2, ContextId = 3 }
+
+    public class ContextualHelp
+    {
+        public ContextualHelp(ContextualHelpType type, string path) { HelpType = type; HelpPath = path; }
+        public ContextualHelpType HelpType { get; }
+        public string HelpPath { get; set; }
+    }
+}
