@@ -4,7 +4,7 @@ using Autodesk.Revit.UI;
 
 using Ac.AppApi.Controllers.Interfaces;
 
-using AlvoNo.CommonControls.About;
+using Ac.Products.Licence;
 using AlvoNo.Revit.Extentions.Utilities;
 using AlvoNo.Utilities.AppDomainUtils;
 
@@ -44,7 +44,7 @@ namespace AlvoNo.FloorPanelLayout.Commands
             
             // The label text is fetched after the language is set, so it comes out in the chosen
             // language.
-            FormAbout.ShowAboutInfo(CurrentPackage.InstalledPackage,
+            Manager.ShowAboutInfo(CurrentPackage.InstalledPackage,
                 CurrentPackage.Package, CurrentComponentId.Id, labelAboutText);
             
             return Result.Succeeded;

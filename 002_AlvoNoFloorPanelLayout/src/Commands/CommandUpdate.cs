@@ -1,8 +1,6 @@
 namespace AlvoNo.FloorPanelLayout.Commands
 {
     using Ac.AppApi.Controllers.Interfaces;
-    using AlvoNo.FloorPanelLayout.DataProvider;
-    using AlvoNo.Utilities.ComponentUtils;
     using AlvoNo.Utilities.WebUtils;
     using Autodesk.Revit.Attributes;
     using Autodesk.Revit.DB;

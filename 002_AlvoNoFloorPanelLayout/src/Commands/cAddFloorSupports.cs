@@ -4,7 +4,6 @@ using Autodesk.Revit.UI;
 
 using Ac.AppApi.Controllers.Interfaces;
 
-using AlvoNo.Utilities.Common;
 
 using Ac.Mui;
 

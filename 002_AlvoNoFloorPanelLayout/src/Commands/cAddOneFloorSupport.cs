@@ -5,7 +5,6 @@ using Autodesk.Revit.UI;
 using Ac.AppApi.Controllers.Interfaces;
 
 using AlvoNo.FloorPanelLayout.Core;
-using AlvoNo.Utilities.Common;
 
 using Ac.Mui;
 

@@ -1,8 +1,6 @@
 namespace AlvoNo.FloorPanelLayout.Commands
 {
     using Ac.AppApi.Controllers.Interfaces;
-    using AlvoNo.FloorPanelLayout.DataProvider;
-    using AlvoNo.Revit.FramingExtensions4D;
     using Autodesk.Revit.Attributes;
     using Autodesk.Revit.DB;
     using Autodesk.Revit.UI;

@@ -2,10 +2,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using AlvoNo.CommonControls.MainMenu;
 using AlvoNo.FloorPanelLayout.Commands;
 using AlvoNo.FloorPanelLayout.Commands.ByRoom;
-using AlvoNo.FloorPanelLayout.Flow;
 using AlvoNo.FloorPanelLayout.Properties;
 using AlvoNo.Revit.Extentions.AppVerCheckUtils;
 using AlvoNo.Revit.MenuBuilder;
@@ -95,7 +93,7 @@ namespace AlvoNo.FloorPanelLayout.Menu
 
                 menuItemPrincipalPushButtonData.LongDescription = Ac.Mui.Localization.GetString("cShowSupportMenu");
                 menuItemPrincipalPushButtonData.SetContextualHelp(new ContextualHelp(ContextualHelpType.Url, EHelpWeb.GetHelpURL()));
-                CurrentComponent.SetBitmapForPushData(menuItemPrincipalPushButtonData, Resources.Floor_Support_32x32);
+                CurrentComponent.SetBitmapForPushData(menuItemPrincipalPushButtonData, Properties.Resources.Floor_Support_32x32);
 
                 (panel.CreatedPanel.AddItem(menuItemPrincipalPushButtonData) as PushButton).SetContextualHelp(ctxHelp);
 
@@ -112,7 +110,7 @@ namespace AlvoNo.FloorPanelLayout.Menu
                 menuItemModelessPushButtonData.SetContextualHelp(new ContextualHelp(ContextualHelpType.Url, EHelpWeb.GetHelpURL()));
                 // Only this button's icon receives updateAvailable, so the update state shows on
                 // the layout planning button alone.
-                CurrentComponent.SetBitmapForMainPushData(menuItemModelessPushButtonData, Resources.FloorPanelLayout_32x32, updateAvailable);
+                CurrentComponent.SetBitmapForMainPushData(menuItemModelessPushButtonData, Properties.Resources.FloorPanelLayout_32x32, updateAvailable);
 
                 (panel.CreatedPanel.AddItem(menuItemModelessPushButtonData) as PushButton).SetContextualHelp(ctxHelp);
 
@@ -127,7 +125,7 @@ namespace AlvoNo.FloorPanelLayout.Menu
 
                 menuItemCreatePanelPushButtonData.LongDescription = Ac.Mui.Localization.GetString("cShowCreatePanelMenu");
                 menuItemCreatePanelPushButtonData.SetContextualHelp(new ContextualHelp(ContextualHelpType.Url, EHelpWeb.GetHelpURL()));
-                CurrentComponent.SetBitmapForPushData(menuItemCreatePanelPushButtonData, Resources.Create_Panels_32x32);
+                CurrentComponent.SetBitmapForPushData(menuItemCreatePanelPushButtonData, Properties.Resources.Create_Panels_32x32);
 
                 (panel.CreatedPanel.AddItem(menuItemCreatePanelPushButtonData) as PushButton).SetContextualHelp(ctxHelp);
 
@@ -142,7 +140,7 @@ namespace AlvoNo.FloorPanelLayout.Menu
 
                 menuItemCreatePanelByRoomPushButtonData.LongDescription = Ac.Mui.Localization.GetString("cShowCreatePanelByRoomMenu");
                 menuItemCreatePanelByRoomPushButtonData.SetContextualHelp(new ContextualHelp(ContextualHelpType.Url, EHelpWeb.GetHelpURL()));
-                CurrentComponent.SetBitmapForPushData(menuItemCreatePanelByRoomPushButtonData, Resources.CreatePanelsByRoom32x32);
+                CurrentComponent.SetBitmapForPushData(menuItemCreatePanelByRoomPushButtonData, Properties.Resources.CreatePanelsByRoom32x32);
 
                 (panel.CreatedPanel.AddItem(menuItemCreatePanelByRoomPushButtonData) as PushButton).SetContextualHelp(ctxHelp); // Añadir separador
                 panel.CreatedPanel.AddSeparator();
@@ -160,13 +158,13 @@ namespace AlvoNo.FloorPanelLayout.Menu
                     Ac.Mui.Localization.GetString("commandAbout"),
                     panelPath,
                     typeof(About).FullName,
-                    Resources.icon_16x16_about1);
+                    Properties.Resources.icon_16x16_about1);
 
                 Command menuItemUpdateReferences = new Command(typeof(CommandUpdate).FullName,
                     VersionCheck.GetUpdateFunctionName(CurrentPackage.Package.Components.Count, CurrentPackage.Package.DisplayName),
                     panelPath,
                     typeof(CommandUpdate).FullName,
-                    Resources.RecommendedUpdate);
+                    Properties.Resources.RecommendedUpdate);
 
                 Command menuItemUpdateReferences2 = new Command("1D6BCB1C-3CC9-4A4D-908C-B00AA9B18225",
                     Ac.Mui.Localization.GetString("commandAbout"),

@@ -1,9 +1,7 @@
 using System.Text;
 using Ac.AppApi.Controllers.Interfaces;
-using Ac.AppApi.Models.Items;
 using Ac.AppApi.Models.Menu;
 using Ac.Mui;
-using AlvoNo.CommonControls.MainMenu;
 using AlvoNo.FloorPanelLayout.Commands;
 using AlvoNo.FloorPanelLayout.Commands.ByRoom;
 using AlvoNo.Utilities.AppDomainUtils;

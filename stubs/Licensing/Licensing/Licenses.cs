@@ -1,7 +1,6 @@
 // Stand-in for the licence service's AlvoNo.Licensing.Licenses: every licence request is refused,
 // so a protected tool never runs. Nothing (setting, flag, date) makes it grant a licence.
 using System;
-using Autodesk.Revit.UI;
 
 namespace AlvoNo.Licensing
 {

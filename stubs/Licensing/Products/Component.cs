@@ -8,9 +8,11 @@ namespace Ac.Products
         {
             DisplayName = displayName;
             Parameters = parameters;
+            Definition = new ComponentDefinition(parameters.GetValue("Id"), parameters.GetValue("Name"));
         }
 
         public string DisplayName { get; }
         public ParameterList Parameters { get; }
+        public ComponentDefinition Definition { get; }
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for Revit's Autodesk.Revit.UI.PushButton: a button on a panel that runs a command class.
 namespace Autodesk.Revit.UI
 {
-    public class PushButton : RibbonItem
+    public class PushButton : RibbonButton
     {
         internal PushButton(PushButtonData data) : base(data)
         {

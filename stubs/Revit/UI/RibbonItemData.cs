@@ -1,4 +1,7 @@
 // Stand-in for Revit's Autodesk.Revit.UI.RibbonItemData: what an add-in hands the ribbon to make an item.
+// Images are kept in object fields, so the class loads where WPF is missing.
+using System.Windows.Media;
+
 namespace Autodesk.Revit.UI
 {
     public abstract class RibbonItemData
@@ -10,6 +13,11 @@ namespace Autodesk.Revit.UI
         public string ToolTip { get; set; }
         public string LongDescription { get; set; }
         public ContextualHelp ContextualHelp { get; private set; }
+
+        internal object ImageObject, LargeImageObject, ToolTipImageObject;
+        public ImageSource Image { get => (ImageSource)ImageObject; set => ImageObject = value; }
+        public ImageSource LargeImage { get => (ImageSource)LargeImageObject; set => LargeImageObject = value; }
+        public ImageSource ToolTipImage { get => (ImageSource)ToolTipImageObject; set => ToolTipImageObject = value; }
 
         public void SetContextualHelp(ContextualHelp help) => ContextualHelp = help;
         public ContextualHelp GetContextualHelp() => ContextualHelp;

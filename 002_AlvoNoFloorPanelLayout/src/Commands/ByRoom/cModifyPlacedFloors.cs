@@ -1,7 +1,6 @@
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.Attributes;
-using AlvoNo.Revit.MenuBuilder.Attributes;
 using AlvoNo.FloorPanelLayout.Core;
 using Ac.AppApi.Controllers.Interfaces;
 
