@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using AlvoNo.Utilities.Logging;
 using AlvoNo.Wpf.Preload;
 
 namespace AlvoNo.BimTreeCore.UI.Grouping

@@ -15,6 +15,30 @@ public partial class LoadFamiliesWindow : HelpWindowBase
         Preloader.Load();
         InitializeComponent();
     }
+
+    private void TreeConfigMainWindow_OnLocationChanged(object sender, System.EventArgs e)
+    {
+        DockOwnedWindows();
+    }
+
+    private void TreeConfigMainWindow_OnSizeChanged(object sender, SizeChangedEventArgs e)
+    {
+        DockOwnedWindows();
+    }
+
+    /// <summary>
+    /// The modeless windows this window owns (its help tool-tip window) stay at its top-right corner
+    /// while it moves or resizes.
+    /// </summary>
+    private void DockOwnedWindows()
+    {
+        var topRight = new Point(Left + ActualWidth, Top);
+        foreach (Window window in OwnedWindows)
+        {
+            window.Left = topRight.X;
+            window.Top = topRight.Y;
+        }
+    }
 }
 
 /// <summary>

@@ -6,8 +6,6 @@ namespace AlvoNo.CommonControls.LoadFamilies;
 
 public class MultiSelectItemsWithColumnCaptions<T> : BindableBase
 {
-    public event PropertyChangedEventHandler? PropertyChanged;
-    
     public string? SelectColumnCaption { get; set; }
     public string? SelectWebColumnCaption { get; set;  }
     public string? DisplayColumnCaption { get; set;  }

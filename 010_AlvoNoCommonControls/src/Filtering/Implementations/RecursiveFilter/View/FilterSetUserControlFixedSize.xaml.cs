@@ -1,10 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 
-using AlvoNo.BimCore.BimComponentFilters;
-using AlvoNo.Repository.Model;
-using AlvoNo.Repository.Model.Elements.ParameterComponent;
-
 namespace AlvoNo.CommonControls.Filtering.Implementations.RecursiveFilter.View;
 
 /// <summary>
