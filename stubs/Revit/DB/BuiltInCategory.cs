@@ -5,6 +5,7 @@ namespace Autodesk.Revit.DB
     {
         INVALID = -1,
         OST_Walls = -2000011,
+        OST_Levels = -2000240,
         OST_Floors = -2000032,
         OST_Rooms = -2000160,
         OST_Areas = -2003200,

@@ -1,4 +1,6 @@
 // Stand-in for Revit's Autodesk.Revit.DB.Document: an in-memory model holding elements by id.
+// Changes made while transactions are open are logged, so a rollback undoes them.
+using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -7,15 +9,24 @@ namespace Autodesk.Revit.DB
     public class Document
     {
         private readonly Dictionary<int, Element> _elements = new Dictionary<int, Element>();
+        private readonly List<Action> _undo = new List<Action>();
+        private readonly Stack<int> _marks = new Stack<int>();
         private int _nextId = 100000;
 
         public string Title { get; set; } = "Project1";
         public string PathName { get; set; } = "";
+        public bool IsFamilyDocument { get; set; }
+        public bool IsLinked { get; set; }
+        public View ActiveView { get; set; }
+
+        /// <summary>True while a transaction, sub-transaction or group is open.</summary>
+        public bool IsModifiable => _marks.Count > 0;
 
         internal void Add(Element element)
         {
             element.Id = new ElementId(_nextId++);
             _elements[element.Id.IntegerValue] = element;
+            RecordUndo(() => _elements.Remove(element.Id.IntegerValue));
         }
 
         public Element GetElement(ElementId id) =>
@@ -23,14 +34,45 @@ namespace Autodesk.Revit.DB
 
         public Element GetElement(string uniqueId) => _elements.Values.FirstOrDefault(e => e.UniqueId == uniqueId);
 
+        public Element GetElement(Reference reference) => reference == null ? null : GetElement(reference.ElementId);
+
         public ICollection<ElementId> Delete(ElementId id)
         {
             var deleted = new List<ElementId>();
-            if (id != null && _elements.Remove(id.IntegerValue))
+            if (id != null && _elements.TryGetValue(id.IntegerValue, out var element))
+            {
+                _elements.Remove(id.IntegerValue);
+                RecordUndo(() => _elements[id.IntegerValue] = element);
                 deleted.Add(id);
+            }
             return deleted;
         }
 
+        public ICollection<ElementId> Delete(ICollection<ElementId> ids) => ids.ToList().SelectMany(Delete).ToList();
+
+        public void Regenerate() { }
+
         internal IEnumerable<Element> Elements => _elements.Values;
+
+        // Undo log: a transaction marks where it began; rollback undoes back to the mark.
+        internal void RecordUndo(Action undo)
+        {
+            if (_marks.Count > 0)
+                _undo.Add(undo);
+        }
+
+        internal void BeginMark() => _marks.Push(_undo.Count);
+
+        internal void EndMark(bool rollBack)
+        {
+            int mark = _marks.Pop();
+            if (rollBack)
+            {
+                for (int i = _undo.Count - 1; i >= mark; i--)
+                    _undo[i]();
+            }
+            if (rollBack || _marks.Count == 0)
+                _undo.RemoveRange(mark, _undo.Count - mark);
+        }
     }
 }

@@ -1,10 +1,15 @@
-// Stand-in for Revit's Autodesk.Revit.DB.Element: an element held by a stand-in Document.
+// Stand-in for Revit's Autodesk.Revit.DB.Element: an element held by a stand-in Document, with its
+// parameters. AddParameter is the stand-in's own way for a test to give an element a parameter.
 using System;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace Autodesk.Revit.DB
 {
     public class Element
     {
+        private readonly List<Parameter> _parameters = new List<Parameter>();
+
         public Element(Document document)
         {
             Document = document;
@@ -17,6 +22,33 @@ namespace Autodesk.Revit.DB
         public string UniqueId { get; }
         public virtual string Name { get; set; } = "";
         public Category Category { get; set; }
+        public ElementId LevelId { get; set; } = ElementId.InvalidElementId;
+        public ElementId TypeId { get; set; } = ElementId.InvalidElementId;
         public bool IsValidObject => Document != null && Document.GetElement(Id) == this;
+
+        public ElementId GetTypeId() => TypeId;
+
+        public Parameter AddParameter(string name, StorageType storageType, object value = null,
+            BuiltInParameter builtInParameter = BuiltInParameter.INVALID, Guid guid = default, bool isReadOnly = false)
+        {
+            var parameter = new Parameter(this, new Definition(name, builtInParameter), storageType, guid, isReadOnly, value);
+            _parameters.Add(parameter);
+            return parameter;
+        }
+
+        public ParameterSet Parameters => new ParameterSet(_parameters);
+
+        public Parameter LookupParameter(string name) => _parameters.FirstOrDefault(p => p.Definition.Name == name);
+
+        public IList<Parameter> GetParameters(string name) => _parameters.Where(p => p.Definition.Name == name).ToList();
+
+        public IList<Parameter> GetOrderedParameters() => _parameters.ToList();
+
+        public Parameter get_Parameter(BuiltInParameter parameter) =>
+            _parameters.FirstOrDefault(p => p.Definition.BuiltInParameter == parameter && parameter != BuiltInParameter.INVALID);
+
+        public Parameter get_Parameter(Guid guid) => _parameters.FirstOrDefault(p => p.GUID == guid && guid != Guid.Empty);
+
+        public Parameter get_Parameter(Definition definition) => _parameters.FirstOrDefault(p => p.Definition == definition);
     }
 }

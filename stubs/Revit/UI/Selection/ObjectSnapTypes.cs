@@ -1,0 +1,13 @@
+// Stand-in for Revit's Autodesk.Revit.UI.Selection.ObjectSnapTypes: which snaps a point pick uses.
+namespace Autodesk.Revit.UI.Selection
+{
+    [System.Flags]
+    public enum ObjectSnapTypes
+    {
+        None = 0,
+        Endpoints = 1,
+        Midpoints = 2,
+        Nearest = 4,
+        Intersections = 32,
+    }
+}
