@@ -1,6 +1,5 @@
 using Ac.AppApi.Controllers; 
 using Ac.AppApi.Controllers.Interfaces;
-using Ac.Gui;
 using Ac.Mui;
 using Ac.Products.Licence;
 using AlvoNo.Revit.Extentions;
