@@ -15,5 +15,31 @@ namespace AlvoNo.Geometry
             XYZ b1 = CurveUtils.GetEndPoint(second, 1);
             return a0.IsAlmostEqualTo(b0) && a1.IsAlmostEqualTo(b1);
         }
+
+        public static Line NewLineBound(XYZ start, XYZ end)
+        {
+            return Line.CreateBound(start, end);
+        }
+
+        /// <summary>
+        /// The infinite line through the line's start along its direction.
+        /// </summary>
+        public static Line MakeLineUnbound(Line line)
+        {
+            return Line.CreateUnbound(CurveUtils.GetEndPoint(line, 0), line.Direction);
+        }
+
+        public static XYZ GetLineMiddle(this Line line)
+        {
+            return (CurveUtils.GetEndPoint(line, 0) + CurveUtils.GetEndPoint(line, 1)) / 2;
+        }
+
+        /// <summary>
+        /// The line shifted by the vector.
+        /// </summary>
+        public static Line MoveLine(Line line, XYZ vector)
+        {
+            return Line.CreateBound(CurveUtils.GetEndPoint(line, 0) + vector, CurveUtils.GetEndPoint(line, 1) + vector);
+        }
     }
 }

@@ -14,5 +14,18 @@ namespace AlvoNo.ElementUtils
         {
             return new FilteredElementCollector(doc).OfClass(type).ToElements().ToList();
         }
+
+        /// <summary>
+        /// The element of the given id, or null when the document has none.
+        /// </summary>
+        public static Element GetElement(Document doc, long id)
+        {
+            return doc.GetElement(new ElementId(id));
+        }
+
+        public static Element GetElement(Document doc, ElementId id)
+        {
+            return doc.GetElement(id);
+        }
     }
 }

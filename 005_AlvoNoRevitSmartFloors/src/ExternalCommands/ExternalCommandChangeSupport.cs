@@ -1,4 +1,3 @@
-using Ac.ApplicationSettings;
 using Ac.Mui;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.ExtensibleStorage;

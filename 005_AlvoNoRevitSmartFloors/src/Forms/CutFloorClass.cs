@@ -10,7 +10,7 @@ namespace AlvoNo.Revit.SmartFloors.Forms
     using Application = Autodesk.Revit.ApplicationServices.Application;
 using Ac.Mui;
 using AlvoNo.Revit.Extentions.Utilities;
-using CurrentPackage;
+using static Ac.Products.Application.CurrentPackage;
 using System.Windows.Forms;
 
 

@@ -1,4 +1,4 @@
-using AlvoNo.Utilities;
+using AppDomainUtils = AlvoNo.Utilities.AppDomainUtils;
 using System.Collections.Generic;
 using System.IO;
 

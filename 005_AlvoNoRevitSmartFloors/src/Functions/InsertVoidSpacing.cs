@@ -1,4 +1,3 @@
-using Ac.Products;
 using Ac.Mui;
 
 using Autodesk.Revit.DB;
@@ -12,22 +11,17 @@ using AlvoNo.ElementExtentions;
 using AlvoNo.Revit.SmartFloors.Common;
 using AlvoNo.Revit.SmartFloors.Forms;
 
-using AlvoNo.Utilities.ExceptionS;
 using AlvoNo.Utilities.Extensions;
 using AlvoNo.Revit.Extentions.Utilities;
 using AlvoNo.ElementUtils;
 using AlvoNo.Utilities;
 using AlvoNo.ProgressBar;
-using AlvoNo.ElementUtils.CreateElementUtils;
 using AlvoNo.Geometry;
-using AlvoNo.Geometry.Exceptions;
 
 using System;
 using System.IO;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using RasCommon;
-using RasCommon.LicenseModels;
 using System.Linq;
 using AlvoNo.Utilities.AppDomainUtils;
 using Autodesk.Revit.ApplicationServices;

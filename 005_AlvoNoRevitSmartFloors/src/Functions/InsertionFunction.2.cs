@@ -9,7 +9,7 @@ namespace AlvoNo.Revit.SmartFloors.Functions
     /// Builds closed floor outlines from picked points; each case appends edges head to tail so the
     /// last edge ends where the first began.
     /// </summary>
-    public class InsertionFunction
+    public partial class InsertionFunction
     {
         /// <summary>
         /// Method to create profile of floor

@@ -1,6 +1,5 @@
 using Ac.AppApi;
 using Autodesk.Revit.DB;
-using AlvoNo.Revit.Extentions.Init;
 using AlvoNo.Revit.SmartFloors.Common;
 using AlvoNo.Revit.SmartFloors.Properties;
 using System;

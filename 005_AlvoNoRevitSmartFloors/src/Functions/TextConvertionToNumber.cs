@@ -3,7 +3,7 @@ namespace AlvoNo.Revit.SmartFloors.Functions
     using Autodesk.Revit.DB;
     using AlvoNo.Revit.UnitUtilities;
 using Ac.Mui;
-using CurrentPackage;
+using static Ac.Products.Application.CurrentPackage;
 using System.Windows.Forms;
 
     public class TextConvertionToNumber

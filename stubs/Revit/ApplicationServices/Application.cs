@@ -6,5 +6,7 @@ namespace Autodesk.Revit.ApplicationServices
         public string VersionNumber { get; set; } = "2024";
         public string VersionName { get; set; } = "Autodesk Revit 2024";
         public string Username { get; set; } = "user";
+
+        public Autodesk.Revit.Creation.Application Create => new Autodesk.Revit.Creation.Application();
     }
 }

@@ -10,5 +10,11 @@ namespace Autodesk.Revit.DB
         OST_Rooms = -2000160,
         OST_Areas = -2003200,
         OST_MEPSpaces = -2003600,
+        OST_GenericModel = -2000151,
+        OST_StructuralColumns = -2001330,
+        OST_StructuralFraming = -2001320,
+        OST_FloorOpening = -2000898,
+        OST_CLines = -2000530,
+        OST_Grids = -2000220,
     }
 }

@@ -74,5 +74,34 @@ namespace Autodesk.Revit.DB
             if (rollBack || _marks.Count == 0)
                 _undo.RemoveRange(mark, _undo.Count - mark);
         }
+
+        public DisplayUnit DisplayUnitSystem { get; set; } = DisplayUnit.METRIC;
+
+        public Autodesk.Revit.Creation.Document Create => new Autodesk.Revit.Creation.Document(this);
+
+        public bool LoadFamilySymbol(string filename, string symbolName, out FamilySymbol symbol) =>
+            LoadFamilySymbol(filename, symbolName, null, out symbol);
+
+        /// <summary>
+        /// The stand-in's family file holds one family named like the file, in the Generic Models
+        /// category; loading adds it and the asked-for type. A family already in the project is
+        /// reloaded only when the options say so.
+        /// </summary>
+        public bool LoadFamilySymbol(string filename, string symbolName, IFamilyLoadOptions options, out FamilySymbol symbol)
+        {
+            symbol = null;
+            if (!System.IO.File.Exists(filename))
+                return false;
+            string familyName = System.IO.Path.GetFileNameWithoutExtension(filename);
+            var family = Elements.OfType<Family>().FirstOrDefault(f => f.Name == familyName);
+            if (family != null && (options == null || !options.OnFamilyFound(false, out _)))
+                return false;
+            var category = new Category(BuiltInCategory.OST_GenericModel);
+            family ??= new Family(this) { Name = familyName, Category = category, FamilyCategory = category };
+            symbol = new FamilySymbol(this) { Name = symbolName, Family = family, Category = category };
+            return true;
+        }
+
+        public Autodesk.Revit.ApplicationServices.Application Application { get; set; } = new Autodesk.Revit.ApplicationServices.Application();
     }
 }

@@ -50,5 +50,31 @@ namespace Autodesk.Revit.DB
         public Parameter get_Parameter(Guid guid) => _parameters.FirstOrDefault(p => p.GUID == guid && guid != Guid.Empty);
 
         public Parameter get_Parameter(Definition definition) => _parameters.FirstOrDefault(p => p.Definition == definition);
+
+        // Extensible storage: one entity per schema, stored as a copy; rolled back with the transaction.
+        private readonly Dictionary<Guid, ExtensibleStorage.Entity> _entities = new Dictionary<Guid, ExtensibleStorage.Entity>();
+
+        public ExtensibleStorage.Entity GetEntity(ExtensibleStorage.Schema schema) =>
+            schema != null && _entities.TryGetValue(schema.GUID, out var entity) ? new ExtensibleStorage.Entity(entity) : new ExtensibleStorage.Entity();
+
+        public void SetEntity(ExtensibleStorage.Entity entity)
+        {
+            var guid = entity.SchemaGUID;
+            bool had = _entities.TryGetValue(guid, out var old);
+            _entities[guid] = new ExtensibleStorage.Entity(entity);
+            Document?.RecordUndo(() => { if (had) _entities[guid] = old; else _entities.Remove(guid); });
+        }
+
+        public bool DeleteEntity(ExtensibleStorage.Schema schema) => schema != null && _entities.Remove(schema.GUID);
+
+        public IList<Guid> GetEntitySchemaGuids() => _entities.Keys.ToList();
+
+        public Location Location { get; set; }
+
+        public GeometryElement get_Geometry(Options options) => new GeometryElement(BuildGeometry());
+
+        /// <summary>The stand-in's geometry of the element: none, unless the element's class builds some.</summary>
+        internal virtual System.Collections.Generic.IEnumerable<GeometryObject> BuildGeometry() => new GeometryObject[0];
     }
 }
+

@@ -4,5 +4,10 @@ namespace Autodesk.Revit.DB
     public class FamilySymbol : ElementType
     {
         public FamilySymbol(Document document) : base(document) { }
+
+        public Family Family { get; set; }
+        public bool IsActive { get; private set; }
+
+        public void Activate() => IsActive = true;
     }
 }

@@ -46,5 +46,11 @@ namespace Autodesk.Revit.DB
 
         public IEnumerator<Element> GetEnumerator() => _elements.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+
+        public FilteredElementCollector WherePasses(ElementFilter filter)
+        {
+            _elements = _elements.Where(filter.Passes);
+            return this;
+        }
     }
 }

@@ -16,5 +16,7 @@ namespace Autodesk.Revit.UI
         public View ActiveView { get => Document.ActiveView; set => Document.ActiveView = value; }
 
         public void RefreshActiveView() { }
+
+        public UIApplication Application => new UIApplication(Document.Application) { ActiveUIDocument = this };
     }
 }

@@ -1,0 +1,10 @@
+// Stand-in for Revit's Autodesk.Revit.DB.BooleanOperationsType: which boolean of two solids to compute.
+namespace Autodesk.Revit.DB
+{
+    public enum BooleanOperationsType
+    {
+        Union = 0,
+        Difference = 1,
+        Intersect = 2,
+    }
+}

@@ -1,0 +1,12 @@
+// Stand-in for Revit's Autodesk.Revit.DB.Edge: an edge of a solid, along a curve.
+namespace Autodesk.Revit.DB
+{
+    public class Edge : GeometryObject
+    {
+        internal Edge(Curve curve) { Curve = curve; }
+
+        internal Curve Curve { get; }
+
+        public Curve AsCurve() => Curve;
+    }
+}
