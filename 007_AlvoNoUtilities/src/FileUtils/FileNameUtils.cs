@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 
 namespace AlvoNo.Utilities.FileUtils;
 
@@ -13,5 +14,19 @@ public static class FileNameUtils
         string folder = Path.GetDirectoryName(fullPath) ?? "";
         string name = Path.GetFileNameWithoutExtension(fullPath) + "_" + Guid.NewGuid().ToString("N") + Path.GetExtension(fullPath);
         return Path.Combine(folder, name);
+    }
+
+    /// <summary>
+    /// A name a file can have on Windows: not blank (unless allowEmpty and empty), without the
+    /// characters Windows forbids in file names.
+    /// </summary>
+    public static bool IsFileNameValid(string fileName, bool allowEmpty)
+    {
+        if (string.IsNullOrWhiteSpace(fileName))
+        {
+            return allowEmpty && fileName == string.Empty;
+        }
+        char[] invalid = Path.GetInvalidFileNameChars().Union("\"<>|:*?\\/").ToArray();
+        return fileName.IndexOfAny(invalid) < 0;
     }
 }

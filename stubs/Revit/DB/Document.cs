@@ -32,5 +32,7 @@ namespace Autodesk.Revit.DB
         }
 
         internal IEnumerable<Element> Elements => _elements.Values;
+
+        public Autodesk.Revit.Creation.Document Create => new Autodesk.Revit.Creation.Document(this);
     }
 }

@@ -18,5 +18,6 @@ namespace Autodesk.Revit.DB
         public virtual string Name { get; set; } = "";
         public Category Category { get; set; }
         public bool IsValidObject => Document != null && Document.GetElement(Id) == this;
+        public Location Location { get; set; }
     }
 }

@@ -1,11 +1,8 @@
 using Autodesk.Revit.DB;
 using System.Collections.Generic;
 
-using AlvoNo.CollectionExtensions;
 using AlvoNo.Geometry;
 using AlvoNo.Revit.FramingDimensioning.BusinessLogic.Model.Rule;
-using AlvoNo.Revit.FramingDimensioning.BusinessLogic.Measure.CollectionMeasurer.MeasurmentDataProvider;
-using AlvoNo.Revit.FramingDimensioning.BusinessLogic.Measure.ElementMeasure;
 using AlvoNo.ElementUtils;
 using AlvoNo.Revit.FramingDimensioning.BusinessLogic.Measure.ElementMeasurers.Generic;
 using AlvoNo.Common.ValueProviders.Implementations;

@@ -1,9 +1,6 @@
 using AlvoNo.ElementExtentions;
 using AlvoNo.ElementExtentions.Classes.KeyStorageClasses;
-using AlvoNo.ElementExtentions.Families.Framing.SideAlignment;
 using AlvoNo.ElementExtentions.StorageClasses;
-using AlvoNo.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.FamilyInstances.Keys.Valued.FramingElementRef;
-using AlvoNo.Revit.FramingExtensions4D.FramingExtensions4dKeys;
 
 using Autodesk.Revit.DB;
 

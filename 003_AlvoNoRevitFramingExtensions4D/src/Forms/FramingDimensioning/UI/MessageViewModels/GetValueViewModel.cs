@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using AlvoNo.Revit.Extentions.Utilities;
+using AlvoNo.Utilities.FileUtils;
 using AlvoNo.Revit.FramingExtensions4D.Forms.FramingDimensioning.UI.Base;
 using AlvoNo.Wpf.Extensions.Base;
 

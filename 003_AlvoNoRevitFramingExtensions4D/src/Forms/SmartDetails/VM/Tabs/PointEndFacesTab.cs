@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using AlvoNo.CommonControls.UI.TreeConfiguration.Classes;
 using AlvoNo.Revit.FramingDimensioning.Classes;
-using AlvoNo.Revit.FramingDimensioning.Forms.SetBoundariesDimensions;
 using AlvoNo.Revit.FramingExtensions4D.Classes.Utils;
 using AlvoNo.Wpf.Extensions.EventsHandlers.WeakAction;
 

@@ -2,7 +2,6 @@ using System;
 using System.Runtime.InteropServices;
 using System.Windows;
 using AlvoNo.CommonControls.UI.TreeConfiguration.Classes;
-using AlvoNo.Revit.FramingDimensioning.Forms.SetBoundariesDimensions;
 using AlvoNo.Revit.FramingExtensions4D.Classes.Utils;
 using AlvoNo.Wpf.Extensions.EventsHandlers.WeakAction;
 

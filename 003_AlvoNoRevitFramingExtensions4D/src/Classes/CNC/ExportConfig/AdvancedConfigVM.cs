@@ -1,0 +1,9 @@
+namespace AlvoNo.Revit.FramingExtensions4D.Classes.CNC.ExportConfig
+{
+    /// <summary>
+    /// The advanced CNC export settings.
+    /// </summary>
+    public class AdvancedConfigVM
+    {
+    }
+}

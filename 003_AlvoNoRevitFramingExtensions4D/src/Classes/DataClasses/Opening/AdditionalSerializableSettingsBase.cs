@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Xml.Serialization;
+
+namespace AlvoNo.Revit.FramingExtensions4D.Classes.DataClasses.Opening;
+/// <summary>
+/// Settings kept by key, each value as its XML text.
+/// </summary>
+public class AdditionalSerializableSettingsBase {
+    public Dictionary<string, string> SerializedSettings { get; } = new Dictionary<string, string>();
+    public void SetSerializedSetting<T>(string key, T value) {
+        using var writer = new StringWriter();
+        new XmlSerializer(typeof(T)).Serialize(writer, value);
+        SerializedSettings[key] = writer.ToString();
+    }
+}

@@ -1,0 +1,8 @@
+namespace AlvoNo.Revit.FramingDimensioning.BusinessLogic.Measure.Enums
+{
+    public enum MeasurementCategory
+    {
+        None,
+        Sloped
+    }
+}

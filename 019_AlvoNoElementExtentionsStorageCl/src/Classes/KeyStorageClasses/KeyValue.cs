@@ -1,0 +1,9 @@
+namespace AlvoNo.ElementExtentions.Classes.KeyStorageClasses
+{
+    /// <summary>
+    /// Additional key storage of an element.
+    /// </summary>
+    public class KeyValue
+    {
+    }
+}

@@ -1,0 +1,13 @@
+using System.Windows;
+
+namespace AlvoNo.Common.UI.ViewInitialization.ViewInitiliazers;
+
+/// <summary>
+/// Leaves the view as it is.
+/// </summary>
+public class EmptyViewInitializer : IViewInitializer
+{
+    public void InitializeView(Window view)
+    {
+    }
+}

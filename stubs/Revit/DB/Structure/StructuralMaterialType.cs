@@ -1,0 +1,16 @@
+// Stand-in for Revit's Autodesk.Revit.DB.Structure.StructuralMaterialType: the structural kind of a
+// material.
+namespace Autodesk.Revit.DB.Structure
+{
+    public enum StructuralMaterialType
+    {
+        Undefined = 0,
+        Steel = 1,
+        Concrete = 2,
+        Wood = 3,
+        Other = 4,
+        PrecastConcrete = 5,
+        Generic = 7,
+        Aluminum = 8
+    }
+}
