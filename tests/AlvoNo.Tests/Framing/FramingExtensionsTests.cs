@@ -6,6 +6,7 @@ using AlvoNo.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig;
 using AlvoNo.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.OpeningModel.Configurations.LayeredTypes;
 using AlvoNo.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.ViewModel.Noggings;
 using AlvoNo.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.ViewModel.Openings;
+using AlvoNo.Revit.FramingExtensions4D.Classes.DataClasses.Opening;
 using AlvoNo.Revit.FramingExtensions4D.Classes.Framing.CustomJoins;
 using AlvoNo.Revit.FramingExtensions4D.Classes.Framing.Update;
 using AlvoNo.Revit.FramingExtensions4D.Classes.Framing.Update.TopBottomPlates.Services.Miter;
@@ -163,7 +164,7 @@ namespace AlvoNo.Tests.Framing
         {
             var lengthen = EndLengthen.CreateOrSetToPoint(null, new XYZ(1, 0, 0), new XYZ(0, 0, 1), 2);
             Assert.True(lengthen.Plane.Origin.IsAlmostEqualTo(new XYZ(1, 0, 2)));
-            Assert.Equal(Revit.FramingExtensions4D.Classes.DataClasses.Opening.EndLengthenType.ExternallyLengthenedByOtherElements, lengthen.LengthenType);
+            Assert.Equal(EndLengthenType.ExternallyLengthenedByOtherElements, lengthen.LengthenType);
 
             Assert.Null(lengthen.Settings);
             lengthen.SetSetting("offset", 1.5);
