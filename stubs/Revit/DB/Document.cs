@@ -74,5 +74,7 @@ namespace Autodesk.Revit.DB
             if (rollBack || _marks.Count == 0)
                 _undo.RemoveRange(mark, _undo.Count - mark);
         }
+
+        public Autodesk.Revit.Creation.Document Create => new Autodesk.Revit.Creation.Document(this);
     }
 }
