@@ -1,4 +1,5 @@
-// Stand-in for Revit's Autodesk.Revit.Creation.Document: the document's factory of elements.
+// Stand-in for Revit's Autodesk.Revit.Creation.Document: the factory of a document's new elements
+// (Document.Create).
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
 
@@ -6,9 +7,17 @@ namespace Autodesk.Revit.Creation
 {
     public class Document
     {
-        public Document(Autodesk.Revit.DB.Document document) { DbDocument = document; }
+        private readonly Autodesk.Revit.DB.Document _document;
 
-        internal Autodesk.Revit.DB.Document DbDocument { get; }
+        internal Document(Autodesk.Revit.DB.Document document) { _document = document; }
+
+        public Dimension NewDimension(View view, Line line, ReferenceArray references, DimensionType dimensionType)
+        {
+            var dimension = new Dimension(_document, view, line, references);
+            if (dimensionType != null)
+                dimension.DimensionType = dimensionType;
+            return dimension;
+        }
 
         /// <summary>
         /// Places the type at the point, facing the reference direction, hosted by the element;
@@ -16,7 +25,7 @@ namespace Autodesk.Revit.Creation
         /// </summary>
         public FamilyInstance NewFamilyInstance(XYZ location, FamilySymbol symbol, XYZ referenceDirection, Element host, StructuralType structuralType)
         {
-            var instance = new FamilyInstance(DbDocument, symbol)
+            var instance = new FamilyInstance(_document, symbol)
             {
                 Host = host,
                 Location = new LocationPoint(location),
@@ -35,6 +44,6 @@ namespace Autodesk.Revit.Creation
         /// <summary>
         /// Cuts an opening along the profile through the floor (or other host).
         /// </summary>
-        public Opening NewOpening(Element host, CurveArray profile, bool bPerpendicularFace) => new Opening(DbDocument, host, profile);
+        public Opening NewOpening(Element host, CurveArray profile, bool bPerpendicularFace) => new Opening(_document, host, profile);
     }
 }

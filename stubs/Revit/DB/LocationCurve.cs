@@ -1,4 +1,4 @@
-// Stand-in for Revit's Autodesk.Revit.DB.LocationCurve: an element placed along a curve (a wall's or beam's line).
+// Stand-in for Revit's Autodesk.Revit.DB.LocationCurve: the location of a line-based element.
 namespace Autodesk.Revit.DB
 {
     public class LocationCurve : Location

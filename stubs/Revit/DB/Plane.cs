@@ -9,9 +9,14 @@ namespace Autodesk.Revit.DB
             Origin = origin;
         }
 
+        public static Plane CreateByNormalAndOrigin(XYZ normal, XYZ origin)
+        {
+            if (normal.IsZeroLength())
+                throw new ArgumentsInconsistentException("The normal is a zero-length vector.");
+            return new Plane(normal, origin);
+        }
+
         public XYZ Normal { get; }
         public XYZ Origin { get; }
-
-        public static Plane CreateByNormalAndOrigin(XYZ normal, XYZ origin) => new Plane(normal, origin);
     }
 }
