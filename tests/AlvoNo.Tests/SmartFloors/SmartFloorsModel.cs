@@ -1,0 +1,90 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using AlvoNo.ElementUtils.ExtensibleStorageUtils;
+using AlvoNo.Revit.SmartFloors.Common;
+using AlvoNo.Utilities.AppDomainUtils;
+using AlvoNo.Utilities.SerializationUtils;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using RevitApplication = Autodesk.Revit.ApplicationServices.Application;
+
+namespace AlvoNo.Tests.SmartFloors
+{
+    /// <summary>
+    /// A small stand-in model for the Smart Floors jobs: one level at 0, a 0.5 ft floor type, and
+    /// the user's AppData folder of the add-in moved to a throw-away folder.
+    /// </summary>
+    public sealed class SmartFloorsModel : IDisposable
+    {
+        private readonly string _product = "AlvoNoTests_" + Guid.NewGuid().ToString("N");
+
+        public SmartFloorsModel()
+        {
+            ConfigAppDomain.SetValue("ApplicationData_ProductF18", _product);
+            ConfigAppDomain.SetValue("ApplicationData_SubProductF18", "Smart Floors");
+            Document = new Document();
+            UiApp = new UIApplication(new RevitApplication()) { ActiveUIDocument = new UIDocument(Document) };
+            Level = new Level(Document, 0) { Name = "Level 1" };
+            FloorType = new FloorType(Document, 0.5) { Name = "Hollow core 150" };
+        }
+
+        public Document Document { get; }
+        public UIApplication UiApp { get; }
+        public Level Level { get; }
+        public FloorType FloorType { get; }
+
+        public void Dispose()
+        {
+            string root = ApplicationData.GetApplicationData();
+            if (System.IO.Directory.Exists(root))
+                System.IO.Directory.Delete(root, true);
+            ConfigAppDomain.SetValue("ApplicationData_ProductF18", null);
+            ConfigAppDomain.SetValue("ApplicationData_SubProductF18", null);
+        }
+
+        /// <summary>A rectangular panel carrying smart floor data with the given base support line.</summary>
+        public Floor AddPanel(double x0, double y0, double x1, double y1, XYZ baseStart, XYZ baseEnd)
+        {
+            var corners = new[] { new XYZ(x0, y0, 0), new XYZ(x1, y0, 0), new XYZ(x1, y1, 0), new XYZ(x0, y1, 0) };
+            var loop = CurveLoop.Create(corners.Select((c, i) => (Curve)Line.CreateBound(c, corners[(i + 1) % 4])).ToList());
+            var floor = Floor.Create(Document, new List<CurveLoop> { loop }, FloorType.Id, Level.Id);
+            var smartFloor = new SmartFloor(new FloorGeneralInformation(false, floor.Id.Value, Level.Name, x1 - x0, y1 - y0, 0, "Group 1", false, 1))
+            {
+                baseSupport = new BaseSupport { baseSupportX1 = baseStart.X, baseSupportY1 = baseStart.Y, baseSupportX2 = baseEnd.X, baseSupportY2 = baseEnd.Y },
+            };
+            floor.SetStringSchemaEntity(Serializer.SerializeXml(smartFloor), GlobalParameters.SchemaName, GlobalParameters.SchemaGuid, GlobalParameters.SchemaField);
+            return floor;
+        }
+
+        /// <summary>Drives the next shown form of type T (then any message box) as the user would.</summary>
+        public static void WhenShown<T>(Action<T> act) where T : Form
+        {
+            void Handler(object sender, EventArgs e)
+            {
+                var form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (form == null) return;
+                Application.Idle -= Handler;
+                act(form);
+            }
+            Application.Idle += Handler;
+        }
+
+        /// <summary>Answers every message box shown until stopped with OK, noting its caption.</summary>
+        public static Action AnswerMessageBoxes(List<string> shown)
+        {
+            void Handler(object sender, EventArgs e)
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible).ToList())
+                {
+                    shown.Add(box.Text);
+                    box.DialogResult = DialogResult.OK;
+                    box.Close();
+                }
+            }
+            Application.Idle += Handler;
+            return () => Application.Idle -= Handler;
+        }
+    }
+}
