@@ -8,7 +8,7 @@ namespace AlvoNo.Geometry
         /// Where two lines cross in plan (at the first line's height), or null when they are
         /// parallel or a bound line does not reach the crossing.
         /// </summary>
-        public static XYZ GetLinesIntersectionPoint(Line first, Line second)
+        public static XYZ GetLinesIntersectionPoint(this Line first, Line second)
         {
             XYZ p = CurveUtils.GetEndPoint(first, 0);
             XYZ r = first.Direction;

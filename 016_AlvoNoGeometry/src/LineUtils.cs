@@ -16,7 +16,7 @@ namespace AlvoNo.Geometry
             return a0.IsAlmostEqualTo(b0) && a1.IsAlmostEqualTo(b1);
         }
 
-        public static Line NewLineBound(XYZ start, XYZ end)
+        public static Line NewLineBound(this XYZ start, XYZ end)
         {
             return Line.CreateBound(start, end);
         }
@@ -24,7 +24,7 @@ namespace AlvoNo.Geometry
         /// <summary>
         /// The infinite line through the line's start along its direction.
         /// </summary>
-        public static Line MakeLineUnbound(Line line)
+        public static Line MakeLineUnbound(this Line line)
         {
             return Line.CreateUnbound(CurveUtils.GetEndPoint(line, 0), line.Direction);
         }

@@ -27,5 +27,13 @@ namespace AlvoNo.ElementUtils
         {
             return doc.GetElement(id);
         }
+
+        /// <summary>
+        /// The instances (not types) of the category in the document.
+        /// </summary>
+        public static List<Element> GetElementsOfCategory(Document doc, Category category)
+        {
+            return new FilteredElementCollector(doc).OfCategory(category.BuiltInCategory).WhereElementIsNotElementType().ToElements().ToList();
+        }
     }
 }

@@ -12,5 +12,20 @@ namespace AlvoNo.ElementUtils
         {
             return document.Delete(id);
         }
+
+        public static ICollection<ElementId> DeleteElement(this Document document, Element element)
+        {
+            return document.Delete(element.Id);
+        }
+
+        public static ICollection<ElementId> DeleteElement(this Document document, ElementSet elements)
+        {
+            var ids = new List<ElementId>();
+            foreach (Element element in elements)
+            {
+                ids.Add(element.Id);
+            }
+            return document.Delete(ids);
+        }
     }
 }

@@ -24,5 +24,59 @@ namespace AlvoNo.ProgressBar
         {
             IsShown = false;
         }
+
+        /// <summary>
+        /// The comment under the caption, telling what is being done.
+        /// </summary>
+        public static string Comment { get; private set; }
+
+        public static string Caption { get; private set; }
+
+        /// <summary>
+        /// Whether the user pressed Cancel while the progress was shown.
+        /// </summary>
+        public static bool WasTerminatedByUser { get; private set; }
+
+        public static void Show(string caption, bool topMost, bool showCancelButton)
+        {
+            Caption = caption;
+            CancelButtonVisible = showCancelButton;
+            WasTerminatedByUser = false;
+            IsShown = true;
+        }
+
+        public static void SetComment(string comment)
+        {
+            Comment = comment;
+        }
+
+        /// <summary>
+        /// Switches the bar to the running (marquee) style, for work of unknown length.
+        /// </summary>
+        public static void ProgressMargue()
+        {
+            Marquee = true;
+        }
+
+        public static bool Marquee { get; private set; }
+
+        public static void ShowCancelButton()
+        {
+            CancelButtonVisible = true;
+        }
+
+        /// <summary>
+        /// Hides the progress; the flag says whether its state (comment, cancel) is cleared too.
+        /// </summary>
+        public static void Hide(bool reset)
+        {
+            Hide();
+            if (reset)
+            {
+                Comment = null;
+                Marquee = false;
+                WasTerminatedByUser = false;
+            }
+        }
     }
 }

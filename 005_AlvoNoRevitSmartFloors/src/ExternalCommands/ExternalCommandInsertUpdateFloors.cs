@@ -103,7 +103,7 @@ namespace AlvoNo.Revit.SmartFloors.ExternalCommands
                                             // Picks with no location line are rejected here,
                                             // before any category check, so every stored support
                                             // has a line.
-                                            LayoutDistributionCalculations.GetLocationLineForSupport(elm, out loc_line);
+                                            LayoutDistributionCalculations.GetLocationLineForSupport(elm, ref loc_line);
                                             if (loc_line == null)
                                             {
                                                 MessageBox.Show(Localization.GetString(@"messageLocationLineNoRetireved"), AlvoNo.Licensing.CurrentPackage.Package.DisplayName, MessageBoxButtons.OK, MessageBoxIcon.Information); ;
@@ -201,7 +201,7 @@ namespace AlvoNo.Revit.SmartFloors.ExternalCommands
                                             {
                                                 Element elm = element;
                                                 Line loc_line = null;
-                                                LayoutDistributionCalculations.GetLocationLineForSupport(elm, out loc_line);
+                                                LayoutDistributionCalculations.GetLocationLineForSupport(elm, ref loc_line);
                                                 if (loc_line == null)
                                                 {
                                                     MessageBox.Show(Localization.GetString(@"messageLocationLineNoRetireved"), AlvoNo.Licensing.CurrentPackage.Package.DisplayName, MessageBoxButtons.OK, MessageBoxIcon.Information); ;
@@ -282,7 +282,7 @@ namespace AlvoNo.Revit.SmartFloors.ExternalCommands
                                         {
                                             Element elm = element;
                                             Line loc_line = null;
-                                            LayoutDistributionCalculations.GetLocationLineForSupport(elm, out loc_line);
+                                            LayoutDistributionCalculations.GetLocationLineForSupport(elm, ref loc_line);
                                             if (loc_line == null)
                                             {
                                                 MessageBox.Show(Localization.GetString(@"messageLocationLineNoRetireved"), AlvoNo.Licensing.CurrentPackage.Package.DisplayName, MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -354,7 +354,7 @@ namespace AlvoNo.Revit.SmartFloors.ExternalCommands
                                         {
                                             Element elm = element;
                                             Line loc_line = null;
-                                            LayoutDistributionCalculations.GetLocationLineForSupport(elm, out loc_line);
+                                            LayoutDistributionCalculations.GetLocationLineForSupport(elm, ref loc_line);
                                             if (loc_line == null)
                                             {
                                                 MessageBox.Show(Localization.GetString(@"messageLocationLineNoRetireved"), AlvoNo.Licensing.CurrentPackage.Package.DisplayName, MessageBoxButtons.OK, MessageBoxIcon.Information);

@@ -6,6 +6,7 @@ using Autodesk.Revit.UI;
 using System.Windows.Forms;
 using AlvoNo.Utilities.Extensions;
 using AlvoNo.Utilities;
+using AppDomainUtils = AlvoNo.Utilities.AppDomainUtils;
 using Autodesk.Revit.UI.Selection;
 using AlvoNo.Revit.Extentions;
 using AlvoNo.Revit.SmartFloors.FailureHandling;

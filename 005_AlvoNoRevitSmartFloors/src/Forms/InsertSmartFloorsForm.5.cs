@@ -131,7 +131,7 @@ namespace AlvoNo.Revit.SmartFloors.Forms
                         {
                             labelEndFieldWallName.Text = _layoutEndSupport.Name + ", ID " + _layoutEndSupport.Id;
                         }
-                        View view = _document.ActiveView;
+                        Autodesk.Revit.DB.View view = _document.ActiveView;
                         SetControls();
                         // Saving and loading settings is allowed only when all four supports
                         // resolved. _allSelected mirrors that state.

@@ -1,4 +1,5 @@
 using AlvoNo.Revit.SmartFloors.Common;
+using AlvoNo.Revit.UnitUtilities;
 using AlvoNo.Utilities.SerializationUtils;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.ExtensibleStorage;
@@ -11,7 +12,7 @@ namespace AlvoNo.Revit.SmartFloors.Functions
     /// <summary>
     /// Reads the smart floor information that the insertion stores on each floor it creates.
     /// </summary>
-    public class GeneralSmartFloorFuctions
+    public static class GeneralSmartFloorFuctions
     {
         /// <summary>
         /// The schema the floors' information is stored in: the one registered under
@@ -59,6 +60,53 @@ namespace AlvoNo.Revit.SmartFloors.Functions
                 }
             }
             return smartFloors;
+        }
+
+        /// <summary>
+        /// The element's shared parameter of that name, or null.
+        /// </summary>
+        public static Parameter GetSharedParameterFromElementByName(this Element element, string parameterName)
+        {
+            if (element == null || string.IsNullOrEmpty(parameterName))
+            {
+                return null;
+            }
+            return element.GetParameters(parameterName).FirstOrDefault(p => p.IsShared);
+        }
+
+        /// <summary>
+        /// The floor type's thickness as the dialog shows it: in the document's length unit,
+        /// rounded to one decimal.
+        /// </summary>
+        public static string GetFloorThicness(Document document, FloorType floorType)
+        {
+            double thickness = floorType.GetCompoundStructure()?.GetWidth() ?? 0;
+            return Math.Round(thickness.Document_Length_DUT_FromApi(document), 1).ToString();
+        }
+
+        /// <summary>
+        /// Where a panel's void spacing goes: along the panel's third side (the joint to the next
+        /// panel), from its corner on the base side, as long as the panel's outline reaches along
+        /// that side. The spacing given is returned unchanged when the sides were not recognized.
+        /// </summary>
+        public static SpacingInformation VoidSpacingInsertionPreparation(Autodesk.Revit.Creation.Application appCreation, Autodesk.Revit.ApplicationServices.Application applicationServices, SpacingInformation spacingInformation, int boundarySegments, FloorLines floorLines)
+        {
+            if (floorLines == null || floorLines.thirdLine == null || boundarySegments < 3)
+            {
+                return spacingInformation;
+            }
+            var corners = new List<XYZ> { floorLines.firstPoint, floorLines.secondPoint, floorLines.thirdPoint, floorLines.fourthPoint, floorLines.fifthPoint }
+                .Where(p => p != null).ToList();
+            if (corners.Count == 0)
+            {
+                return spacingInformation;
+            }
+            XYZ start = floorLines.thirdLine.GetEndPoint(0);
+            XYZ end = floorLines.thirdLine.GetEndPoint(1);
+            XYZ baseCorner = floorLines.firstPoint ?? corners[0];
+            XYZ position = start.DistanceTo(baseCorner) <= end.DistanceTo(baseCorner) ? start : end;
+            double length = InsertVoidSpacing.GetLengthNumber(floorLines.thirdLine, corners, appCreation, applicationServices);
+            return new SpacingInformation(position, length);
         }
     }
 }

@@ -272,10 +272,10 @@ namespace AlvoNo.Revit.SmartFloors.Functions
             Autodesk.Revit.DB.XYZ loBeginingVector = null;
             Autodesk.Revit.DB.XYZ loEndVector = null;
 
-            var baseMove = LayoutDistributionCalculations.GetMoveVector(secondBoundLine, boundLines, 0, application, isForSupport: false, ref baseVector);
-            var endMove = LayoutDistributionCalculations.GetMoveVector(thirdBoundLine, boundLines, 1, application, isForSupport: false, ref endVector);
-            var loBeginingMove = LayoutDistributionCalculations.GetMoveVector(fourthBoundLine, boundLines, 2, application, isForSupport: false, ref loBeginingVector);
-            var loEndMove = LayoutDistributionCalculations.GetMoveVector(firstBoundLine, boundLines, 3, application, isForSupport: false, ref loEndVector);
+            var baseMove = LayoutDistributionCalculations.GetMoveVector(secondBoundLine, boundLines, 0, application, reverseVector: false, ref baseVector);
+            var endMove = LayoutDistributionCalculations.GetMoveVector(thirdBoundLine, boundLines, 1, application, reverseVector: false, ref endVector);
+            var loBeginingMove = LayoutDistributionCalculations.GetMoveVector(fourthBoundLine, boundLines, 2, application, reverseVector: false, ref loBeginingVector);
+            var loEndMove = LayoutDistributionCalculations.GetMoveVector(firstBoundLine, boundLines, 3, application, reverseVector: false, ref loEndVector);
 
             // A single | evaluates all four checks. Unlike the other failure paths, this one
             // returns null without a message and without hiding progress.

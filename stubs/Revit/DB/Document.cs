@@ -103,5 +103,7 @@ namespace Autodesk.Revit.DB
         }
 
         public Autodesk.Revit.ApplicationServices.Application Application { get; set; } = new Autodesk.Revit.ApplicationServices.Application();
+
+        public Settings Settings { get; } = new Settings();
     }
 }

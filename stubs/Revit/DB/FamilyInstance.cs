@@ -14,5 +14,7 @@ namespace Autodesk.Revit.DB
         public FamilySymbol Symbol { get; set; }
         public Element Host { get; set; }
         public XYZ FacingOrientation { get; set; }
+
+        public Structure.StructuralMaterialType StructuralMaterialType { get; set; } = Structure.StructuralMaterialType.Undefined;
     }
 }

@@ -45,5 +45,8 @@ namespace Autodesk.Revit.DB
         /// <summary>The ids of the elements hosted by this floor (openings, hosted family instances).</summary>
         public IList<ElementId> FindInserts(bool addRectOpenings, bool includeShadows, bool includeEmbeddedWalls, bool includeSharedEmbeddedInserts) =>
             new FilteredElementCollector(Document).Where(e => (e as FamilyInstance)?.Host == this || (e as Opening)?.Host == this).Select(e => e.Id).ToList();
+
+        /// <summary>The angle (radians, in plan from the X axis) the floor spans in.</summary>
+        public double SpanDirectionAngle { get; set; }
     }
 }

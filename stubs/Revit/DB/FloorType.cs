@@ -11,5 +11,10 @@ namespace Autodesk.Revit.DB
             Category = new Category(BuiltInCategory.OST_Floors);
             AddParameter("Default Thickness", StorageType.Double, thickness, BuiltInParameter.FLOOR_ATTR_DEFAULT_THICKNESS_PARAM, isReadOnly: true);
         }
+
+        public bool IsFoundationSlab { get; set; }
+
+        public CompoundStructure GetCompoundStructure() =>
+            new CompoundStructure(new[] { new CompoundStructureLayer(get_Parameter(BuiltInParameter.FLOOR_ATTR_DEFAULT_THICKNESS_PARAM)?.AsDouble() ?? 0) });
     }
 }

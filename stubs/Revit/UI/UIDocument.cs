@@ -18,5 +18,10 @@ namespace Autodesk.Revit.UI
         public void RefreshActiveView() { }
 
         public UIApplication Application => new UIApplication(Document.Application) { ActiveUIDocument = this };
+
+        /// <summary>The elements Revit last zoomed the view to.</summary>
+        public ElementSet ShownElements { get; private set; }
+
+        public void ShowElements(ElementSet elements) => ShownElements = elements;
     }
 }

@@ -1,5 +1,4 @@
-// Stand-in for Revit's Autodesk.Revit.DB.Structure.StructuralMaterialType: the structural kind of a
-// material.
+// Stand-in for Revit's Autodesk.Revit.DB.Structure.StructuralMaterialType: what a structural family instance is made of.
 namespace Autodesk.Revit.DB.Structure
 {
     public enum StructuralMaterialType
@@ -10,7 +9,7 @@ namespace Autodesk.Revit.DB.Structure
         Wood = 3,
         Other = 4,
         PrecastConcrete = 5,
-        Generic = 7,
-        Aluminum = 8
+        Generic = 6,
+        Aluminum = 7,
     }
 }
