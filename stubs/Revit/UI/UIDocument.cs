@@ -8,8 +8,12 @@ namespace Autodesk.Revit.UI
         public UIDocument(Document document)
         {
             Document = document;
-            Selection = new Selection.Selection(this);
+            // Every UIDocument of a document shares the user's one selection (and pick queue), as in Revit.
+            Selection = SharedSelections.GetValue(document, d => new Selection.Selection(this));
         }
+
+        private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<Document, Selection.Selection> SharedSelections =
+            new System.Runtime.CompilerServices.ConditionalWeakTable<Document, Selection.Selection>();
 
         public Document Document { get; }
         public Selection.Selection Selection { get; }

@@ -45,17 +45,27 @@ namespace AlvoNo.Tests.SmartFloors
         }
 
         /// <summary>A rectangular panel carrying smart floor data with the given base support line.</summary>
-        public Floor AddPanel(double x0, double y0, double x1, double y1, XYZ baseStart, XYZ baseEnd)
+        public Floor AddPanel(double x0, double y0, double x1, double y1, XYZ baseStart, XYZ baseEnd, EndSupport endSupport = null)
         {
             var corners = new[] { new XYZ(x0, y0, 0), new XYZ(x1, y0, 0), new XYZ(x1, y1, 0), new XYZ(x0, y1, 0) };
             var loop = CurveLoop.Create(corners.Select((c, i) => (Curve)Line.CreateBound(c, corners[(i + 1) % 4])).ToList());
             var floor = Floor.Create(Document, new List<CurveLoop> { loop }, FloorType.Id, Level.Id);
             var smartFloor = new SmartFloor(new FloorGeneralInformation(false, floor.Id.Value, Level.Name, x1 - x0, y1 - y0, 0, "Group 1", false, 1))
             {
-                baseSupport = new BaseSupport { baseSupportX1 = baseStart.X, baseSupportY1 = baseStart.Y, baseSupportX2 = baseEnd.X, baseSupportY2 = baseEnd.Y },
+                baseSupport = new BaseSupport { baseSupportX1 = baseStart.X, baseSupportY1 = baseStart.Y, baseSupportX2 = baseEnd.X, baseSupportY2 = baseEnd.Y, baseSupportOffset = 0.1 },
+                endSupport = endSupport,
             };
             floor.SetStringSchemaEntity(Serializer.SerializeXml(smartFloor), GlobalParameters.SchemaName, GlobalParameters.SchemaGuid, GlobalParameters.SchemaField);
             return floor;
+        }
+
+        /// <summary>A straight wall of the given width, 10 ft high from 5 ft below the level.</summary>
+        public Wall AddWall(XYZ start, XYZ end, double width)
+        {
+            var wallType = new WallType(Document, width) { Name = "Concrete " + width };
+            var wall = Wall.Create(Document, Line.CreateBound(start, end), wallType.Id, Level.Id, 10, -5, false, true);
+            wall.Name = wallType.Name;
+            return wall;
         }
 
         /// <summary>Drives the next shown form of type T (then any message box) as the user would.</summary>
