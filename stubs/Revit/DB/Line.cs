@@ -36,9 +36,9 @@ namespace Autodesk.Revit.DB
         public new bool IsBound => !_unbound;
 
         /// <summary>
-        /// How this line meets another (the plain case of two lines): Equal when both are unbound
-        /// and coincident, Overlap with the crossing point when they cross within their bounds,
-        /// Disjoint otherwise.
+        /// How this line meets another (the plain case of two lines): Overlap with the crossing
+        /// point when they cross within their bounds, Disjoint when they do not meet; collinear
+        /// lines compare by the stretch they cover.
         /// </summary>
         public SetComparisonResult Intersect(Curve curve, out IntersectionResultArray resultArray)
         {
@@ -52,7 +52,23 @@ namespace Autodesk.Revit.DB
             {
                 if (!qp.CrossProduct(r).IsZeroLength())
                     return SetComparisonResult.Disjoint;
-                return !IsBound && !other.IsBound ? SetComparisonResult.Equal : SetComparisonResult.Overlap;
+                // Collinear: an unbound line equals every line along it (as Revit answers); two
+                // bound lines are compared by the stretch of the line they cover.
+                if (!IsBound || !other.IsBound)
+                    return SetComparisonResult.Equal;
+                double a0 = 0, a1 = Length;
+                double b0 = (other.GetEndPoint(0) - Origin).DotProduct(r), b1 = (other.GetEndPoint(1) - Origin).DotProduct(r);
+                if (b0 > b1) { var t0 = b0; b0 = b1; b1 = t0; }
+                const double eps = 1e-9;
+                if (b1 < a0 - eps || b0 > a1 + eps)
+                    return SetComparisonResult.Disjoint;
+                if (Math.Abs(a0 - b0) <= eps && Math.Abs(a1 - b1) <= eps)
+                    return SetComparisonResult.Equal;
+                if (b0 >= a0 - eps && b1 <= a1 + eps)
+                    return SetComparisonResult.Superset;
+                if (a0 >= b0 - eps && a1 <= b1 + eps)
+                    return SetComparisonResult.Subset;
+                return SetComparisonResult.Overlap;
             }
             if (Math.Abs(qp.DotProduct(cross)) > 1e-9)
                 return SetComparisonResult.Disjoint;

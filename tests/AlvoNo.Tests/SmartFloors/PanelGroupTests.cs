@@ -11,6 +11,54 @@ namespace AlvoNo.Tests.SmartFloors
 {
     public class PanelGroupTests
     {
+        private static void Click(System.Windows.Forms.Form form, string name) =>
+            ((System.Windows.Forms.Button)form.Controls.Find(name, true).Single()).PerformClick();
+
+        [Fact]
+        public void InsertFloors_LaysPanelsBetweenThePickedSupports()
+        {
+            using var model = new SmartFloorsModel();
+            // A room 4800 mm wide between its side walls and 20 ft between its bearing walls.
+            double width = 4800 / 304.8;
+            var baseWall = model.AddWall(new XYZ(-0.5, -0.5, 0), new XYZ(width + 0.5, -0.5, 0), 1);
+            var endWall = model.AddWall(new XYZ(-0.5, 20.5, 0), new XYZ(width + 0.5, 20.5, 0), 1);
+            var beginWall = model.AddWall(new XYZ(-0.5, -0.5, 0), new XYZ(-0.5, 20.5, 0), 1);
+            var lastWall = model.AddWall(new XYZ(width + 0.5, -0.5, 0), new XYZ(width + 0.5, 20.5, 0), 1);
+            var picks = model.UiApp.ActiveUIDocument.Selection.Picks;
+            foreach (var wall in new[] { baseWall, endWall, beginWall, lastWall })
+                picks.Enqueue(wall);
+            var shown = new List<string>();
+            var stopBoxes = SmartFloorsModel.AnswerMessageBoxes(shown);
+            var stop = SmartFloorsModel.DriveEachShowing<AlvoNo.Revit.SmartFloors.Forms.InsertSmartFloorsForm>(
+                form => Click(form, "buttonBaseSupport"),
+                form => Click(form, "buttonEndSupport"),
+                form => Click(form, "buttonBaseDirection"),
+                form => Click(form, "buttonEndPoint"),
+                form =>
+                {
+                    form.textBoxSmartFloorGroupId.Text = "Group A";
+                    form.textBoxWidth.Text = "1200";
+                    Click(form, "buttonCreate");
+                    Click(form, "buttonOk");
+                });
+
+            string message = null;
+            var result = ExternalCommandInsertUpdateFloors.InserUpdateFloorsExecute(model.UiApp, ref message, null);
+            stop();
+            stopBoxes();
+
+            Assert.Equal(new string[0], shown);
+            Assert.Equal(Result.Succeeded, result);
+            var panels = GeneralSmartFloorFuctions.GetExistingSmartFloors(model.Document);
+            Assert.Equal(4, panels.Count);
+            Assert.All(panels, p => Assert.Equal("Group A", p.floorGeneralInformation.groupName));
+            var floors = new FilteredElementCollector(model.Document).OfClass(typeof(Floor)).Cast<Floor>().ToList();
+            Assert.Equal(4, floors.Count);
+            var xs = floors.Select(f => AlvoNo.ElementUtils.FloorUtils.GetFloorBoundaryCurves(f).Min(c => c.GetEndPoint(0).X) * 304.8).OrderBy(x => x);
+            Assert.Equal(new[] { 0.0, 1200, 2400, 3600 }, xs.Select(x => System.Math.Round(x, 3)));
+            Assert.All(floors, f => Assert.Equal(20, AlvoNo.ElementUtils.FloorUtils.GetFloorBoundaryCurves(f).Max(c => c.GetEndPoint(0).Y) - AlvoNo.ElementUtils.FloorUtils.GetFloorBoundaryCurves(f).Min(c => c.GetEndPoint(0).Y), 6));
+        }
+
         [Fact]
         public void ChangeSupport_StretchesThePanelOntoTheNewSupportLessItsBearing()
         {

@@ -13,7 +13,7 @@ using RevitApplication = Autodesk.Revit.ApplicationServices.Application;
 namespace AlvoNo.Tests.SmartFloors
 {
     /// <summary>
-    /// A small stand-in model for the Smart Floors jobs: one level at 0, a 0.5 ft floor type, and
+    /// A small stand-in model for the Smart Floors jobs: one level at 0 with its floor plan open, a 0.5 ft floor type, and
     /// the user's AppData folder of the add-in moved to a throw-away folder.
     /// </summary>
     public sealed class SmartFloorsModel : IDisposable
@@ -28,6 +28,7 @@ namespace AlvoNo.Tests.SmartFloors
             UiApp = new UIApplication(new RevitApplication()) { ActiveUIDocument = new UIDocument(Document) };
             Level = new Level(Document, 0) { Name = "Level 1" };
             FloorType = new FloorType(Document, 0.5) { Name = "Hollow core 150" };
+            Document.ActiveView = new Autodesk.Revit.DB.View(Document, ViewType.FloorPlan, Level) { Name = "Level 1" };
         }
 
         public Document Document { get; }
@@ -81,14 +82,50 @@ namespace AlvoNo.Tests.SmartFloors
             Application.Idle += Handler;
         }
 
-        /// <summary>Answers every message box shown until stopped with OK, noting its caption.</summary>
+        /// <summary>
+        /// Drives a form shown again and again (a pick loop): each showing gets the next step;
+        /// returns what stops the driving.
+        /// </summary>
+        public static Action DriveEachShowing<T>(params Action<T>[] steps) where T : Form
+        {
+            int next = 0;
+            var acted = new HashSet<Form>();
+            void Handler(object sender, EventArgs e)
+            {
+                var form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (form == null || acted.Contains(form)) return;
+                acted.Add(form);
+                // Each new showing is seen by the form turning visible again.
+                void Hidden(object s, EventArgs a)
+                {
+                    if (form.Visible) return;
+                    form.VisibleChanged -= Hidden;
+                    acted.Remove(form);
+                }
+                form.VisibleChanged += Hidden;
+                if (next < steps.Length)
+                    steps[next++](form);
+                else
+                    form.Close(); // shown once more than the test expected: the user closes it
+            }
+            Application.Idle += Handler;
+            return () => Application.Idle -= Handler;
+        }
+
+        /// <summary>Answers every message box shown until stopped with OK, noting its message.</summary>
         public static Action AnswerMessageBoxes(List<string> shown)
         {
             void Handler(object sender, EventArgs e)
             {
+                foreach (Form other in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal && f.GetType().Name != "MessageBoxForm" && f.Owner == null && f.Name == "InstaceTextParametersGetter").ToList())
+                {
+                    shown.Add("form " + other.Name);
+                    other.Close();
+                }
                 foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible).ToList())
                 {
-                    shown.Add(box.Text);
+                    var text = box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(box) as string;
+                    shown.Add(text ?? box.Text);
                     box.DialogResult = DialogResult.OK;
                     box.Close();
                 }
