@@ -1,4 +1,6 @@
 using Autodesk.Revit.DB;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace AlvoNo.Geometry
 {
@@ -10,6 +12,184 @@ namespace AlvoNo.Geometry
         public static XYZ GetEndPoint(Curve curve, int index)
         {
             return curve.GetEndPoint(index);
+        }
+
+        /// <summary>
+        /// The curve moved down (or up) to Z = 0; a line stays a line, other curves are moved.
+        /// </summary>
+        public static Curve GetHorizontalLineZ0(this Curve curve)
+        {
+            var start = curve.GetEndPoint(0);
+            var end = curve.GetEndPoint(1);
+            if (curve is Line)
+            {
+                return Line.CreateBound(new XYZ(start.X, start.Y, 0), new XYZ(end.X, end.Y, 0));
+            }
+            return curve.CreateTransformed(Transform.CreateTranslation(new XYZ(0, 0, -start.Z)));
+        }
+
+        /// <summary>
+        /// The unit vector from the curve's start point to its end point.
+        /// </summary>
+        public static XYZ GetVectorOfCurve(this Curve curve)
+        {
+            return (curve.GetEndPoint(1) - curve.GetEndPoint(0)).Normalize();
+        }
+
+        /// <summary>
+        /// Whether the point lies on the curve (an unbound curve counts along its whole line) within the tolerance.
+        /// </summary>
+        public static bool IsOnCurve(this Curve curve, XYZ point, double tolerance)
+        {
+            return curve.Distance(point) <= tolerance;
+        }
+
+        /// <summary>
+        /// Whether both end points of the other curve lie on the curve within the tolerance.
+        /// </summary>
+        public static bool IsOnCurve(this Curve curve, Curve other, double tolerance)
+        {
+            return curve.IsOnCurve(other.GetEndPoint(0), tolerance) && curve.IsOnCurve(other.GetEndPoint(1), tolerance);
+        }
+
+        public static bool IsPointOnCurve(this Curve curve, XYZ point)
+        {
+            return curve.IsOnCurve(point, PointUtils.Tolerance);
+        }
+
+        /// <summary>
+        /// Two curves are equal when their end points match, in either direction.
+        /// </summary>
+        public static bool IsCurvesEqual(this Curve curve, Curve other, double tolerance)
+        {
+            var a0 = curve.GetEndPoint(0);
+            var a1 = curve.GetEndPoint(1);
+            var b0 = other.GetEndPoint(0);
+            var b1 = other.GetEndPoint(1);
+            return (a0.IsAlmostEqualTo(b0, tolerance) && a1.IsAlmostEqualTo(b1, tolerance))
+                || (a0.IsAlmostEqualTo(b1, tolerance) && a1.IsAlmostEqualTo(b0, tolerance));
+        }
+
+        /// <summary>
+        /// The line made longer by the given lengths before its start and after its end.
+        /// </summary>
+        public static Curve LenthenCurve(this Curve curve, double startLength, double endLength)
+        {
+            var direction = curve.GetVectorOfCurve();
+            return Line.CreateBound(curve.GetEndPoint(0) - direction * startLength, curve.GetEndPoint(1) + direction * endLength);
+        }
+
+        public static XYZ GetMiddlePointOfCurve(this Curve curve)
+        {
+            return curve.Evaluate(0.5, true);
+        }
+
+        /// <summary>
+        /// The start point, the middle point and the end point of the curve.
+        /// </summary>
+        public static List<XYZ> GetCurvePointsAll(this Curve curve)
+        {
+            return new List<XYZ> { curve.GetEndPoint(0), curve.GetMiddlePointOfCurve(), curve.GetEndPoint(1) };
+        }
+
+        public static List<XYZ> GetEndPoints(this Curve curve)
+        {
+            return new List<XYZ> { curve.GetEndPoint(0), curve.GetEndPoint(1) };
+        }
+
+        /// <summary>
+        /// The end points of all the curves, in order, without repeating a point already listed.
+        /// </summary>
+        public static List<XYZ> GetPointsOfCurves(this IEnumerable<Curve> curves)
+        {
+            var points = new List<XYZ>();
+            foreach (var curve in curves)
+            {
+                foreach (var point in curve.GetEndPoints())
+                {
+                    if (!points.Any(p => p.EqualsXYZ(point)))
+                    {
+                        points.Add(point);
+                    }
+                }
+            }
+            return points;
+        }
+
+        /// <summary>
+        /// Whether the two lines run in the same or the opposite direction.
+        /// </summary>
+        public static bool AreParallel(this Curve curve, Curve other, double tolerance)
+        {
+            return curve.GetVectorOfCurve().CrossProduct(other.GetVectorOfCurve()).GetLength() <= tolerance;
+        }
+
+        /// <summary>
+        /// The curves without those equal (either direction) to a curve earlier in the list.
+        /// </summary>
+        public static List<Curve> RemoveDuplicates(this List<Curve> curves)
+        {
+            var result = new List<Curve>();
+            foreach (var curve in curves)
+            {
+                if (!result.Any(c => c.IsCurvesEqual(curve, PointUtils.Tolerance)))
+                {
+                    result.Add(curve);
+                }
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Two lists hold the same curves when each curve of one has an equal curve in the other.
+        /// </summary>
+        public static bool AreEqual(this List<Curve> curves, List<Curve> others)
+        {
+            return curves.Count == others.Count
+                && curves.All(c => others.Any(o => o.IsCurvesEqual(c, PointUtils.Tolerance)))
+                && others.All(o => curves.Any(c => c.IsCurvesEqual(o, PointUtils.Tolerance)));
+        }
+
+        /// <summary>
+        /// Collinear lines joined into one line between their two most distant end points; null
+        /// when the lines do not lie on one line.
+        /// </summary>
+        public static Curve ConnectToOneLineByMostDistantPoints(List<Curve> curves)
+        {
+            if (curves == null || curves.Count == 0)
+            {
+                return null;
+            }
+            var first = curves[0];
+            var unbound = first.Clone();
+            unbound.MakeUnbound();
+            if (!curves.All(c => c.AreParallel(first, 0.0001) && unbound.IsOnCurve(c, 0.001)))
+            {
+                return null;
+            }
+            var points = curves.GetPointsOfCurves();
+            XYZ a = null;
+            XYZ b = null;
+            double max = -1;
+            for (int i = 0; i < points.Count; i++)
+            {
+                for (int j = i + 1; j < points.Count; j++)
+                {
+                    var distance = points[i].DistanceTo(points[j]);
+                    if (distance > max)
+                    {
+                        max = distance;
+                        a = points[i];
+                        b = points[j];
+                    }
+                }
+            }
+            return a == null ? null : LineUtils.NewLineBound(a, b);
+        }
+
+        public static Curve NewArc(XYZ start, XYZ end, XYZ pointOnArc)
+        {
+            return Arc.Create(start, end, pointOnArc);
         }
     }
 }

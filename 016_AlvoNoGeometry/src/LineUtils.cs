@@ -15,5 +15,18 @@ namespace AlvoNo.Geometry
             XYZ b1 = CurveUtils.GetEndPoint(second, 1);
             return a0.IsAlmostEqualTo(b0) && a1.IsAlmostEqualTo(b1);
         }
+
+        public static Line NewLineBound(XYZ start, XYZ end)
+        {
+            return Line.CreateBound(start, end);
+        }
+
+        /// <summary>
+        /// An unbound line through the point in the direction.
+        /// </summary>
+        public static Line NewLineUnbound(XYZ origin, XYZ direction)
+        {
+            return Line.CreateUnbound(origin, direction);
+        }
     }
 }

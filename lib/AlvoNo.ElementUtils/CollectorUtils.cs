@@ -14,5 +14,13 @@ namespace AlvoNo.ElementUtils
         {
             return new FilteredElementCollector(doc).OfClass(type).ToElements().ToList();
         }
+
+        /// <summary>
+        /// The element with the unique id; null when the document has none.
+        /// </summary>
+        public static Element GetElement(Document doc, string uniqueId)
+        {
+            return string.IsNullOrEmpty(uniqueId) ? null : doc.GetElement(uniqueId);
+        }
     }
 }

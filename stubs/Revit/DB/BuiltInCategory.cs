@@ -10,5 +10,7 @@ namespace Autodesk.Revit.DB
         OST_Rooms = -2000160,
         OST_Areas = -2003200,
         OST_MEPSpaces = -2003600,
+        OST_StructuralFraming = -2001320,
+        OST_Grids = -2000220,
     }
 }

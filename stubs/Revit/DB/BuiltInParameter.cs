@@ -4,5 +4,6 @@ namespace Autodesk.Revit.DB
     public enum BuiltInParameter
     {
         INVALID = -1,
+        WALL_STRUCTURAL_SIGNIFICANT = -1001575,
     }
 }

@@ -14,5 +14,121 @@ namespace Autodesk.Revit.DB
         public abstract XYZ Evaluate(double parameter, bool normalized);
         public abstract Curve CreateTransformed(Transform transform);
         public abstract Curve CreateReversed();
+    
+        /// <summary>An unbound curve runs past its end points (lines only in the stand-in).</summary>
+        protected bool Unbound;
+
+        public bool IsCyclic => false;
+
+        public Curve Clone()
+        {
+            var copy = (Curve)MemberwiseClone();
+            copy.Ends = (XYZ[])Ends.Clone();
+            return copy;
+        }
+
+        public void MakeUnbound() => Unbound = true;
+
+        internal bool Unbounded => Unbound;
+
+        public void MakeBound(double startParameter, double endParameter)
+        {
+            var start = Evaluate(startParameter, false);
+            var end = Evaluate(endParameter, false);
+            Ends = new[] { start, end };
+            Unbound = false;
+        }
+
+        /// <summary>
+        /// The closest point of the curve to the point (its ends clamp it unless unbound).
+        /// </summary>
+        public virtual IntersectionResult Project(XYZ point)
+        {
+            var t = ClosestParameter(point);
+            var p = Evaluate(t, true);
+            return new IntersectionResult(p, p.DistanceTo(point), t);
+        }
+
+        public double Distance(XYZ point) => Project(point).Distance;
+
+        /// <summary>The normalized parameter of the curve's point closest to the point.</summary>
+        protected virtual double ClosestParameter(XYZ point)
+        {
+            var d = Ends[1] - Ends[0];
+            var len2 = d.DotProduct(d);
+            var t = len2 == 0 ? 0 : (point - Ends[0]).DotProduct(d) / len2;
+            return Unbound ? t : System.Math.Max(0, System.Math.Min(1, t));
+        }
+
+        /// <summary>
+        /// Intersects two curves as Revit does for straight segments: a single crossing point
+        /// gives Overlap with one result, collinear curves give Equal, Subset, Superset or an
+        /// Overlap with the two ends of the shared part, anything else Disjoint.
+        /// </summary>
+        public SetComparisonResult Intersect(Curve other, out IntersectionResultArray results)
+        {
+            results = null;
+            var p = Ends[0];
+            var r = Ends[1] - Ends[0];
+            var q = other.Ends[0];
+            var s = other.Ends[1] - other.Ends[0];
+            const double tol = 1e-9;
+            var rxs = r.CrossProduct(s);
+            if (rxs.GetLength() < tol * r.GetLength() * s.GetLength())
+            {
+                // Parallel: collinear or apart.
+                if ((q - p).CrossProduct(r).GetLength() > 1e-6 * r.GetLength())
+                    return SetComparisonResult.Disjoint;
+                var rr = r.DotProduct(r);
+                var t0 = (q - p).DotProduct(r) / rr;
+                var t1 = (q + s - p).DotProduct(r) / rr;
+                var lo = System.Math.Min(t0, t1);
+                var hi = System.Math.Max(t0, t1);
+                var thisLo = Unbound ? double.NegativeInfinity : 0.0;
+                var thisHi = Unbound ? double.PositiveInfinity : 1.0;
+                if (other.Unbound) { lo = double.NegativeInfinity; hi = double.PositiveInfinity; }
+                var eps = 1e-9;
+                var a = System.Math.Max(lo, thisLo);
+                var b = System.Math.Min(hi, thisHi);
+                if (a > b + eps)
+                    return SetComparisonResult.Disjoint;
+                if (System.Math.Abs(lo - thisLo) < eps && System.Math.Abs(hi - thisHi) < eps)
+                    return SetComparisonResult.Equal;
+                if (lo <= thisLo + eps && hi >= thisHi - eps)
+                    return SetComparisonResult.Subset;
+                if (lo >= thisLo - eps && hi <= thisHi + eps)
+                    return SetComparisonResult.Superset;
+                results = new IntersectionResultArray();
+                results.Append(new IntersectionResult(p + r * a, 0, a));
+                if (b - a > eps)
+                    results.Append(new IntersectionResult(p + r * b, 0, b));
+                return SetComparisonResult.Overlap;
+            }
+
+            // Skew or crossing lines: the closest points of the two lines.
+            var w = p - q;
+            var aa = r.DotProduct(r);
+            var bb = r.DotProduct(s);
+            var cc = s.DotProduct(s);
+            var dd = r.DotProduct(w);
+            var ee = s.DotProduct(w);
+            var den = aa * cc - bb * bb;
+            var tc = (bb * ee - cc * dd) / den;
+            var uc = (aa * ee - bb * dd) / den;
+            var pc = p + r * tc;
+            var qc = q + s * uc;
+            const double pt = 1e-7;
+            if (pc.DistanceTo(qc) > 1e-6)
+                return SetComparisonResult.Disjoint;
+            var lr = System.Math.Sqrt(aa);
+            var ls = System.Math.Sqrt(cc);
+            if (!Unbound && (tc < -pt / lr || tc > 1 + pt / lr))
+                return SetComparisonResult.Disjoint;
+            if (!other.Unbound && (uc < -pt / ls || uc > 1 + pt / ls))
+                return SetComparisonResult.Disjoint;
+            results = new IntersectionResultArray();
+            results.Append(new IntersectionResult(pc, 0, tc));
+            return SetComparisonResult.Overlap;
+        }
     }
 }

@@ -74,5 +74,7 @@ namespace Autodesk.Revit.DB
             if (rollBack || _marks.Count == 0)
                 _undo.RemoveRange(mark, _undo.Count - mark);
         }
+
+        public DisplayUnit DisplayUnitSystem { get; set; } = DisplayUnit.METRIC;
     }
 }

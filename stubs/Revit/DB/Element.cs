@@ -50,5 +50,32 @@ namespace Autodesk.Revit.DB
         public Parameter get_Parameter(Guid guid) => _parameters.FirstOrDefault(p => p.GUID == guid && guid != Guid.Empty);
 
         public Parameter get_Parameter(Definition definition) => _parameters.FirstOrDefault(p => p.Definition == definition);
+
+        public Location Location { get; set; }
+
+        // Extensible storage: one entity per schema, undone when the transaction rolls back.
+        private readonly Dictionary<Guid, ExtensibleStorage.Entity> _entities = new Dictionary<Guid, ExtensibleStorage.Entity>();
+
+        public ExtensibleStorage.Entity GetEntity(ExtensibleStorage.Schema schema) =>
+            _entities.TryGetValue(schema.GUID, out var entity) ? entity.Copy() : new ExtensibleStorage.Entity();
+
+        public void SetEntity(ExtensibleStorage.Entity entity)
+        {
+            var guid = entity.Schema.GUID;
+            var had = _entities.TryGetValue(guid, out var old);
+            _entities[guid] = entity.Copy();
+            Document?.RecordUndo(() => { if (had) _entities[guid] = old; else _entities.Remove(guid); });
+        }
+
+        public bool DeleteEntity(ExtensibleStorage.Schema schema)
+        {
+            if (!_entities.TryGetValue(schema.GUID, out var old))
+                return false;
+            _entities.Remove(schema.GUID);
+            Document?.RecordUndo(() => _entities[schema.GUID] = old);
+            return true;
+        }
+
+        public IList<Guid> GetEntitySchemaGuids() => _entities.Keys.ToList();
     }
 }

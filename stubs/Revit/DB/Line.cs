@@ -27,5 +27,12 @@ namespace Autodesk.Revit.DB
             new Line(transform.OfPoint(Ends[0]), transform.OfPoint(Ends[1]));
 
         public override Curve CreateReversed() => new Line(Ends[1], Ends[0]);
+
+        public static Line CreateUnbound(XYZ origin, XYZ direction)
+        {
+            var line = new Line(origin, origin + direction.Normalize());
+            line.MakeUnbound();
+            return line;
+        }
     }
 }

@@ -4,7 +4,6 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
 using AlvoNo.ElementUtils;
-using AlvoNo.ElementUtils.Reference;
 using Ac.Mui;
 
 namespace AlvoNo.FloorPanelLayout.Split.SupportSplit

@@ -6,14 +6,10 @@ using System.Linq;
 
 using Autodesk.Revit.DB;
 
-using AlvoNo.Common.FloorPanelLayout.Enums;
-using AlvoNo.Descriptions;
 using AlvoNo.ElementUtils;
-using AlvoNo.Extensions;
 using AlvoNo.Geometry;
 using AlvoNo.Geometry.Comparers;
 using AlvoNo.Utilities;
-using AlvoNo.Utilities.Mathematic;
 using AlvoNo.FloorPanelLayout.Helpers;
 using AlvoNo.FloorPanelLayout.Split.SupportSplit.Comparers;
 using AlvoNo.FloorPanelLayout.Split.SupportSplit.Enums;

@@ -1,12 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Autodesk.Revit.DB;
-using AlvoNo.ElementUtils.MaterialUtils;
 using AlvoNo.FloorPanelLayout.Split.SupportSplit.Persistance;
-using AlvoNo.ElementUtils.GeometryUtils;
-using Autodesk.Revit.DB.Structure;
-using AlvoNo.Revit.Extentions.CompoundStructure;
-using AlvoNo.Revit.Extentions.Elements;
 using AlvoNo.ElementUtils.StorageClasses;
 using AlvoNo.Geometry;
 using AlvoNo.CompoundStructureExtensions.WallInfo;

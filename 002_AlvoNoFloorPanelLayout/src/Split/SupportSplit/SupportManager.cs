@@ -1,10 +1,9 @@
 namespace AlvoNo.FloorPanelLayout.Split.SupportSplit
 {
     using Autodesk.Revit.DB;
-    using Autodesk.Revit.DB.Structure;
     using Autodesk.Revit.UI;
     using Autodesk.Revit.UI.Selection;
-    using Tallenex.Mui;
+    using Ac.Mui;
     using AlvoNo.FloorPanelLayout.Helpers;
     using AlvoNo.FloorPanelLayout.Split.SupportSplit.Comparers;
     using AlvoNo.FloorPanelLayout.Split.SupportSplit.Enums;
@@ -12,7 +11,6 @@ namespace AlvoNo.FloorPanelLayout.Split.SupportSplit
     using AlvoNo.FloorPanelLayout.Split.SupportSplit.Persistance.Schemas;
     using AlvoNo.FloorPanelLayout.Split.SupportSplit.Selection;
     using AlvoNo.FloorPanelLayout.Split.SupportSplit.SlabShape;
-    using AlvoNo.FloorPanelLayout.Split.SupportSplit.Utilities;
     using AlvoNo.ElementUtils;
     using AlvoNo.Utilities;
     using System;

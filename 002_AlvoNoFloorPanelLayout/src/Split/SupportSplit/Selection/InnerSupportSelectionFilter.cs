@@ -4,7 +4,6 @@ using AlvoNo.ElementUtils;
 using AlvoNo.Geometry;
 using AlvoNo.Utilities;
 using AlvoNo.Utilities.Extensions;
-using AlvoNo.Utilities.Planar2dLining;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,7 +1,6 @@
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI.Selection;
 using AlvoNo.ElementUtils;
-using AlvoNo.FloorPanelLayout.F18ModelGenerator;
 using AlvoNo.FloorPanelLayout.Split.SupportSplit.Persistance.Schemas;
 
 namespace AlvoNo.FloorPanelLayout.Split.SupportSplit.Selection

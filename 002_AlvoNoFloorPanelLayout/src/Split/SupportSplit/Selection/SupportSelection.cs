@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Autodesk.Revit.UI.Selection;
 using Autodesk.Revit.DB;
 using AlvoNo.ElementExtentions;
-using AlvoNo.Utilities.SetUtils;
 using AlvoNo.Utilities.Extensions;
 using AlvoNo.ElementUtils;
 using AlvoNo.Geometry;

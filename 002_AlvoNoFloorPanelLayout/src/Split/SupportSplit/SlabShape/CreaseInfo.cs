@@ -1,7 +1,5 @@
 using Autodesk.Revit.DB;
-using Autodesk.Revit.DB.Analysis;
 using AlvoNo.Geometry;
-using AlvoNo.Utilities.Planar2dLining;
 using System;
 
 namespace AlvoNo.FloorPanelLayout.Split.SupportSplit.SlabShape

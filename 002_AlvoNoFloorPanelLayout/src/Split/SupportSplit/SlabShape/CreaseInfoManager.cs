@@ -1,6 +1,5 @@
 using Autodesk.Revit.DB;
 using AlvoNo.Geometry;
-using AlvoNo.Utilities.Planar2dLining;
 using System;
 
 namespace AlvoNo.FloorPanelLayout.Split.SupportSplit.SlabShape

@@ -1,5 +1,4 @@
 using Autodesk.Revit.DB;
-using AlvoNo.Utilities.Planar2dLining;
 using System;
 
 namespace AlvoNo.FloorPanelLayout.Split.SupportSplit.SlabShape

@@ -1,6 +1,5 @@
 using Autodesk.Revit.DB;
 using AlvoNo.ElementUtils;
-using AlvoNo.FloorPanelLayout.F18ModelGenerator;
 using AlvoNo.Geometry;
 using AlvoNo.Utilities.Extensions;
 using System;

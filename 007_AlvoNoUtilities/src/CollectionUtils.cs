@@ -1,0 +1,18 @@
+using System.Collections.Generic;
+using System.Linq;
+
+namespace AlvoNo.Utilities
+{
+    public static class CollectionUtils
+    {
+        public static bool IsNullOrEmpty<T>(this IEnumerable<T> collection)
+        {
+            return collection == null || !collection.Any();
+        }
+
+        public static bool IsNullOrEmptyIList<T>(this IList<T> list)
+        {
+            return list == null || list.Count == 0;
+        }
+    }
+}

@@ -1,0 +1,45 @@
+using Autodesk.Revit.DB;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace AlvoNo.Geometry
+{
+    public static class PointUtils
+    {
+        /// <summary>
+        /// Distance (feet) under which two points count as the same point.
+        /// </summary>
+        public const double Tolerance = 0.0001;
+
+        public static bool EqualsXYZ(this XYZ point, XYZ other)
+        {
+            return point.IsAlmostEqualTo(other, Tolerance);
+        }
+
+        public static double GetDistance(this XYZ point, XYZ other)
+        {
+            return point.DistanceTo(other);
+        }
+
+        public static XYZ GetPointWithZ(this XYZ point, double z)
+        {
+            return new XYZ(point.X, point.Y, z);
+        }
+
+        /// <summary>
+        /// The points without those equal to a point earlier in the list.
+        /// </summary>
+        public static List<XYZ> GetDistinctPoints(this List<XYZ> points)
+        {
+            var result = new List<XYZ>();
+            foreach (var point in points)
+            {
+                if (!result.Any(p => p.EqualsXYZ(point)))
+                {
+                    result.Add(point);
+                }
+            }
+            return result;
+        }
+    }
+}

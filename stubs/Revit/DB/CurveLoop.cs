@@ -1,0 +1,28 @@
+// Stand-in for Revit's Autodesk.Revit.DB.CurveLoop: a chain of curves, closed when it ends where it starts.
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Autodesk.Revit.DB
+{
+    public class CurveLoop : IEnumerable<Curve>
+    {
+        private readonly List<Curve> _curves = new List<Curve>();
+
+        public static CurveLoop Create(IList<Curve> curves)
+        {
+            var loop = new CurveLoop();
+            foreach (var c in curves)
+                loop.Append(c);
+            return loop;
+        }
+
+        public void Append(Curve curve) => _curves.Add(curve);
+        public int NumberOfCurves() => _curves.Count;
+        public bool IsOpen() => _curves.Count == 0 || !_curves.Last().GetEndPoint(1).IsAlmostEqualTo(_curves[0].GetEndPoint(0), 1e-6);
+        public double GetExactLength() => _curves.Sum(c => c.Length);
+
+        public IEnumerator<Curve> GetEnumerator() => _curves.GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for Revit's Autodesk.Revit.DB.Options: how an element's geometry is read.
+namespace Autodesk.Revit.DB
+{
+    public class Options
+    {
+        public bool ComputeReferences { get; set; }
+        public bool IncludeNonVisibleObjects { get; set; }
+        public View View { get; set; }
+    }
+}

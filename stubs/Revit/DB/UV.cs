@@ -1,0 +1,11 @@
+// Stand-in for Revit's Autodesk.Revit.DB.UV: a point in a face's own coordinates.
+namespace Autodesk.Revit.DB
+{
+    public class UV
+    {
+        public UV(double u, double v) { U = u; V = v; }
+
+        public double U { get; }
+        public double V { get; }
+    }
+}
