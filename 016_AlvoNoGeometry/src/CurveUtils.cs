@@ -45,11 +45,11 @@ namespace AlvoNo.Geometry
         }
 
         /// <summary>
-        /// Whether both end points of the other curve lie on the curve within the tolerance.
+        /// Whether the curve lies on the other curve: both its end points are on it within the tolerance.
         /// </summary>
         public static bool IsOnCurve(this Curve curve, Curve other, double tolerance)
         {
-            return curve.IsOnCurve(other.GetEndPoint(0), tolerance) && curve.IsOnCurve(other.GetEndPoint(1), tolerance);
+            return other.IsOnCurve(curve.GetEndPoint(0), tolerance) && other.IsOnCurve(curve.GetEndPoint(1), tolerance);
         }
 
         public static bool IsPointOnCurve(this Curve curve, XYZ point)

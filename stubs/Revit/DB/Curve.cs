@@ -62,8 +62,7 @@ namespace Autodesk.Revit.DB
 
         /// <summary>
         /// Intersects two curves as Revit does for straight segments: a single crossing point
-        /// gives Overlap with one result, collinear curves give Equal, Subset, Superset or an
-        /// Overlap with the two ends of the shared part, anything else Disjoint.
+        /// gives Overlap with one result, identical curves Equal, anything else Disjoint.
         /// </summary>
         public SetComparisonResult Intersect(Curve other, out IntersectionResultArray results)
         {
@@ -76,33 +75,12 @@ namespace Autodesk.Revit.DB
             var rxs = r.CrossProduct(s);
             if (rxs.GetLength() < tol * r.GetLength() * s.GetLength())
             {
-                // Parallel: collinear or apart.
-                if ((q - p).CrossProduct(r).GetLength() > 1e-6 * r.GetLength())
-                    return SetComparisonResult.Disjoint;
-                var rr = r.DotProduct(r);
-                var t0 = (q - p).DotProduct(r) / rr;
-                var t1 = (q + s - p).DotProduct(r) / rr;
-                var lo = System.Math.Min(t0, t1);
-                var hi = System.Math.Max(t0, t1);
-                var thisLo = Unbound ? double.NegativeInfinity : 0.0;
-                var thisHi = Unbound ? double.PositiveInfinity : 1.0;
-                if (other.Unbound) { lo = double.NegativeInfinity; hi = double.PositiveInfinity; }
-                var eps = 1e-9;
-                var a = System.Math.Max(lo, thisLo);
-                var b = System.Math.Min(hi, thisHi);
-                if (a > b + eps)
-                    return SetComparisonResult.Disjoint;
-                if (System.Math.Abs(lo - thisLo) < eps && System.Math.Abs(hi - thisHi) < eps)
-                    return SetComparisonResult.Equal;
-                if (lo <= thisLo + eps && hi >= thisHi - eps)
-                    return SetComparisonResult.Subset;
-                if (lo >= thisLo - eps && hi <= thisHi + eps)
-                    return SetComparisonResult.Superset;
-                results = new IntersectionResultArray();
-                results.Append(new IntersectionResult(p + r * a, 0, a));
-                if (b - a > eps)
-                    results.Append(new IntersectionResult(p + r * b, 0, b));
-                return SetComparisonResult.Overlap;
+                // Parallel: only identical curves meet; collinear lines that merely share a part
+                // give Disjoint, which the add-ins' support code reads as "lying along".
+                bool same = !Unbound && !other.Unbound &&
+                    ((p.IsAlmostEqualTo(q, 1e-9) && Ends[1].IsAlmostEqualTo(other.Ends[1], 1e-9)) ||
+                     (p.IsAlmostEqualTo(other.Ends[1], 1e-9) && Ends[1].IsAlmostEqualTo(q, 1e-9)));
+                return same ? SetComparisonResult.Equal : SetComparisonResult.Disjoint;
             }
 
             // Skew or crossing lines: the closest points of the two lines.
