@@ -27,13 +27,23 @@ namespace AlvoNo.ElementExtentions
             }
         }
 
+        /// <summary>
+        /// A container of one open document, outside a session.
+        /// </summary>
+        public DocumentContainer(UIDocument uiDoc)
+        {
+            _uiDoc = uiDoc;
+        }
+
+        private readonly UIDocument _uiDoc;
+
         public UIApplication UiApp { get; }
 
-        public UIDocument UiDoc => UiApp.ActiveUIDocument;
+        public UIDocument UiDoc => _uiDoc ?? UiApp.ActiveUIDocument;
 
-        public UIDocument ActiveUiDocument => UiApp.ActiveUIDocument;
+        public UIDocument ActiveUiDocument => UiDoc;
 
-        public Document Doc => UiApp.ActiveUIDocument.Document;
+        public Document Doc => UiDoc.Document;
 
         public DisplayUnit DisplayUnitSystem => Doc.DisplayUnitSystem;
 

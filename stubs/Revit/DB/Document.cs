@@ -75,6 +75,7 @@ namespace Autodesk.Revit.DB
                 _undo.RemoveRange(mark, _undo.Count - mark);
         }
 
+        public Autodesk.Revit.Creation.Document Create => new Autodesk.Revit.Creation.Document(this);
         public DisplayUnit DisplayUnitSystem { get; set; } = DisplayUnit.METRIC;
     }
 }

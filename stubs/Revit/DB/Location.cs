@@ -1,4 +1,4 @@
-// Stand-in for Revit's Autodesk.Revit.DB.Location: where an element stands.
+// Stand-in for Revit's Autodesk.Revit.DB.Location: where an element sits in the model.
 namespace Autodesk.Revit.DB
 {
     public class Location

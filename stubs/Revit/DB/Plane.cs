@@ -18,6 +18,8 @@ namespace Autodesk.Revit.DB
 
         public static Plane CreateByNormalAndOrigin(XYZ normal, XYZ origin)
         {
+            if (normal.IsZeroLength())
+                throw new ArgumentsInconsistentException("The normal is a zero-length vector.");
             var n = normal.Normalize();
             var helper = System.Math.Abs(n.Z) < 0.9 ? XYZ.BasisZ : XYZ.BasisX;
             return new Plane(origin, n, helper.CrossProduct(n));

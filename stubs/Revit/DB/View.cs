@@ -9,6 +9,8 @@ namespace Autodesk.Revit.DB
             GenLevel = level;
         }
 
+        public View(Document document) : this(document, ViewType.Undefined) { }
+
         public ViewType ViewType { get; }
         public Level GenLevel { get; set; }
         public bool IsTemplate { get; set; }
