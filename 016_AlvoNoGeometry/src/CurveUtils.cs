@@ -191,5 +191,99 @@ namespace AlvoNo.Geometry
         {
             return Arc.Create(start, end, pointOnArc);
         }
+
+        /// <summary>
+        /// The end points of the curves; with distinct set a point already listed is skipped, with
+        /// middle points set each curve's middle point is added too.
+        /// </summary>
+        public static List<XYZ> GetPointsOfCurves(List<Curve> curves, bool distinct, bool withMiddlePoints)
+        {
+            var points = new List<XYZ>();
+            foreach (var curve in curves)
+            {
+                var curvePoints = withMiddlePoints ? curve.GetCurvePointsAll() : curve.GetEndPoints();
+                foreach (var point in curvePoints)
+                {
+                    if (!distinct || !points.Any(p => p.EqualsXYZ(point)))
+                    {
+                        points.Add(point);
+                    }
+                }
+            }
+            return points;
+        }
+
+        public static Curve CurveProjectionOnPlane(Curve curve, Plane plane)
+        {
+            return ProjectionUtils.CurveProjectionOnPlane(curve, plane);
+        }
+
+        public static bool ArePointsOnCurve(Curve curve, List<XYZ> points)
+        {
+            return points.All(p => curve.IsOnCurve(p, PointUtils.Tolerance));
+        }
+
+        /// <summary>
+        /// The line cut in two at the point on it; null when the point is an end or lies off it.
+        /// </summary>
+        public static List<Curve> SplitCurve(Curve curve, XYZ point)
+        {
+            var start = curve.GetEndPoint(0);
+            var end = curve.GetEndPoint(1);
+            if (point.EqualsXYZ(start) || point.EqualsXYZ(end) || !curve.IsOnCurve(point, PointUtils.Tolerance))
+            {
+                return null;
+            }
+            return new List<Curve> { LineUtils.NewLineBound(start, point), LineUtils.NewLineBound(point, end) };
+        }
+
+        /// <summary>
+        /// The curve's unit direction from start to end.
+        /// </summary>
+        public static XYZ Direction(this Curve curve)
+        {
+            return curve.GetVectorOfCurve();
+        }
+
+        /// <summary>
+        /// The curves chained so each ends where the next starts (curves reversed as needed unless
+        /// reversing is not allowed); null when they do not form one chain.
+        /// </summary>
+        public static List<Curve> GetContiguosCurves(this List<Curve> curves, bool allowReversing = true)
+        {
+            if (curves == null || curves.Count == 0)
+            {
+                return null;
+            }
+            var remaining = new List<Curve>(curves.Skip(1));
+            var chain = new List<Curve> { curves[0] };
+            while (remaining.Count > 0)
+            {
+                var end = chain[chain.Count - 1].GetEndPoint(1);
+                var next = remaining.FirstOrDefault(c => c.GetEndPoint(0).EqualsXYZ(end) || (allowReversing && c.GetEndPoint(1).EqualsXYZ(end)));
+                if (next == null)
+                {
+                    return null;
+                }
+                remaining.Remove(next);
+                chain.Add(next.GetEndPoint(0).EqualsXYZ(end) ? next : next.CreateReversed());
+            }
+            return chain;
+        }
+
+        /// <summary>
+        /// The curves ordered by where their middle points lie along the direction.
+        /// </summary>
+        public static List<Curve> OrderCurvesByDirection(this List<Curve> curves, XYZ direction)
+        {
+            return curves.OrderBy(c => c.GetMiddlePointOfCurve().DotProduct(direction)).ToList();
+        }
+
+        public static CurveArray ConvertToArray(this List<Curve> curves)
+        {
+            var array = new CurveArray();
+            curves.ForEach(array.Append);
+            return array;
+        }
     }
 }

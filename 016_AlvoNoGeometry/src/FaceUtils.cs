@@ -22,5 +22,13 @@ namespace AlvoNo.Geometry
             var planarFace = face as PlanarFace;
             return planarFace == null ? null : Plane.CreateByNormalAndOrigin(planarFace.FaceNormal, planarFace.Origin);
         }
+
+        /// <summary>
+        /// The end points of the face's edges, without repeating a point already listed.
+        /// </summary>
+        public static List<XYZ> GetPointsOfFaceEadges(this PlanarFace face)
+        {
+            return face.GetEdgesAsCurves().GetPointsOfCurves();
+        }
     }
 }

@@ -1,4 +1,6 @@
 using Autodesk.Revit.DB;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace AlvoNo.Geometry
 {
@@ -27,6 +29,32 @@ namespace AlvoNo.Geometry
         public static Line NewLineUnbound(XYZ origin, XYZ direction)
         {
             return Line.CreateUnbound(origin, direction);
+        }
+
+        public static XYZ GetEndPoint(Line line, int index)
+        {
+            return line.GetEndPoint(index);
+        }
+
+        /// <summary>
+        /// Whether the two lines join the same points, in either direction.
+        /// </summary>
+        public static bool AreEqualInAnyDirection(this Line line, Line other, double tolerance)
+        {
+            return line.IsCurvesEqual(other, tolerance);
+        }
+
+        public static Line ReverseLine(this Line line)
+        {
+            return Line.CreateBound(line.GetEndPoint(1), line.GetEndPoint(0));
+        }
+
+        /// <summary>
+        /// The end points of the lines, without repeating a point already listed.
+        /// </summary>
+        public static List<XYZ> GetPointsOfLines(this List<Line> lines)
+        {
+            return lines.Cast<Curve>().GetPointsOfCurves();
         }
     }
 }

@@ -50,5 +50,36 @@ namespace AlvoNo.Geometry
         {
             return point1 != null && point2 != null && DoubleUtilities.IsDoublesEqual(point1.DistanceTo(point2), 0);
         }
+
+        public static XYZ GetXYZWithZ(this XYZ point, double z)
+        {
+            return point.GetPointWithZ(z);
+        }
+
+        /// <summary>
+        /// The point lying farthest along the direction.
+        /// </summary>
+        public static XYZ FindPoint(this List<XYZ> points, XYZ direction)
+        {
+            return points.OrderByDescending(p => p.DotProduct(direction)).FirstOrDefault();
+        }
+
+        public static XYZ GetLowestPoint(this List<XYZ> points)
+        {
+            return points.OrderBy(p => p.Z).FirstOrDefault();
+        }
+
+        public static XYZ GetTopPoint(this List<XYZ> points)
+        {
+            return points.OrderByDescending(p => p.Z).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// The points ordered along the first direction, then along the second.
+        /// </summary>
+        public static List<XYZ> SortPointsByMultipleDirections(this List<XYZ> points, XYZ first, XYZ second)
+        {
+            return points.OrderBy(p => System.Math.Round(p.DotProduct(first), 4)).ThenBy(p => p.DotProduct(second)).ToList();
+        }
     }
 }

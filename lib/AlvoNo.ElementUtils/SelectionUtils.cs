@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
@@ -48,6 +49,72 @@ namespace AlvoNo.ElementUtils
                 }
             }
             return elements;
+        }
+
+        /// <summary>
+        /// Asks the user to pick one element in the active document; Esc gives null. With
+        /// retryIfUserDidNotSelect, a click the filter refuses asks again.
+        /// </summary>
+        public static Element PromptUserToSelectInModel(UIApplication uiApp, ObjectType objectType, ISelectionFilter filter, string prompt, bool retryIfUserDidNotSelect)
+        {
+            while (true)
+            {
+                try
+                {
+                    return uiApp.ActiveUIDocument.PromptUserToSelectInModel(objectType, filter, prompt, true);
+                }
+                catch (System.InvalidOperationException)
+                {
+                    if (!retryIfUserDidNotSelect)
+                    {
+                        return null;
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Asks the user to pick a point on an element (a face) and gives its reference; Esc gives null.
+        /// </summary>
+        public static Reference PromptUserToSelectAndGetReference(UIApplication uiApp, ObjectType objectType, ISelectionFilter filter, string prompt)
+        {
+            try
+            {
+                return uiApp.ActiveUIDocument.Selection.PickObject(objectType, filter, prompt);
+            }
+            catch (Autodesk.Revit.Exceptions.OperationCanceledException)
+            {
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// The selected elements the filter allows; when there are none, the user picks them.
+        /// </summary>
+        public static List<Element> GetSelectedElementsOrPrompt(UIDocument uiDoc, ISelectionFilter filter, string prompt)
+        {
+            var selected = uiDoc.Selection.GetElementIds().Select(id => uiDoc.Document.GetElement(id))
+                .Where(e => e != null && filter.AllowElement(e)).ToList();
+            if (selected.Count > 0)
+            {
+                return selected;
+            }
+            return uiDoc.PromptUserToSelectInModelMultiEscape(ObjectType.Element, filter, prompt, true, 0, false).ToList();
+        }
+
+        /// <summary>
+        /// The one selected element the filter allows; otherwise the user picks one (Esc gives null).
+        /// </summary>
+        public static Element GetElementFromSelectionOrPrompt(this Document doc, ISelectionFilter filter, string prompt, bool isWallHandAndHandler = false)
+        {
+            var uiDoc = new UIDocument(doc);
+            var selected = uiDoc.Selection.GetElementIds().Select(id => doc.GetElement(id))
+                .Where(e => e != null && filter.AllowElement(e)).ToList();
+            if (selected.Count == 1)
+            {
+                return selected[0];
+            }
+            return uiDoc.PromptUserToSelectInModel(ObjectType.Element, filter, prompt, true);
         }
     }
 }

@@ -14,5 +14,15 @@ namespace AlvoNo.ProgressBar
         {
             CancelButtonVisible = false;
         }
+
+        /// <summary>
+        /// Whether the progress is on screen.
+        /// </summary>
+        public static bool IsShown { get; private set; }
+
+        public static void Hide()
+        {
+            IsShown = false;
+        }
     }
 }

@@ -2,7 +2,6 @@ using System.IO;
 
 using AlvoNo.CommonControls.Services;
 using AlvoNo.Common.DTO;
-using AlvoNo.Common.Interfaces;
 using AlvoNo.ElementExtentions;
 using AlvoNo.FloorPanelLayout.Helpers;
 using AlvoNo.Revit.Extentions.Utilities;
@@ -26,7 +25,7 @@ namespace AlvoNo.FloorPanelLayout.Common
         /// Uses the same seeding as the settings call, so both resolve against the same personal
         /// path.
         /// </summary>
-        internal static string GetActiveLocation(DocumentContainer docH)
+        internal static string GetActiveLocation(this DocumentContainer docH)
         {
             return ConfigurePathsController.Create()
                 .SetInitialPersonalPath(GetInitialPersonalPath(docH))

@@ -27,7 +27,7 @@ namespace AlvoNo.FloorPanelLayout.Helpers
         /// <param name="parameterType">Type of the shared parameter.</param>
         /// <param name="caption">The caption.</param>
         /// <returns></returns>
-        public static string GetGlobalSharedParameter(Document doc, ForgeTypeId parameterType, string caption = null)
+        public static string GetGlobalSharedParameter(this Document doc, ForgeTypeId parameterType, string caption = null)
         {
             string nameParameter = string.Empty;
             try
@@ -115,7 +115,7 @@ namespace AlvoNo.FloorPanelLayout.Helpers
         /// True when the first non-null floor-category element, or a temporary floor when there are
         /// none, carries a shared parameter with this exact name.
         /// </summary>
-        public static bool ExistsSelectedGlobalSharedParameter(Document doc, string parameterName)
+        public static bool ExistsSelectedGlobalSharedParameter(this Document doc, string parameterName)
         {
             bool exist = false;
             SubTransaction st = new SubTransaction(doc);

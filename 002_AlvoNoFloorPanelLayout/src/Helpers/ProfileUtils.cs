@@ -7,7 +7,6 @@ using AlvoNo.Geometry;
 using AlvoNo.Geometry.Extensions;
 using AlvoNo.Utilities;
 using AlvoNo.Revit.Extentions.Common;
-using AlvoNo.Revit.Extentions.Common.Utilities;
 using AlvoNo.ProgressBar;
 #endregion
 

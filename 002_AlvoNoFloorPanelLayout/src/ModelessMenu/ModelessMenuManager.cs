@@ -2,14 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Media.Imaging;
 using AlvoNo.Common.Excecutors;
+using AppDomainBasedStatic = AlvoNo.Common.Excecutors.AppDomainBasedStatic;
 using AlvoNo.Common.UI;
 using AlvoNo.CommonControls.Models.Commands;
 using Autodesk.Revit.DB.Events;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Events;
-using View = Autodesk.Revit.DB.View;
 
 namespace AlvoNo.FloorPanelLayout.ModelessMenu;
+using View = Autodesk.Revit.DB.View;
 /// <summary>
 /// Manages one modeless panel window whose queued tasks run only from Revit's Idling event, where
 /// API calls are allowed. State is static and kept apart from the other manager by its own queue

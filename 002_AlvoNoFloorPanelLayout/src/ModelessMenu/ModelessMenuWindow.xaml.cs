@@ -7,6 +7,7 @@ using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Media.Imaging;
 using AlvoNo.Common.Excecutors;
+using AppDomainBasedStatic = AlvoNo.Common.Excecutors.AppDomainBasedStatic;
 using AlvoNo.CommonControls.Models.Commands;
 using AlvoNo.ElementExtentions;
 using AlvoNo.Global;

@@ -8,7 +8,6 @@ using AlvoNo.Common.Excecutors.AppDomainBasedStatic;
 using AlvoNo.Common.UI;
 using AlvoNo.CommonControls.Models.Commands;
 using System.Windows;
-using AlvoNo.Revit.SmartFloors;
 
 namespace AlvoNo.FloorPanelLayout.ModelessMenu;
 

@@ -11,7 +11,7 @@ namespace AlvoNo.Geometry.Comparers
         private readonly XYZ _direction;
         private readonly bool _reversed;
 
-        public XYZ_ByDirectionComparer(XYZ direction, bool reversed)
+        public XYZ_ByDirectionComparer(XYZ direction, bool reversed = false)
         {
             _direction = direction.Normalize();
             _reversed = reversed;

@@ -17,5 +17,21 @@ namespace Autodesk.Revit.Creation
                 dimension.DimensionType = dimensionType;
             return dimension;
         }
+
+        public ModelCurve NewModelCurve(Curve curve, SketchPlane sketchPlane) => new ModelCurve(_document, curve, sketchPlane);
+
+        public Opening NewOpening(Element host, CurveArray profile, bool perpendicularFace) => new Opening(_document, host, profile);
+
+        /// <summary>A point-based family instance hosted by the element, its X axis along the reference direction.</summary>
+        public FamilyInstance NewFamilyInstance(XYZ location, FamilySymbol symbol, XYZ referenceDirection, Element host, Autodesk.Revit.DB.Structure.StructuralType structuralType)
+        {
+            var instance = new FamilyInstance(_document, symbol, null, symbol?.Category?.BuiltInCategory ?? BuiltInCategory.OST_GenericModel)
+            {
+                Host = host,
+                HandOrientation = referenceDirection
+            };
+            instance.Location = new LocationPoint(location);
+            return instance;
+        }
     }
 }

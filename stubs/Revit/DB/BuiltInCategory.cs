@@ -12,5 +12,7 @@ namespace Autodesk.Revit.DB
         OST_MEPSpaces = -2003600,
         OST_StructuralFraming = -2001320,
         OST_Grids = -2000220,
+        OST_GenericModel = -2000151,
+        OST_Lines = -2000051,
     }
 }

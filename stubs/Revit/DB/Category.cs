@@ -13,5 +13,24 @@ namespace Autodesk.Revit.DB
         public ElementId Id { get; }
         public string Name { get; }
         public BuiltInCategory BuiltInCategory { get; }
+
+        private readonly CategoryNameMap _subCategories = new CategoryNameMap();
+        private GraphicsStyle _projectionStyle;
+
+        /// <summary>A subcategory of the parent (what Categories.NewSubcategory makes).</summary>
+        internal Category(Category parent, string name, ElementId id)
+        {
+            Parent = parent;
+            Name = name;
+            Id = id;
+            BuiltInCategory = BuiltInCategory.INVALID;
+        }
+
+        public Category Parent { get; }
+        public CategoryNameMap SubCategories => _subCategories;
+
+        public GraphicsStyle GetGraphicsStyle(GraphicsStyleType styleType) => _projectionStyle;
+
+        internal void SetGraphicsStyle(GraphicsStyle style) => _projectionStyle = style;
     }
 }

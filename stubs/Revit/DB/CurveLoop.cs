@@ -24,5 +24,16 @@ namespace Autodesk.Revit.DB
 
         public IEnumerator<Curve> GetEnumerator() => _curves.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+
+        /// <summary>Whether the loop turns counterclockwise seen from the tip of the normal.</summary>
+        public bool IsCounterclockwise(XYZ normal)
+        {
+            var n = normal.Normalize();
+            double area = 0;
+            var origin = _curves[0].GetEndPoint(0);
+            foreach (var c in _curves)
+                area += (c.GetEndPoint(0) - origin).CrossProduct(c.GetEndPoint(1) - origin).DotProduct(n);
+            return area > 0;
+        }
     }
 }

@@ -77,5 +77,39 @@ namespace Autodesk.Revit.DB
 
         public Autodesk.Revit.Creation.Document Create => new Autodesk.Revit.Creation.Document(this);
         public DisplayUnit DisplayUnitSystem { get; set; } = DisplayUnit.METRIC;
+
+        private Settings _settings;
+
+        public Settings Settings => _settings ?? (_settings = new Settings(this));
+        public Autodesk.Revit.ApplicationServices.Application Application { get; set; } = new Autodesk.Revit.ApplicationServices.Application();
+
+        /// <summary>The document's one selection, shared by every UIDocument opened on it (as in Revit).</summary>
+        internal Autodesk.Revit.UI.Selection.Selection UiSelection { get; set; }
+
+        /// <summary>
+        /// Loads a family file: the stand-in reads no family content, it makes a family named as
+        /// the file with one type of that name. A missing file loads nothing.
+        /// </summary>
+        public bool LoadFamily(string filename, out Family family)
+        {
+            family = null;
+            if (!System.IO.File.Exists(filename))
+                return false;
+            var name = System.IO.Path.GetFileNameWithoutExtension(filename);
+            family = new FilteredElementCollector(this).OfClass(typeof(Family)).Cast<Family>().FirstOrDefault(f => f.Name == name)
+                ?? new Family(this, name);
+            if (!family.GetFamilySymbolIds().Any())
+                family.AddSymbol(name);
+            return true;
+        }
+
+        public bool LoadFamilySymbol(string filename, string name, out FamilySymbol symbol)
+        {
+            symbol = null;
+            if (!LoadFamily(filename, out var family))
+                return false;
+            symbol = family.GetFamilySymbolIds().Select(GetElement).OfType<FamilySymbol>().FirstOrDefault(s => s.Name == name);
+            return symbol != null;
+        }
     }
 }

@@ -9,10 +9,13 @@ namespace Autodesk.Revit.DB
             Symbol = symbol;
             TypeId = symbol?.Id ?? ElementId.InvalidElementId;
             Category = new Category(category);
-            Location = new LocationCurve(locationLine);
+            Location = locationLine == null ? null : new LocationCurve(locationLine);
         }
 
         public FamilySymbol Symbol { get; }
         public ElementId StructuralMaterialId { get; set; } = ElementId.InvalidElementId;
+
+        public Element Host { get; set; }
+        public XYZ HandOrientation { get; set; }
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for Revit's Autodesk.Revit.DB.Floor: a slab extruded downwards from a planar outline
-// (its top face) by the thickness, with a slab shape editor for split lines.
+// (its top face) by the thickness, raised by its height offset parameter, with a slab shape editor
+// for split lines.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -7,23 +8,51 @@ namespace Autodesk.Revit.DB
 {
     public class Floor : HostObject
     {
+        private readonly double _thickness;
+
         /// <summary>The stand-in's own way to build a slab: a closed outline at the top elevation.</summary>
         public Floor(Document document, CurveLoop profile, double thickness) : base(document)
         {
             Category = new Category(BuiltInCategory.OST_Floors);
             Profile = profile;
-            Thickness = thickness;
+            _thickness = thickness;
             SlabShapeEditor = new SlabShapeEditor(this);
+            AddParameter("Height Offset From Level", StorageType.Double, 0.0, BuiltInParameter.FLOOR_HEIGHTABOVELEVEL_PARAM);
+            AddParameter("Span Direction Angle", StorageType.Double, 0.0, BuiltInParameter.FLOOR_PARAM_SPAN_DIRECTION);
+        }
+
+        /// <summary>A floor of the type on the level: the outline is laid at the level's elevation.</summary>
+        public static Floor Create(Document document, IList<CurveLoop> profile, ElementId floorTypeId, ElementId levelId)
+        {
+            var level = document.GetElement(levelId) as Level;
+            var z = level?.Elevation ?? 0;
+            var loop = new CurveLoop();
+            foreach (var c in profile[0])
+                loop.Append(Line.CreateBound(new XYZ(c.GetEndPoint(0).X, c.GetEndPoint(0).Y, z), new XYZ(c.GetEndPoint(1).X, c.GetEndPoint(1).Y, z)));
+            var type = document.GetElement(floorTypeId) as FloorType;
+            return new Floor(document, loop, type?.Thickness ?? 1.0) { TypeId = floorTypeId, LevelId = levelId };
         }
 
         public CurveLoop Profile { get; }
-        public double Thickness { get; }
         public SlabShapeEditor SlabShapeEditor { get; }
+        public double Thickness => FloorType?.Thickness ?? _thickness;
+
+        public FloorType FloorType
+        {
+            get => Document.GetElement(TypeId) as FloorType;
+            set
+            {
+                var old = TypeId;
+                TypeId = value.Id;
+                Document.RecordUndo(() => TypeId = old);
+            }
+        }
 
         /// <summary>Top face (normal up), bottom face (normal down) and one face per outline edge.</summary>
         public override GeometryElement get_Geometry(Options options)
         {
-            var top = Profile.Select(c => c.GetEndPoint(0)).ToList();
+            var lift = new XYZ(0, 0, get_Parameter(BuiltInParameter.FLOOR_HEIGHTABOVELEVEL_PARAM)?.AsDouble() ?? 0);
+            var top = Profile.Select(c => c.GetEndPoint(0) + lift).ToList();
             if (new PlanarFace(top).FaceNormal.Z < 0)
                 top.Reverse();
             var down = new XYZ(0, 0, -Thickness);

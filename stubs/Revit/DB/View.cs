@@ -15,5 +15,18 @@ namespace Autodesk.Revit.DB
         public Level GenLevel { get; set; }
         public bool IsTemplate { get; set; }
         public int Scale { get; set; } = 100;
+
+        private TemporaryViewMode _temporaryMode = TemporaryViewMode.None;
+
+        public bool IsInTemporaryViewMode(TemporaryViewMode mode) => _temporaryMode == mode;
+
+        /// <summary>Turns on a temporary view mode (the stand-in's way for a test to isolate elements).</summary>
+        public void EnableTemporaryViewMode(TemporaryViewMode mode) => _temporaryMode = mode;
+
+        public void DisableTemporaryViewMode(TemporaryViewMode mode)
+        {
+            if (_temporaryMode == mode)
+                _temporaryMode = TemporaryViewMode.None;
+        }
     }
 }

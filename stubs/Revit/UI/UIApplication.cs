@@ -8,6 +8,19 @@ namespace Autodesk.Revit.UI
         public UIApplication(Application application) { Application = application; }
 
         public Application Application { get; }
-        public UIDocument ActiveUIDocument { get; set; }
+        private UIDocument _activeUIDocument;
+
+        public UIDocument ActiveUIDocument
+        {
+            get => _activeUIDocument;
+            set { _activeUIDocument = value; if (value != null) value.Application = this; }
+        }
+
+        public event System.EventHandler<Autodesk.Revit.UI.Events.IdlingEventArgs> Idling;
+        public event System.EventHandler<Autodesk.Revit.UI.Events.ViewActivatedEventArgs> ViewActivated;
+        public event System.EventHandler<Autodesk.Revit.UI.Events.ViewActivatingEventArgs> ViewActivating;
+
+        /// <summary>The stand-in host's idle moment: runs the Idling handlers once.</summary>
+        public void RaiseIdling() => Idling?.Invoke(this, new Autodesk.Revit.UI.Events.IdlingEventArgs());
     }
 }

@@ -8,7 +8,7 @@ namespace Autodesk.Revit.UI
         public UIDocument(Document document)
         {
             Document = document;
-            Selection = new Selection.Selection(this);
+            Selection = document.UiSelection ?? (document.UiSelection = new Selection.Selection(this));
         }
 
         public Document Document { get; }
@@ -16,5 +16,7 @@ namespace Autodesk.Revit.UI
         public View ActiveView { get => Document.ActiveView; set => Document.ActiveView = value; }
 
         public void RefreshActiveView() { }
+
+        public UIApplication Application { get; internal set; }
     }
 }

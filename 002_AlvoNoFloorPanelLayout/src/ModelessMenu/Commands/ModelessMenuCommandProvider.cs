@@ -3,6 +3,7 @@ using System.Windows.Controls;
 using Ac.Mui;
 using AlvoNo.CommonControls.Models.Commands;
 using AlvoNo.FloorPanelLayout.Commands;
+using ByRoom = AlvoNo.FloorPanelLayout.Commands.ByRoom;
 using Autodesk.Revit.UI;
 
 namespace AlvoNo.FloorPanelLayout.ModelessMenu.Commands

@@ -1,4 +1,5 @@
 using Ac.Mui;
+using Localization = Ac.Mui.Localization;
 using AlvoNo.ElementExtentions;
 using AlvoNo.ElementUtils;
 using AlvoNo.FloorPanelLayout.Common;

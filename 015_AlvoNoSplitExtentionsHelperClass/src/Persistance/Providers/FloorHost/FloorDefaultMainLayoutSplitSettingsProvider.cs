@@ -1,0 +1,29 @@
+using AlvoNo.ElementExtentions;
+using AlvoNo.ElementUtils;
+
+namespace AlvoNo.SplitExtentions.Persistance.Providers.FloorHost
+{
+    /// <summary>
+    /// The region split defaults for floors: their top faces, model lines as layout curves, no ridges.
+    /// </summary>
+    public class FloorDefaultMainLayoutSplitSettingsProvider
+    {
+        private readonly DocumentContainer _docH;
+
+        public FloorDefaultMainLayoutSplitSettingsProvider(DocumentContainer docH)
+        {
+            _docH = docH;
+        }
+
+        public MainLayoutSplitSettings Provide()
+        {
+            return new MainLayoutSplitSettings
+            {
+                LayoutLayer = LayerType.Shell,
+                UseFamilyForLayoutCurves = false,
+                SplitByTopRidges = false,
+                SplitByBottomRidges = false
+            };
+        }
+    }
+}

@@ -1,0 +1,29 @@
+using AlvoNo.SplitExtentions.Persistance.Schemas;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI.Selection;
+
+namespace AlvoNo.SplitExtentions.Selection.SelectionFilters
+{
+    /// <summary>
+    /// Allows a layout curve, whose region's panels are changed.
+    /// </summary>
+    public class ProfileLayoutCurveSelectionFilterForRegionModify : ISelectionFilter
+    {
+        private readonly LayoutCurvePersistanceSchema _schema;
+
+        public ProfileLayoutCurveSelectionFilterForRegionModify(LayoutCurvePersistanceSchema schema)
+        {
+            _schema = schema;
+        }
+
+        public bool AllowElement(Element element)
+        {
+            return element is CurveElement && _schema.HasInfo(element);
+        }
+
+        public bool AllowReference(Reference reference, XYZ position)
+        {
+            return false;
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace AlvoNo.Revit.UnitUtilities.Extensions
+{
+    public static class UnitExtensions
+    {
+    }
+}

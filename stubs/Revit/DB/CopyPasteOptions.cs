@@ -1,0 +1,10 @@
+// Stand-in for Revit's Autodesk.Revit.DB.CopyPasteOptions: how copying handles duplicate type names.
+namespace Autodesk.Revit.DB
+{
+    public class CopyPasteOptions
+    {
+        internal IDuplicateTypeNamesHandler Handler { get; private set; }
+
+        public void SetDuplicateTypeNamesHandler(IDuplicateTypeNamesHandler handler) => Handler = handler;
+    }
+}

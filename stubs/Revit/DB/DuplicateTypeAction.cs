@@ -1,0 +1,9 @@
+// Stand-in for Revit's Autodesk.Revit.DB.DuplicateTypeAction: keep the existing types or abort.
+namespace Autodesk.Revit.DB
+{
+    public enum DuplicateTypeAction
+    {
+        UseDestinationTypes = 0,
+        Abort = 1
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for Revit's Autodesk.Revit.DB.ModelCurve: a model line.
+namespace Autodesk.Revit.DB
+{
+    public class ModelCurve : CurveElement
+    {
+        internal ModelCurve(Document document, Curve curve, SketchPlane sketchPlane) : base(document, curve, sketchPlane) { }
+    }
+}
