@@ -1,8 +1,14 @@
 using AlvoNo.ElementExtentions;
+using AlvoNo.FloorPanelLayout.ModelessMenu;
+using AlvoNo.FloorPanelLayout.ModelessMenu.Commands;
+using AlvoNo.FloorPanelLayout.Split;
+using AlvoNo.FloorPanelLayout.Split.Enums;
 using AlvoNo.FloorPanelLayout.Split.SupportSplit;
 using AlvoNo.FloorPanelLayout.Split.SupportSplit.Enums;
 using AlvoNo.FloorPanelLayout.Split.SupportSplit.Persistance;
 using AlvoNo.Licensing;
+using AlvoNo.SplitExtentions.Enums;
+using AlvoNo.SplitExtentions.Models;
 using AlvoNo.Utilities.AppDomainUtils;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
@@ -79,6 +85,138 @@ namespace AlvoNo.FloorPanelLayout.Core
                     case "cDeleteAllFloorSupports":
                         this.Result = ToResult(new SupportManager(docH.UiDoc).DeleteAll());
                         break;
+
+                    // Palettes: each opens its modeless window, whose items run their commands later.
+                    case "cShowModelessMenu":
+                    case "cShowSupportMenu":
+                    case "cShowCreatePanelMenu":
+                    case "cShowCreatePanelByRoomMenu":
+                        ShowPalette(this.action);
+                        this.Result = Result.Succeeded;
+                        break;
+
+                    // Settings windows.
+                    case "cShowMainSplitSettings":
+                        new FloorSplitManager(docH).ShowMainSplitSettings();
+                        this.Result = Result.Succeeded;
+                        break;
+                    case "cShowPanelSplitSettings":
+                        new FloorSplitManager(docH).ShowPanelSplitSettings();
+                        this.Result = Result.Succeeded;
+                        break;
+                    case "cShowPanelSettings":
+                        this.Result = ToResult(new FloorSplitManager(docH).ShowPanelSettings());
+                        break;
+
+                    // Split slabs into regions and panels; by segments, regions are also cut at
+                    // the inner supports.
+                    case "cSplit":
+                        this.Result = ToResult(SplitManager(docH).Split(SplitType.Width, new LayoutSplitOptions()));
+                        break;
+                    case "cSplitBySegments":
+                        this.Result = ToResult(SplitManager(docH).Split(SplitType.Width, new LayoutSplitOptions { SplitBySegments = true }));
+                        break;
+                    case "cSplitSide":
+                        this.Result = ToResult(SplitManager(docH).SplitByFace(SplitType.Width, new LayoutSplitOptions()));
+                        break;
+                    case "cSplitFaceBySegments":
+                        this.Result = ToResult(SplitManager(docH).SplitByFace(SplitType.Width, new LayoutSplitOptions { SplitBySegments = true }));
+                        break;
+
+                    // Re-split after changes, by the settings each side was split with.
+                    case "cUpdateSplitFloorBySegments":
+                        this.Result = ToResult(SplitManager(docH).UpdateSplitFloor(SplitType.Width, new LayoutSplitOptions { SplitBySegments = true }));
+                        break;
+                    case "cUpdateSplitFloorFaceBySegments":
+                        this.Result = ToResult(SplitManager(docH).UpdateSplitFloorByFace(SplitType.Width, false, false, false, true));
+                        break;
+                    case "cUpdateSplitFloorFaceWithLastSettings":
+                        this.Result = ToResult(SplitManager(docH).UpdateSplitFloorByFace(SplitType.Width, false, false, true, true));
+                        break;
+                    case "cModifySidePanelsLayout":
+                        this.Result = ToResult(SplitManager(docH).ModifySidePanelsLayout());
+                        break;
+                    case "cModifyPanelLayout":
+                        this.Result = ToResult(SplitManager(docH).ModifyPanelLayoutByCreatedPanel());
+                        break;
+                    case "cUpdateSideCreatedPanels":
+                        this.Result = ToResult(SplitManager(docH).UpdateSplitFloorByCreatedPanel(SplitType.Width, false, false, false));
+                        break;
+                    case "cUpdateSideCreatedPanelsForWholeFloor":
+                        this.Result = ToResult(SplitManager(docH).UpdateSplitFloorByCreatedPanel(SplitType.Width, false, false, true));
+                        break;
+
+                    // Split one panel.
+                    case "cSplitPanelToPanels":
+                    case "cSplitPanelByMaximalSpacing":
+                        this.Result = ToResult(SplitManager(docH).SplitPanelToPanels(SplitBy.MaximalSpacing));
+                        break;
+                    case "cSplitPanelByMiddle":
+                        this.Result = ToResult(SplitManager(docH).SplitPanelToPanels(SplitBy.Middle));
+                        break;
+                    case "cSplitPanelByArrayFromMiddle":
+                        this.Result = ToResult(SplitManager(docH).SplitPanelToPanels(SplitBy.ArrayFromMiddle));
+                        break;
+                    case "cSplitPanelByMiddleAndArray":
+                        this.Result = ToResult(SplitManager(docH).SplitPanelToPanels(SplitBy.MiddleAndArray));
+                        break;
+                    case "cSplitPanelFromBothEnds":
+                        this.Result = ToResult(SplitManager(docH).SplitPanelToPanels(SplitBy.FromBothEnds));
+                        break;
+                    case "cSplitPanelByFirstToSecond":
+                        this.Result = ToResult(SplitManager(docH).SplitPanelBySelected());
+                        break;
+                    case "cSplitPanelByFirstToSecondWithOffset":
+                        this.Result = ToResult(SplitManager(docH).SplitPanelBySelectedWithOffset());
+                        break;
+
+                    // Align and join.
+                    case "cAllignSplitsByTwo":
+                        this.Result = ToResult(SplitManager(docH).AllignSplits(AllignType.Centers, new LayoutSplitOptions()));
+                        break;
+                    case "cAllignSplitByOne":
+                        this.Result = ToResult(SplitManager(docH).AllignSplits(AllignType.ByOne, new LayoutSplitOptions()));
+                        break;
+                    case "cAllignOneByOne":
+                        this.Result = ToResult(SplitManager(docH).AllignSplits(AllignType.OneByOne, new LayoutSplitOptions()));
+                        break;
+                    case "cJoinPanels":
+                        this.Result = ToResult(SplitManager(docH).JoinLayoutPanels());
+                        break;
+                    case "cJoinSplitedPanels":
+                        this.Result = ToResult(SplitManager(docH).JoinSplittedPanels());
+                        break;
+
+                    // Delete layouts.
+                    case "cDeleteLayoutFromRegion":
+                        this.Result = ToResult(SplitManager(docH).DeleteLayoutFromRegion());
+                        break;
+                    case "cDeleteLayoutFromSide":
+                        this.Result = ToResult(SplitManager(docH).DeleteLayoutFromSide());
+                        break;
+                    case "cDeleteLayoutFromFloor":
+                        this.Result = ToResult(SplitManager(docH).DeleteLayoutFromFloor());
+                        break;
+
+                    // Panel floors and holes.
+                    case "cCreateAllSidePanels":
+                        this.Result = ToResult(SplitManager(docH).FloorCreator.CreateFloorFromPanel(CreateForType.SidePanel));
+                        break;
+                    case "cCreateAllFloorPanels":
+                        this.Result = ToResult(SplitManager(docH).FloorCreator.CreateFloorFromPanel(CreateForType.AllPanels));
+                        break;
+                    case "cDeleteAllSidePanels":
+                        this.Result = ToResult(SplitManager(docH).FloorCreator.DeleteFloor(CreateForType.SidePanel));
+                        break;
+                    case "cDeleteAllFloorPanels":
+                        this.Result = ToResult(SplitManager(docH).FloorCreator.DeleteFloor(CreateForType.AllPanels));
+                        break;
+                    case "cModifySideCreatedPanels":
+                        this.Result = ToResult(SplitManager(docH).FloorCreator.ModifyCreatedPanels());
+                        break;
+                    case "cInserHoles":
+                        this.Result = ToResult(SplitManager(docH).FloorCreator.InsertHole());
+                        break;
                 }
             }
             catch (Autodesk.Revit.Exceptions.OperationCanceledException)
@@ -96,6 +234,35 @@ namespace AlvoNo.FloorPanelLayout.Core
                     docH.CommitTransaction(false, false);
                 else
                     docH.RollBackTransaction();
+            }
+        }
+
+        // The layout jobs' manager; the layout line styles exist before any layout is drawn.
+        private static FloorSplitManager SplitManager(DocumentContainer docH)
+        {
+            FloorSplitManager.CreateLineStylesForDesigner(docH);
+            return new FloorSplitManager(docH);
+        }
+
+        // The palettes are WPF windows: they are opened here, apart from the dispatch, so that
+        // only this method needs the window types.
+        private void ShowPalette(string paletteAction)
+        {
+            var provider = new ModelessMenuCommandProvider();
+            switch (paletteAction)
+            {
+                case "cShowModelessMenu":
+                    new ModelessMenuManager().ShowModelessMenu(uiApp, provider.GetCommandProvider(), Ac.Mui.Localization.GetString("menuTittleSplitFloors"));
+                    break;
+                case "cShowSupportMenu":
+                    new SupportModelessMenuManager().ShowModelessMenu(uiApp, provider.GetSupportCommandProvider(), Ac.Mui.Localization.GetString("menuTittleSupport"));
+                    break;
+                case "cShowCreatePanelMenu":
+                    new CreatePanelModelessMenuManager().ShowModelessMenu(uiApp, provider.GetCreatePanelCommandProvider(), Ac.Mui.Localization.GetString("menuTittleCreatePanel"));
+                    break;
+                case "cShowCreatePanelByRoomMenu":
+                    new ModelessPlaceByRoomMenuManager().ShowModelessMenu(uiApp, provider.GetPlaceByRoomCommandsProvider(), Ac.Mui.Localization.GetString("cShowCreatePanelByRoomMenu"));
+                    break;
             }
         }
 

@@ -33,7 +33,8 @@ namespace Autodesk.Revit.DB
             return new Floor(document, loop, type?.Thickness ?? 1.0) { TypeId = floorTypeId, LevelId = levelId };
         }
 
-        public CurveLoop Profile { get; }
+        /// <summary>The outline; a test changes it as a user edits the slab's sketch.</summary>
+        public CurveLoop Profile { get; set; }
         public SlabShapeEditor SlabShapeEditor { get; }
         public double Thickness => FloorType?.Thickness ?? _thickness;
 

@@ -6,20 +6,26 @@ using RevitApplication = Autodesk.Revit.ApplicationServices.Application;
 namespace AlvoNo.Tests.FloorPanelLayout
 {
     /// <summary>
-    /// A small stand-in model: a 10 x 10 ft slab (top at 0, 1 ft thick) and structural walls under it.
+    /// A small stand-in model: a slab (top at 0; by default 10 x 10 ft, 1 ft thick) and structural
+    /// walls under it.
     /// </summary>
     internal class SupportModel
     {
-        public SupportModel()
+        public SupportModel(double width = 10, double depth = 10, double thickness = 1.0)
         {
             Document = new Document();
             UiApp = new UIApplication(new RevitApplication()) { ActiveUIDocument = new UIDocument(Document) };
-            var corners = new[] { new XYZ(0, 0, 0), new XYZ(10, 0, 0), new XYZ(10, 10, 0), new XYZ(0, 10, 0) };
+            Floor = new Floor(Document, Rectangle(width, depth), thickness);
+            WallType = new WallType(Document, WallKind.Basic, 0.5);
+        }
+
+        public static CurveLoop Rectangle(double width, double depth)
+        {
+            var corners = new[] { new XYZ(0, 0, 0), new XYZ(width, 0, 0), new XYZ(width, depth, 0), new XYZ(0, depth, 0) };
             var loop = new CurveLoop();
             for (int i = 0; i < 4; i++)
                 loop.Append(Line.CreateBound(corners[i], corners[(i + 1) % 4]));
-            Floor = new Floor(Document, loop, 1.0);
-            WallType = new WallType(Document, WallKind.Basic, 0.5);
+            return loop;
         }
 
         public Document Document { get; }

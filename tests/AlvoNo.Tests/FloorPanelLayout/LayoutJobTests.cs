@@ -1,0 +1,154 @@
+using System.Linq;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using Xunit;
+
+namespace AlvoNo.Tests.FloorPanelLayout
+{
+    /// <summary>
+    /// The layout jobs on a 12 m x 6 m slab, 200 mm thick, with walls under its long edges: the
+    /// default panels are 1200 mm wide.
+    /// </summary>
+    public class LayoutJobTests
+    {
+        private const double M = 1000 / 304.8;
+
+        private static SupportModel SupportedSlab()
+        {
+            var model = new SupportModel(12 * M, 6 * M, 0.2 * M);
+            var south = model.AddWall(-1, 0, 12 * M + 1, 0);
+            var north = model.AddWall(-1, 6 * M, 12 * M + 1, 6 * M);
+            Assert.Equal(Result.Succeeded, model.Run("cAddFloorSupports", model.Floor, south, north));
+            return model;
+        }
+
+        private static ModelCurve[] Lines(SupportModel model, string style) =>
+            new FilteredElementCollector(model.Document).OfClass(typeof(ModelCurve)).Cast<ModelCurve>()
+                .Where(c => c.LineStyle?.Name == style).ToArray();
+
+        private static Reference TopFace(SupportModel model) => new Reference(model.Floor, new XYZ(1, 1, 0));
+
+        [Fact]
+        public void Split_DividesTheSlabIntoPanelsBetweenItsSupports()
+        {
+            var model = SupportedSlab();
+
+            Assert.Equal(Result.Succeeded, model.Run("cSplit", model.Floor));
+
+            // Ten 1.2 m panels side by side along the supports: nine cuts, each 6 m long.
+            var cuts = Lines(model, "Panel Layout Line");
+            Assert.Equal(9, cuts.Length);
+            Assert.All(cuts, c => Assert.Equal(6 * M, c.GeometryCurve.Length, 6));
+            Assert.Equal(new[] { 1.2, 2.4, 3.6, 4.8, 6.0, 7.2, 8.4, 9.6, 10.8 },
+                cuts.Select(c => System.Math.Round(c.GeometryCurve.GetEndPoint(0).X / M, 3)).OrderBy(x => x).ToArray());
+            Assert.Equal(22, Lines(model, "Region Layout Line").Length);
+            Assert.True(model.Floor.GetEntitySchemaGuids().Count >= 2);
+        }
+
+        [Fact]
+        public void SplitBySegments_CutsRegionsAtAnInnerSupport()
+        {
+            var model = SupportedSlab();
+            var inner = model.AddWall(6 * M, 1, 6 * M, 6 * M - 1);
+            Assert.Equal(Result.Succeeded, model.Run("cAddInnerFloorSupport", model.Floor, inner));
+
+            Assert.Equal(Result.Succeeded, model.Run("cSplitBySegments", model.Floor));
+
+            // Two 6 m regions of five panels: four cuts in each, the support line is a region border.
+            Assert.Equal(8, Lines(model, "Panel Layout Line").Length);
+            Assert.Contains(Lines(model, "Region Layout Line"), c => System.Math.Abs(c.GeometryCurve.GetEndPoint(0).X - 6 * M) < 1e-6 && System.Math.Abs(c.GeometryCurve.GetEndPoint(1).X - 6 * M) < 1e-6);
+        }
+
+        [Fact]
+        public void SplitSide_SplitsOnlyThePickedFace()
+        {
+            var model = SupportedSlab();
+
+            Assert.Equal(Result.Succeeded, model.Run("cSplitSide", TopFace(model)));
+
+            Assert.Equal(9, Lines(model, "Panel Layout Line").Length);
+        }
+
+        [Fact]
+        public void SplitFaceBySegments_CutsThePickedFaceAtAnInnerSupport()
+        {
+            var model = SupportedSlab();
+            var inner = model.AddWall(6 * M, 1, 6 * M, 6 * M - 1);
+            model.Run("cAddInnerFloorSupport", model.Floor, inner);
+
+            Assert.Equal(Result.Succeeded, model.Run("cSplitFaceBySegments", TopFace(model)));
+
+            Assert.Equal(8, Lines(model, "Panel Layout Line").Length);
+        }
+
+        [Fact]
+        public void UpdateSplitFloorBySegments_RebuildsTheLayoutOfAChangedOutline()
+        {
+            var model = SupportedSlab();
+            model.Run("cSplit", model.Floor);
+            model.Floor.Profile = SupportModel.Rectangle(14.4 * M, 6 * M);
+
+            Assert.Equal(Result.Succeeded, model.Run("cUpdateSplitFloorBySegments", model.Floor));
+
+            Assert.Equal(11, Lines(model, "Panel Layout Line").Length);
+        }
+
+        [Fact]
+        public void UpdateSplitFloorFace_RebuildsThePickedSide()
+        {
+            var model = SupportedSlab();
+            model.Run("cSplit", model.Floor);
+            model.Floor.Profile = SupportModel.Rectangle(9.6 * M, 6 * M);
+
+            Assert.Equal(Result.Succeeded, model.Run("cUpdateSplitFloorFaceBySegments", TopFace(model)));
+            Assert.Equal(7, Lines(model, "Panel Layout Line").Length);
+
+            Assert.Equal(Result.Succeeded, model.Run("cUpdateSplitFloorFaceWithLastSettings", TopFace(model)));
+            Assert.Equal(7, Lines(model, "Panel Layout Line").Length);
+        }
+
+        [Fact]
+        public void DeleteLayoutFromRegion_RemovesThatRegionOnly()
+        {
+            var model = SupportedSlab();
+            var inner = model.AddWall(6 * M, 1, 6 * M, 6 * M - 1);
+            model.Run("cAddInnerFloorSupport", model.Floor, inner);
+            model.Run("cSplitBySegments", model.Floor);
+            var westCut = Lines(model, "Panel Layout Line").OrderBy(c => c.GeometryCurve.GetEndPoint(0).X).First();
+
+            Assert.Equal(Result.Succeeded, model.Run("cDeleteLayoutFromRegion", westCut));
+
+            Assert.All(Lines(model, "Panel Layout Line"), c => Assert.True(c.GeometryCurve.GetEndPoint(0).X > 6 * M));
+            Assert.Equal(4, Lines(model, "Panel Layout Line").Length);
+        }
+
+        [Fact]
+        public void DeleteLayoutFromSideAndFromFloor_RemoveTheLinesAndTheStoredLayout()
+        {
+            var side = SupportedSlab();
+            side.Run("cSplit", side.Floor);
+            var floor = SupportedSlab();
+            floor.Run("cSplit", floor.Floor);
+
+            Assert.Equal(Result.Succeeded, side.Run("cDeleteLayoutFromSide", Lines(side, "Panel Layout Line")[0]));
+            Assert.Equal(Result.Succeeded, floor.Run("cDeleteLayoutFromFloor", floor.Floor));
+
+            foreach (var model in new[] { side, floor })
+            {
+                Assert.Empty(new FilteredElementCollector(model.Document).OfClass(typeof(ModelCurve)));
+                Assert.Single(model.Floor.GetEntitySchemaGuids());
+            }
+        }
+
+        [Fact]
+        public void Split_OfSomethingThatIsNotAFloor_ChangesNothing()
+        {
+            var model = SupportedSlab();
+            var wall = model.AddWall(1, 1, 2, 2);
+
+            Assert.NotEqual(Result.Succeeded, model.Run("cSplit", wall));
+
+            Assert.Empty(new FilteredElementCollector(model.Document).OfClass(typeof(ModelCurve)));
+        }
+    }
+}
