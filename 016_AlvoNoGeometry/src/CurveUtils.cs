@@ -11,5 +11,13 @@ namespace AlvoNo.Geometry
         {
             return curve.GetEndPoint(index);
         }
+
+        /// <summary>
+        /// The arc from the first point to the second through the third.
+        /// </summary>
+        public static Arc NewArc(XYZ end0, XYZ end1, XYZ pointOnArc)
+        {
+            return Arc.Create(end0, end1, pointOnArc);
+        }
     }
 }

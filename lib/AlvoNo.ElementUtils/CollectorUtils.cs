@@ -14,5 +14,18 @@ namespace AlvoNo.ElementUtils
         {
             return new FilteredElementCollector(doc).OfClass(type).ToElements().ToList();
         }
+
+        /// <summary>
+        /// The elements of the class that are of type T; with placedOnly only those with a location.
+        /// </summary>
+        public static List<Element> GetElementsFromDocument<T>(Document doc, Type type, bool placedOnly = false) where T : Element
+        {
+            return new FilteredElementCollector(doc).OfClass(type).OfType<T>().Where(e => !placedOnly || e.Location != null).Cast<Element>().ToList();
+        }
+
+        public static Element GetElement(Document doc, ElementId id)
+        {
+            return doc.GetElement(id);
+        }
     }
 }

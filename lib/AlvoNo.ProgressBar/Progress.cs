@@ -14,5 +14,33 @@ namespace AlvoNo.ProgressBar
         {
             CancelButtonVisible = false;
         }
+
+        public static int Maximum { get; private set; }
+        public static int Position { get; private set; }
+        public static string Status { get; private set; } = "";
+
+        public static void ProgressInit(int maximum)
+        {
+            Maximum = maximum;
+            Position = 0;
+        }
+
+        public static void SetStatus(string status)
+        {
+            Status = status;
+        }
+
+        public static void ProgressNext()
+        {
+            Position++;
+        }
+
+        /// <summary>
+        /// Turns the bar into an endless (marquee) one for work of unknown length.
+        /// </summary>
+        public static void ProgressMargue()
+        {
+            Maximum = 0;
+        }
     }
 }

@@ -2,16 +2,11 @@ using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 
-using Ac.Licensing.Utilities.LicencePackage;
-using AlvoNo.Licensing;
+using AlvoNo.CommonControls.CheckSoftware;
 using AlvoNo.Utilities.AppDomainUtils;
-using AlvoNo.Utilities.RegistryUtils;
 
-using AcIniAppPackage = AlvoNo.Licensing.IniAppPackage;
 
 using RasRibbon = AlvoNo.Revit.RAS.Menu.CreateMenu;
-using Ac.Licensing.AppLicence;
-using Ac.Licensing.Licences;
 
 namespace AlvoNo.Revit.RAS.Applications
 {

@@ -9,11 +9,8 @@ using AlvoNo.ElementUtils;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Architecture;
 using Autodesk.Revit.UI;
-using AlvoNo.GlobalConstants;
 using AlvoNo.ProgressBar;
 using AlvoNo.Revit.RAS;
-using AlvoNo.ElementExtentions.StringRoomExtentions;
-using AlvoNo.Revit.Extentions.ElementExtentions.RoomExtentions;
 
 using AlvoNo.Revit.RAS.Classes.Area;
 using static AlvoNo.Revit.UnitUtilities.UnitsToApiConversionExtensionMethods;

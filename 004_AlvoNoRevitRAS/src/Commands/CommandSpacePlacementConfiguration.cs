@@ -1,5 +1,4 @@
 using Autodesk.Revit.UI;
-using Autodesk.Revit.DB.ExtensibleStorage;
 using Autodesk.Revit.DB.Architecture;
 using Autodesk.Revit.DB;
 using System.Windows.Forms;
@@ -7,7 +6,7 @@ using Autodesk.Revit.Attributes;
 using AlvoNo.Revit.RAS.Classes;
 using Microsoft.Win32;
 using Autodesk.Revit;
-using Tallenex.AppApi.Controllers.Interfaces;
+using Ac.AppApi.Controllers.Interfaces;
 
 namespace AlvoNo.Revit.RAS.Commands
 {

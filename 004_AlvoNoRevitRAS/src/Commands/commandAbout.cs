@@ -36,11 +36,11 @@ namespace AlvoNo.Revit.RAS.Commands
             // which takes it as an argument.
             Localization.Language = ConfigAppDomain.GetDesiredLanguage("en");
 
-            ConfigAppDomain.InitAppDomain(Localization.Language, Resources.ApplicationData_ProductF18,
-                Resources.ApplicationData_SubProductF18, commandEHelp.GetHelpURL());
+            ConfigAppDomain.InitAppDomain(Localization.Language, Properties.Resources.ApplicationData_ProductF18,
+                Properties.Resources.ApplicationData_SubProductF18, commandEHelp.GetHelpURL());
 
             // Reset the current cutlure.
-            Utils.Culture.ResetCurrentCultureToOriginal();
+            Ac.Mui.Utils.Culture.ResetCurrentCultureToOriginal();
 
             // The text is looked up only after the culture reset, so it uses the language chosen
             // above.

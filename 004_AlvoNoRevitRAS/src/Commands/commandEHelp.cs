@@ -5,7 +5,7 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 
 using Ac.AppApi.Controllers.Interfaces;
-using Ac.Gui.Controls;
+using AlvoNo.Utilities.WebUtils;
 using AlvoNo.Utilities.AppDomainUtils;
 
 namespace AlvoNo.Revit.RAS.Commands

@@ -4,7 +4,7 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.Attributes;
 using Microsoft.Win32;
 using Autodesk.Revit;
-using Tallenex.AppApi.Controllers.Interfaces;
+using Ac.AppApi.Controllers.Interfaces;
 
 namespace AlvoNo.Revit.RAS.Commands
 {

@@ -5,12 +5,9 @@ using Autodesk.Revit.Attributes;
 using Microsoft.Win32;
 
 using Autodesk.Revit;
-using Tallenex.Gui.Controls;
-using Tallenex.Products;
-using Tallenex.Products.Licensing;
-using Tallenex.Components.Licensing;
-using Tallenex.Components;
-using Tallenex.AppApi.Controllers.Interfaces;
+using AlvoNo.Utilities.WebUtils;
+using Ac.Products;
+using Ac.AppApi.Controllers.Interfaces;
 
 namespace AlvoNo.Revit.RAS.Commands
 {

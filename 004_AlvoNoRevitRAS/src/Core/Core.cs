@@ -1,10 +1,10 @@
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Architecture;
 using Autodesk.Revit.DB.Mechanical;
-using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
 using AlvoNo.Utilities;
+using AppDomainUtils = AlvoNo.Utilities.AppDomainUtils;
 using AlvoNo.Utilities.Extensions;
 using AlvoNo.Licensing;
 using System;
@@ -18,6 +18,7 @@ using AlvoNo.Revit.Extentions.Calculate.Areas;
 using AlvoNo.Survey.BusinessLogic;
 using FormExitCodes = AlvoNo.Global.FormExitCodes;
 using Form = System.Windows.Forms.Form;
+using View = Autodesk.Revit.DB.View;
 
 namespace AlvoNo.Revit.RAS.Core
 {

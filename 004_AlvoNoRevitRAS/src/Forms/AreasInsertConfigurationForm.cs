@@ -20,6 +20,7 @@ using Form = System.Windows.Forms.Form;
 using ComboBox = System.Windows.Forms.ComboBox;
 using System.IO;
 using AlvoNo.Utilities;
+using AppDomainUtils = AlvoNo.Utilities.AppDomainUtils;
 using AlvoNo.Revit.Extentions.Utilities;
 using AlvoNo.Revit.Extentions;
 using Autodesk.Revit.DB.Mechanical;

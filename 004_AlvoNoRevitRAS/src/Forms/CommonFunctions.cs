@@ -14,6 +14,7 @@ using AlvoNo.Revit.RAS.GlobalParameters;
 using AlvoNo.Utilities.Extensions;
 using Autodesk.Revit.DB;
 using AlvoNo.Utilities;
+using AppDomainUtils = AlvoNo.Utilities.AppDomainUtils;
 using Autodesk.Revit.DB.Mechanical;
 using Autodesk.Revit.UI;
 

@@ -1,5 +1,4 @@
 using System.IO;
-using System.Net.WebSockets;
 
 namespace AlvoNo.Revit.RAS.Forms
 {

@@ -26,7 +26,6 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 
-using UiIcons = AlvoNo.Revit.Extentions.Icons;
 
 using static AlvoNo.Utilities.AppDomainUtils.ConfigAppDomain;
 using static Ac.Mui.Localization;
@@ -34,7 +33,6 @@ using System.Linq;
 using System.Data;
 using AlvoNo.Revit.Extentions.Common.Controls.DataReader.DataReaderForRooms;
 using Application = Autodesk.Revit.ApplicationServices.Application;
-using Grid = Autodesk.Revit.DB.Grid;
 using Color = System.Drawing.Color;
 using Point = System.Drawing.Point;
 using Definition = AlvoNo.Revit.Extentions.Utilities.SharedParameters.Definition;
@@ -1735,7 +1733,7 @@ namespace AlvoNo.Revit.RAS.Forms
                                                         {
                                                             if (anyLinkedDocument && !roomBoundingNotSet)
                                                             {
-                                                                roomBoundingNotSet = CommonFunctions.CheckIfRoomBoundingForElementIsSet(this._documentsInfo, roomBoundingNotSet, r);
+                                                                roomBoundingNotSet = Functions.CommonFunctions.CheckIfRoomBoundingForElementIsSet(this._documentsInfo, roomBoundingNotSet, r);
                                                             }
 
                                                             spaceInserted = PlaceSpaceForRoom(spaceInserted, row, r);
@@ -2065,7 +2063,7 @@ namespace AlvoNo.Revit.RAS.Forms
                                 {
                                     foreach (Autodesk.Revit.DB.Architecture.Room r in roomList)
                                     {
-                                        var roomPhase = CommonFunctions.GetPhaseForSearchBySpatialElement(r, this._uiApp);
+                                        var roomPhase = Functions.CommonFunctions.GetPhaseForSearchBySpatialElement(r, this._uiApp);
 
                                         if (r != null)
                                         {
@@ -2137,7 +2135,7 @@ namespace AlvoNo.Revit.RAS.Forms
                                                 {
                                                     if (anyLinkedDocument && !roomBoundingNotSet)
                                                     {
-                                                        roomBoundingNotSet = CommonFunctions.CheckIfRoomBoundingForElementIsSet(this._documentsInfo, roomBoundingNotSet, r);
+                                                        roomBoundingNotSet = Functions.CommonFunctions.CheckIfRoomBoundingForElementIsSet(this._documentsInfo, roomBoundingNotSet, r);
                                                     }
 
                                                     spaceInserted = PlaceSpaceForRoom(spaceInserted, row, r);
@@ -2291,7 +2289,7 @@ namespace AlvoNo.Revit.RAS.Forms
 
                     }
 
-                    Phase roomPhase = CommonFunctions.GetPhaseForSearchBySpatialElement(r, this._uiApp);
+                    Phase roomPhase = Functions.CommonFunctions.GetPhaseForSearchBySpatialElement(r, this._uiApp);
 
                     Autodesk.Revit.DB.Mechanical.Space space = null;
 

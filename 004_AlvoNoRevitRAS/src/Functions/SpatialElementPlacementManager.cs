@@ -16,7 +16,6 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using System.Linq.Expressions;
-using AlvoNo.GlobalConstants;
 
 namespace AlvoNo.Revit.RAS.Functions
 {

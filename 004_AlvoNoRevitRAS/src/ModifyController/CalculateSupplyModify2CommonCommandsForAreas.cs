@@ -7,6 +7,7 @@ using AlvoNo.Revit.RAS.GlobalParameters;
 using AlvoNo.Revit.RAS.Forms;
 using AlvoNo.Revit.UnitUtilities;
 using AlvoNo.Utilities;
+using AppDomainUtils = AlvoNo.Utilities.AppDomainUtils;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

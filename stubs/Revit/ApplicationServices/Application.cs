@@ -6,5 +6,6 @@ namespace Autodesk.Revit.ApplicationServices
         public string VersionNumber { get; set; } = "2024";
         public string VersionName { get; set; } = "Autodesk Revit 2024";
         public string Username { get; set; } = "user";
+        public ProductType Product { get; set; } = ProductType.Architecture;
     }
 }

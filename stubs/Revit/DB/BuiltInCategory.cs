@@ -10,5 +10,16 @@ namespace Autodesk.Revit.DB
         OST_Rooms = -2000160,
         OST_Areas = -2003200,
         OST_MEPSpaces = -2003600,
+        OST_Phases = -2000850,
+        OST_Views = -2000279,
+        OST_Doors = -2000023,
+        OST_Windows = -2000014,
+        OST_AreaSchemeLines = -2000079,
+        OST_RoomSeparationLines = -2000066,
+        OST_MEPSpaceSeparationLines = -2000831,
+        OST_GenericModel = -2000151,
+        OST_PlumbingFixtures = -2001160,
+        OST_Roofs = -2000035,
+        OST_StructuralFoundation = -2001300,
     }
 }

@@ -5,5 +5,6 @@ namespace Autodesk.Revit.DB
 {
     public class CategorySet : HashSet<Category>
     {
+        public bool Insert(Category category) => Add(category);
     }
 }

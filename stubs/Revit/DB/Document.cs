@@ -74,5 +74,38 @@ namespace Autodesk.Revit.DB
             if (rollBack || _marks.Count == 0)
                 _undo.RemoveRange(mark, _undo.Count - mark);
         }
+
+        private Creation.Document _create;
+        private Settings _settings;
+
+        /// <summary>Factory of new elements (rooms, spaces, area boundary lines).</summary>
+        public Creation.Document Create => _create ??= new Creation.Document(this);
+
+        public DisplayUnit DisplayUnitSystem { get; set; } = DisplayUnit.METRIC;
+
+        public Settings Settings => _settings ??= new Settings();
+
+        /// <summary>The document's phases in the order they were created.</summary>
+        public PhaseArray Phases => new PhaseArray(_elements.Values.OfType<Phase>());
+
+        /// <summary>
+        /// The closed planar loops (in plan, per level) that bound rooms and spaces: what walls and
+        /// separation lines are in Revit. A test adds them; a new room or space takes the loop
+        /// around its point.
+        /// </summary>
+        public List<KeyValuePair<ElementId, IList<Curve>>> BoundaryRegions { get; } = new List<KeyValuePair<ElementId, IList<Curve>>>();
+
+        public Architecture.Room GetRoomAtPoint(XYZ point) => GetRoomAtPoint(point, null);
+
+        public Architecture.Room GetRoomAtPoint(XYZ point, Phase phase) =>
+            _elements.Values.OfType<Architecture.Room>().FirstOrDefault(r => (phase == null || r.PhaseId == phase.Id) && r.IsPointInRoom(point));
+
+        public Mechanical.Space GetSpaceAtPoint(XYZ point) => GetSpaceAtPoint(point, null);
+
+        public Mechanical.Space GetSpaceAtPoint(XYZ point, Phase phase) =>
+            _elements.Values.OfType<Mechanical.Space>().FirstOrDefault(s => (phase == null || s.PhaseId == phase.Id) && s.IsPointInSpace(point));
+
+        /// <summary>Where room, space and area boundaries are taken (area and volume settings).</summary>
+        public SpatialElementBoundaryLocation SpatialElementBoundaryLocation { get; set; } = SpatialElementBoundaryLocation.Finish;
     }
 }

@@ -50,5 +50,15 @@ namespace Autodesk.Revit.DB
         public Parameter get_Parameter(Guid guid) => _parameters.FirstOrDefault(p => p.GUID == guid && guid != Guid.Empty);
 
         public Parameter get_Parameter(Definition definition) => _parameters.FirstOrDefault(p => p.Definition == definition);
+
+        public Location Location { get; set; }
+
+        /// <summary>The element's box; a test sets it for elements whose shape the stand-in does not know.</summary>
+        public BoundingBoxXYZ BoundingBox { get; set; }
+
+        public virtual BoundingBoxXYZ get_BoundingBox(View view) => BoundingBox;
+
+        /// <summary>The view that owns a view-specific element (invalid for model elements).</summary>
+        public ElementId OwnerViewId { get; set; } = ElementId.InvalidElementId;
     }
 }

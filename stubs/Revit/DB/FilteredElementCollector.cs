@@ -46,5 +46,17 @@ namespace Autodesk.Revit.DB
 
         public IEnumerator<Element> GetEnumerator() => _elements.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+
+        public FilteredElementCollector WherePasses(ElementFilter filter)
+        {
+            _elements = _elements.Where(filter.PassesFilter);
+            return this;
+        }
+
+        public FilteredElementCollector WhereElementIsViewIndependent()
+        {
+            _elements = _elements.Where(e => e.OwnerViewId == ElementId.InvalidElementId);
+            return this;
+        }
     }
 }

@@ -27,5 +27,18 @@ namespace Autodesk.Revit.DB
             new Line(transform.OfPoint(Ends[0]), transform.OfPoint(Ends[1]));
 
         public override Curve CreateReversed() => new Line(Ends[1], Ends[0]);
+
+        public Curve Clone() => new Line(Ends[0], Ends[1]);
+
+        /// <summary>The nearest point of the segment to the point, and its distance.</summary>
+        public IntersectionResult Project(XYZ point)
+        {
+            var d = Ends[1] - Ends[0];
+            double t = System.Math.Max(0, System.Math.Min(1, (point - Ends[0]).DotProduct(d) / d.DotProduct(d)));
+            var q = Ends[0] + d * t;
+            return new IntersectionResult(q, q.DistanceTo(point), t * Length);
+        }
+
+        public double Distance(XYZ point) => Project(point).Distance;
     }
 }

@@ -14,5 +14,21 @@ namespace Autodesk.Revit.DB
 
         public XYZ OfVector(XYZ v) => BasisX * v.X + BasisY * v.Y + BasisZ * v.Z;
         public XYZ OfPoint(XYZ p) => Origin + OfVector(p);
+
+        /// <summary>The inverse of an orthonormal transform (rotation and translation).</summary>
+        public Transform Inverse
+        {
+            get
+            {
+                var t = new Transform
+                {
+                    BasisX = new XYZ(BasisX.X, BasisY.X, BasisZ.X),
+                    BasisY = new XYZ(BasisX.Y, BasisY.Y, BasisZ.Y),
+                    BasisZ = new XYZ(BasisX.Z, BasisY.Z, BasisZ.Z),
+                };
+                t.Origin = -t.OfVector(Origin);
+                return t;
+            }
+        }
     }
 }

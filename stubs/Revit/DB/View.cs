@@ -13,5 +13,14 @@ namespace Autodesk.Revit.DB
         public Level GenLevel { get; set; }
         public bool IsTemplate { get; set; }
         public int Scale { get; set; } = 100;
+
+        private readonly System.Collections.Generic.HashSet<ElementId> _hiddenCategories = new System.Collections.Generic.HashSet<ElementId>();
+
+        public bool GetCategoryHidden(ElementId categoryId) => _hiddenCategories.Contains(categoryId);
+
+        public void SetCategoryHidden(ElementId categoryId, bool hide)
+        {
+            if (hide) _hiddenCategories.Add(categoryId); else _hiddenCategories.Remove(categoryId);
+        }
     }
 }

@@ -21,5 +21,14 @@ namespace Ac.AppApi.Models.Menu
         public string AssemblyPath { get; }
         public string ClassName { get; }
         public string ToolTip { get; set; }
+
+        public DockableMenuItem(string name, string text, string assemblyPath, string className, System.Drawing.Bitmap image)
+            : this(name, text, assemblyPath, className)
+        {
+            Image = image;
+        }
+
+        public System.Drawing.Bitmap Image { get; }
+        public bool Enabled { get; set; } = true;
     }
 }

@@ -1,0 +1,60 @@
+namespace AlvoNo.Revit.Extentions.Utilities;
+
+/// <summary>
+/// The progress of a long command: a counter, a status text and the user's cancel. Without a
+/// progress window the state is only kept; nothing cancels.
+/// </summary>
+public static class ProgressUtilities
+{
+    public static int Maximum { get; private set; }
+    public static int Counter { get; private set; }
+    public static string Status { get; private set; } = "";
+    public static bool Visible { get; private set; }
+    public static bool CancelVisible { get; private set; }
+
+    public static void ShowProgressWithInit(string status, int maximum, bool showCancel, bool show)
+    {
+        InitCounter(maximum, false);
+        Status = status;
+        CancelVisible = showCancel;
+        Visible = show;
+    }
+
+    public static void InitCounter(int maximum, bool show)
+    {
+        Maximum = maximum;
+        Counter = 0;
+        if (show)
+        {
+            Visible = true;
+        }
+    }
+
+    public static void IncrementProgressCounter(bool updateStatus)
+    {
+        Counter++;
+    }
+
+    public static void SetStatus(string status)
+    {
+        Status = status;
+    }
+
+    /// <summary>
+    /// The user's cancel; there is no window to cancel from.
+    /// </summary>
+    public static bool WasTerminatedByUser()
+    {
+        return false;
+    }
+
+    public static void HideCancel()
+    {
+        CancelVisible = false;
+    }
+
+    public static void Hide()
+    {
+        Visible = false;
+    }
+}

@@ -1,0 +1,19 @@
+using Autodesk.Revit.DB;
+
+namespace AlvoNo.ElementExtentions
+{
+    /// <summary>
+    /// A row of the element browser: an element and, when read, the number of its space.
+    /// </summary>
+    public class ElementInfoCS
+    {
+        public ElementInfoCS(Element element, bool readSpaceNumber)
+        {
+            Element = element;
+            SpaceNumber = readSpaceNumber ? (element as SpatialElement)?.Number ?? "" : "";
+        }
+
+        public Element Element { get; }
+        public string SpaceNumber { get; }
+    }
+}

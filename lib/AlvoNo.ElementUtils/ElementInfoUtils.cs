@@ -1,0 +1,18 @@
+using Autodesk.Revit.DB;
+
+namespace AlvoNo.ElementUtils
+{
+    /// <summary>
+    /// Facts about elements: their types.
+    /// </summary>
+    public static class ElementInfoUtils
+    {
+        /// <summary>
+        /// The element's type element, looked up in the given document.
+        /// </summary>
+        public static Element GetObjectTypeAsElement(Element element, Document document)
+        {
+            return element == null ? null : document.GetElement(element.GetTypeId());
+        }
+    }
+}

@@ -1,0 +1,71 @@
+// Stand-in for Revit's Autodesk.Revit.Creation.Document: creates rooms, spaces and area boundary
+// lines in a stand-in Document. A new room or space takes the document's boundary region (on its
+// level) around its point, and the document's last phase (or the given one).
+using System.Linq;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.DB.Architecture;
+using Autodesk.Revit.DB.Mechanical;
+
+namespace Autodesk.Revit.Creation
+{
+    public class Document
+    {
+        private readonly DB.Document _document;
+
+        internal Document(DB.Document document) { _document = document; }
+
+        public Room NewRoom(Level level, UV point) => Place(new Room(_document, level, ToXYZ(level, point)), level, null);
+
+        /// <summary>An unplaced room of the phase (no level, no location).</summary>
+        public Room NewRoom(Phase phase) => Place(new Room(_document, null, null), null, phase);
+
+        public Space NewSpace(Level level, UV point) => Place(new Space(_document, level, ToXYZ(level, point)), level, null);
+
+        public Space NewSpace(Level level, Phase phase, UV point) => Place(new Space(_document, level, ToXYZ(level, point)), level, phase);
+
+        public ModelCurve NewAreaBoundaryLine(SketchPlane sketchPlane, Curve curve, ViewPlan areaView)
+        {
+            var line = curve is Line l ? new ModelLine(_document, l, BuiltInCategory.OST_AreaSchemeLines) : new ModelCurve(_document, curve, BuiltInCategory.OST_AreaSchemeLines);
+            line.OwnerViewId = areaView?.Id ?? ElementId.InvalidElementId;
+            return line;
+        }
+
+        public Area NewArea(ViewPlan areaView, UV point)
+        {
+            var area = Place(new Area(_document, areaView?.GenLevel, ToXYZ(areaView?.GenLevel, point)), areaView?.GenLevel, null);
+            area.OwnerViewId = areaView?.Id ?? ElementId.InvalidElementId;
+            return area;
+        }
+
+        private T Place<T>(T element, Level level, Phase phase) where T : SpatialElement
+        {
+            phase ??= _document.Phases.Cast<Phase>().LastOrDefault();
+            if (phase != null)
+                element.get_Parameter(BuiltInParameter.ROOM_PHASE_ID).Set(phase.Id);
+            if (level != null && element.Location is LocationPoint lp)
+            {
+                var region = _document.BoundaryRegions.FirstOrDefault(r => r.Key == level.Id && Contains(r.Value, lp.Point));
+                if (region.Value != null)
+                    element.BoundaryLoops.Add(region.Value.ToList());
+            }
+            return element;
+        }
+
+        private static bool Contains(System.Collections.Generic.IList<Curve> loop, XYZ p)
+        {
+            bool inside = false;
+            foreach (var c in loop)
+            {
+                XYZ a = c.GetEndPoint(0), b = c.GetEndPoint(1);
+                if ((a.Y > p.Y) != (b.Y > p.Y) && p.X < (b.X - a.X) * (p.Y - a.Y) / (b.Y - a.Y) + a.X)
+                    inside = !inside;
+            }
+            return inside;
+        }
+
+        private static XYZ ToXYZ(Level level, UV point) => point == null ? null : new XYZ(point.U, point.V, level?.Elevation ?? 0);
+
+        /// <summary>An unplaced space of the phase (no level, no location).</summary>
+        public Space NewSpace(Phase phase) => Place(new Space(_document, null, null), null, phase);
+    }
+}

@@ -1,0 +1,12 @@
+// Stand-in for Revit's Autodesk.Revit.DB.ElementCategoryFilter: elements of a category.
+namespace Autodesk.Revit.DB
+{
+    public class ElementCategoryFilter : ElementFilter
+    {
+        private readonly BuiltInCategory _category;
+
+        public ElementCategoryFilter(BuiltInCategory category) { _category = category; }
+
+        public override bool PassesFilter(Element element) => element.Category != null && element.Category.BuiltInCategory == _category;
+    }
+}

@@ -1,0 +1,25 @@
+// Stand-in for Revit's Autodesk.Revit.DB.FamilyInstance: a placed family (door, window, ...).
+namespace Autodesk.Revit.DB
+{
+    public class FamilyInstance : Instance
+    {
+        public FamilyInstance(Document document, BuiltInCategory category, XYZ point) : base(document)
+        {
+            Category = new Category(category);
+            Location = new LocationPoint(point);
+        }
+
+        public Element Host { get; set; }
+
+        public XYZ FacingOrientation { get; set; } = XYZ.BasisY;
+
+        /// <summary>The room on each side of a door or window, and the room around other instances.</summary>
+        public Architecture.Room FromRoom { get; set; }
+        public Architecture.Room ToRoom { get; set; }
+        public Architecture.Room Room => Location is LocationPoint lp ? Document.GetRoomAtPoint(lp.Point) : null;
+
+        public Architecture.Room get_FromRoom(Phase phase) => FromRoom;
+        public Architecture.Room get_ToRoom(Phase phase) => ToRoom;
+        public Architecture.Room get_Room(Phase phase) => Location is LocationPoint lp ? Document.GetRoomAtPoint(lp.Point, phase) : null;
+    }
+}

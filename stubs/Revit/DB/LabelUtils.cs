@@ -1,0 +1,8 @@
+// Stand-in for Revit's Autodesk.Revit.DB.LabelUtils: the user-visible names of built-in parameters.
+namespace Autodesk.Revit.DB
+{
+    public static class LabelUtils
+    {
+        public static string GetLabelFor(BuiltInParameter parameter) => parameter.ToString();
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for Revit's Autodesk.Revit.DB.ModelCurve: a model line or arc (also area boundary lines).
+namespace Autodesk.Revit.DB
+{
+    public class ModelCurve : CurveElement
+    {
+        public ModelCurve(Document document, Curve curve, BuiltInCategory category) : base(document, curve, category) { }
+    }
+}

@@ -1,0 +1,14 @@
+// Stand-in for Revit's Autodesk.Revit.DB.SketchPlane: a plane element model curves are drawn on.
+namespace Autodesk.Revit.DB
+{
+    public class SketchPlane : Element
+    {
+        private SketchPlane(Document document, Plane plane) : base(document) { Plane = plane; }
+
+        public static SketchPlane Create(Document document, Plane plane) => new SketchPlane(document, plane);
+
+        public Plane Plane { get; }
+
+        public Plane GetPlane() => Plane;
+    }
+}

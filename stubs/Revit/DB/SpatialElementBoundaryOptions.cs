@@ -1,0 +1,9 @@
+// Stand-in for Revit's Autodesk.Revit.DB.SpatialElementBoundaryOptions: how boundaries are taken.
+namespace Autodesk.Revit.DB
+{
+    public class SpatialElementBoundaryOptions
+    {
+        public SpatialElementBoundaryLocation SpatialElementBoundaryLocation { get; set; } = SpatialElementBoundaryLocation.Finish;
+        public bool StoreFreeBoundaryFaces { get; set; }
+    }
+}

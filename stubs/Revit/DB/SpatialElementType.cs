@@ -1,0 +1,10 @@
+// Stand-in for Revit's Autodesk.Revit.DB.SpatialElementType.
+namespace Autodesk.Revit.DB
+{
+    public enum SpatialElementType
+    {
+        Room = 0,
+        Area = 1,
+        Space = 2,
+    }
+}
