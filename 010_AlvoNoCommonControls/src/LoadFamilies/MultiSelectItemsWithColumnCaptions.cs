@@ -1,3 +1,4 @@
+using AlvoNo.Revit.FramingExtensions4D.Classes.Library;
 using System.Collections.Generic;
 using System.ComponentModel;
 using AlvoNo.Wpf.Extensions.Base;

@@ -1,6 +1,7 @@
-// Stand-in for Revit's Autodesk.Revit.Creation.Document: creates rooms, spaces and area boundary
-// lines in a stand-in Document. A new room or space takes the document's boundary region (on its
-// level) around its point, and the document's last phase (or the given one).
+// Stand-in for Revit's Autodesk.Revit.Creation.Document: the factory of a document's new elements
+// (Document.Create): dimensions; rooms and spaces, which take the document's boundary region (on
+// their level) around their point and the document's last phase (or the given one); area
+// boundary lines and areas.
 using System.Linq;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Architecture;
@@ -10,9 +11,17 @@ namespace Autodesk.Revit.Creation
 {
     public class Document
     {
-        private readonly DB.Document _document;
+        private readonly Autodesk.Revit.DB.Document _document;
 
-        internal Document(DB.Document document) { _document = document; }
+        internal Document(Autodesk.Revit.DB.Document document) { _document = document; }
+
+        public Dimension NewDimension(View view, Line line, ReferenceArray references, DimensionType dimensionType)
+        {
+            var dimension = new Dimension(_document, view, line, references);
+            if (dimensionType != null)
+                dimension.DimensionType = dimensionType;
+            return dimension;
+        }
 
         public Room NewRoom(Level level, UV point) => Place(new Room(_document, level, ToXYZ(level, point)), level, null);
 

@@ -5,6 +5,7 @@ using System.IO;
 using AlvoNo.CommonControls.Filtering.View.MetricUserControls.Helpers;
 using AlvoNo.CommonControls.HelperClasses;
 using AlvoNo.CommonControls.LoadFamilies;
+using AlvoNo.Revit.FramingExtensions4D.Classes.Library;
 using Newtonsoft.Json;
 using Xunit;
 
