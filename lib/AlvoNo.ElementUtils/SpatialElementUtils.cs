@@ -55,10 +55,11 @@ namespace AlvoNo.ElementUtils
 
         /// <summary>
         /// Copies the writable parameters of the source to the parameters of the same name of the
-        /// target. The number, the upper limit and the offsets (limit and base) are copied only
-        /// when asked for.
+        /// target: always the name and the other built-in ones; the number, the offsets (limit and
+        /// base) and the shared parameters only when asked for. The phase and the upper limit stay
+        /// the target's own.
         /// </summary>
-        public static void MatchSpaceRoomParameters(this Element source, Element target, bool copyNumber = false, bool copyUpperLimit = false, bool copyOffsets = true)
+        public static void MatchSpaceRoomParameters(this Element source, Element target, bool copyNumber = false, bool copyOffsets = true, bool copySharedParameters = true)
         {
             if (source == null || target == null)
             {
@@ -67,10 +68,10 @@ namespace AlvoNo.ElementUtils
             foreach (Parameter parameter in source.GetOrderedParameters())
             {
                 BuiltInParameter bip = parameter.Definition.BuiltInParameter;
-                if (parameter.IsReadOnly || bip == BuiltInParameter.ROOM_PHASE_ID
+                if (parameter.IsReadOnly || bip == BuiltInParameter.ROOM_PHASE_ID || bip == BuiltInParameter.ROOM_UPPER_LEVEL
                     || (!copyNumber && bip == BuiltInParameter.ROOM_NUMBER)
-                    || (!copyUpperLimit && bip == BuiltInParameter.ROOM_UPPER_LEVEL)
-                    || (!copyOffsets && (bip == BuiltInParameter.ROOM_UPPER_OFFSET || bip == BuiltInParameter.ROOM_LOWER_OFFSET)))
+                    || (!copyOffsets && (bip == BuiltInParameter.ROOM_UPPER_OFFSET || bip == BuiltInParameter.ROOM_LOWER_OFFSET))
+                    || (!copySharedParameters && parameter.IsShared))
                 {
                     continue;
                 }

@@ -9,7 +9,7 @@ namespace AlvoNo.Revit.Extentions.Common.Forms;
 /// </summary>
 public class FormShowData : Form
 {
-    public DataGridView dataGrid = new DataGridView();
+    public DataGridView dataGrid = new DataGridView() { Name = "dataGrid" };
     public Label _msg = new Label();
     private readonly Button buttonOk = new Button();
     private readonly Button buttonCancel = new Button();

@@ -1,0 +1,54 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace AlvoNo.Tests.RAS
+{
+    /// <summary>
+    /// Plays the user at the dialogs a job shows: each dialog that comes up (a form, a message box)
+    /// gets the next step; a dialog beyond the steps is closed. Shown records each dialog's caption
+    /// and texts.
+    /// </summary>
+    internal sealed class DialogScript : IDisposable
+    {
+        private readonly Queue<Action<Form>> _steps;
+        private readonly HashSet<Form> _handled = new HashSet<Form>();
+
+        public DialogScript(params Action<Form>[] steps)
+        {
+            _steps = new Queue<Action<Form>>(steps);
+            Application.Idle += OnIdle;
+        }
+
+        public List<string> Shown { get; } = new List<string>();
+
+        public int Remaining => _steps.Count;
+
+        public void Dispose() => Application.Idle -= OnIdle;
+
+        private void OnIdle(object sender, EventArgs e)
+        {
+            var visible = Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList();
+            _handled.RemoveWhere(f => !visible.Contains(f));
+            var form = visible.LastOrDefault(f => !_handled.Contains(f));
+            if (form == null)
+                return;
+            _handled.Add(form);
+            Shown.Add(form.Text + ": " + string.Join(" ", All(form).OfType<Label>().Select(l => l.Text)));
+            if (_steps.Count == 0)
+                form.Close();
+            else
+                _steps.Dequeue()(form);
+        }
+
+        public static IEnumerable<Control> All(Control control) =>
+            control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+
+        /// <summary>Clicks the button of the name or text (OK, Yes, Cancel ... on message boxes).</summary>
+        public static void Click(Form form, string nameOrText) =>
+            All(form).OfType<Button>().First(b => b.Name == nameOrText || b.Text.Replace("&", "") == nameOrText).PerformClick();
+
+        public static T Find<T>(Form form, string name) where T : Control => All(form).OfType<T>().First(c => c.Name == name);
+    }
+}
