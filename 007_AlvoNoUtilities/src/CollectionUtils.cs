@@ -1,18 +1,21 @@
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace AlvoNo.Utilities
-{
-    public static class CollectionUtils
-    {
-        public static bool IsNullOrEmpty<T>(this IEnumerable<T> collection)
-        {
-            return collection == null || !collection.Any();
-        }
+namespace AlvoNo.Utilities;
 
-        public static bool IsNullOrEmptyIList<T>(this IList<T> list)
-        {
-            return list == null || list.Count == 0;
-        }
+/// <summary>
+/// Checks on collections.
+/// </summary>
+public static class CollectionUtils
+{
+    public static bool IsNullOrEmptyIList(this IList list)
+    {
+        return list == null || list.Count == 0;
+    }
+
+    public static bool IsNullOrEmpty<T>(this IEnumerable<T> collection)
+    {
+        return collection == null || !collection.Any();
     }
 }

@@ -187,10 +187,6 @@ namespace AlvoNo.Geometry
             return a == null ? null : LineUtils.NewLineBound(a, b);
         }
 
-        public static Curve NewArc(XYZ start, XYZ end, XYZ pointOnArc)
-        {
-            return Arc.Create(start, end, pointOnArc);
-        }
 
         /// <summary>
         /// The end points of the curves; with distinct set a point already listed is skipped, with
@@ -284,6 +280,14 @@ namespace AlvoNo.Geometry
             var array = new CurveArray();
             curves.ForEach(array.Append);
             return array;
+        }
+
+        /// <summary>
+        /// The arc from the first point to the second through the third.
+        /// </summary>
+        public static Arc NewArc(XYZ end0, XYZ end1, XYZ pointOnArc)
+        {
+            return Arc.Create(end0, end1, pointOnArc);
         }
     }
 }

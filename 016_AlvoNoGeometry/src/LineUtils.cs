@@ -56,5 +56,10 @@ namespace AlvoNo.Geometry
         {
             return lines.Cast<Curve>().GetPointsOfCurves();
         }
+
+        public static Line NewLine(XYZ start, XYZ end, bool bound)
+        {
+            return Line.CreateBound(start, end);
+        }
     }
 }

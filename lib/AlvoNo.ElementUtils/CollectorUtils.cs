@@ -23,6 +23,14 @@ namespace AlvoNo.ElementUtils
             return string.IsNullOrEmpty(uniqueId) ? null : doc.GetElement(uniqueId);
         }
 
+        /// <summary>
+        /// The elements of the class that are of type T; with placedOnly only those with a location.
+        /// </summary>
+        public static List<Element> GetElementsFromDocument<T>(Document doc, Type type, bool placedOnly = false) where T : Element
+        {
+            return new FilteredElementCollector(doc).OfClass(type).OfType<T>().Where(e => !placedOnly || e.Location != null).Cast<Element>().ToList();
+        }
+
         public static Element GetElement(Document doc, ElementId id)
         {
             return id == null ? null : doc.GetElement(id);

@@ -1,17 +1,63 @@
+using System.Collections.Generic;
+using System.Linq;
 using Autodesk.Revit.DB;
 
 namespace AlvoNo.ElementUtils
 {
+    /// <summary>
+    /// The host document and its linked documents; deleting elements.
+    /// </summary>
     public static class DocumentUtils
     {
-        public static void DeleteElement(this Document doc, Element element)
+        /// <summary>
+        /// The host document followed by its linked documents.
+        /// </summary>
+        public static List<Document> GetAllDocuments(Document document)
         {
-            if (element != null && element.IsValidObject)
-            {
-                doc.Delete(element.Id);
-            }
+            List<Document> result = new List<Document>() { document };
+            result.AddRange(GetLinkedDocuments(document));
+            return result;
         }
 
+        public static List<Document> GetLinkedDocuments(Document document)
+        {
+            return GetLinkedDocumentsFromLinkElements(GetLinkedDocumentsInstances(document), document);
+        }
+
+        public static List<Element> GetLinkedDocumentsInstances(Document document)
+        {
+            return new FilteredElementCollector(document).OfClass(typeof(RevitLinkInstance)).ToElements().ToList();
+        }
+
+        /// <summary>
+        /// The distinct loaded documents of the link instances.
+        /// </summary>
+        public static List<Document> GetLinkedDocumentsFromLinkElements(List<Element> linkInstances, Document document)
+        {
+            return linkInstances.OfType<RevitLinkInstance>().Select(i => i.GetLinkDocument()).Where(d => d != null && d != document).Distinct().ToList();
+        }
+
+        /// <summary>
+        /// True when the document is another document than the host.
+        /// </summary>
+        public static bool IsDocumentLinked(Document document, Document hostDocument)
+        {
+            return document != hostDocument;
+        }
+
+        public static bool IsElementLinked(Element element, Document hostDocument)
+        {
+            return element.Document != hostDocument;
+        }
+
+        public static void DeleteElement(this Document document, Element element)
+        {
+            if (element != null)
+            {
+                document.Delete(element.Id);
+            }
+        }
+    
         /// <summary>
         /// Deletes the element with the unique id, when the document has it.
         /// </summary>
@@ -24,5 +70,5 @@ namespace AlvoNo.ElementUtils
         {
             TransformationUtils.Move(doc, element, translation);
         }
-    }
+}
 }

@@ -10,5 +10,6 @@ namespace Autodesk.Revit.ApplicationServices
         public double ShortCurveTolerance => 1.0 / 256;
         public event System.EventHandler<Autodesk.Revit.DB.Events.DocumentClosingEventArgs> DocumentClosing;
         public event System.EventHandler<Autodesk.Revit.DB.Events.DocumentClosedEventArgs> DocumentClosed;
+        public ProductType Product { get; set; } = ProductType.Architecture;
     }
 }

@@ -12,7 +12,17 @@ namespace Autodesk.Revit.DB
         OST_MEPSpaces = -2003600,
         OST_StructuralFraming = -2001320,
         OST_Grids = -2000220,
-        OST_GenericModel = -2000151,
         OST_Lines = -2000051,
+        OST_Phases = -2000850,
+        OST_Views = -2000279,
+        OST_Doors = -2000023,
+        OST_Windows = -2000014,
+        OST_AreaSchemeLines = -2000079,
+        OST_RoomSeparationLines = -2000066,
+        OST_MEPSpaceSeparationLines = -2000831,
+        OST_GenericModel = -2000151,
+        OST_PlumbingFixtures = -2001160,
+        OST_Roofs = -2000035,
+        OST_StructuralFoundation = -2001300,
     }
 }

@@ -1,5 +1,5 @@
-// Stand-in for Revit's Autodesk.Revit.DB.Categories: the document's categories, with the
-// subcategories (line styles) made in it.
+// Stand-in for Revit's Autodesk.Revit.DB.Categories: the document's categories by built-in
+// category, with the subcategories (line styles) made in it.
 using System.Collections.Generic;
 
 namespace Autodesk.Revit.DB
@@ -10,6 +10,8 @@ namespace Autodesk.Revit.DB
         private readonly Dictionary<BuiltInCategory, Category> _categories = new Dictionary<BuiltInCategory, Category>();
         private int _nextSubcategoryId = -900000;
 
+        public Categories() : this(null) { }
+
         internal Categories(Document document) { _document = document; }
 
         public Category get_Item(BuiltInCategory category)
@@ -18,6 +20,9 @@ namespace Autodesk.Revit.DB
                 _categories[category] = result = new Category(category);
             return result;
         }
+
+        [System.Runtime.CompilerServices.IndexerName("ItemByCategory")]
+        public Category this[BuiltInCategory category] => get_Item(category);
 
         /// <summary>A new subcategory with its projection graphics style; the name must be new.</summary>
         public Category NewSubcategory(Category parentCategory, string name)

@@ -1,17 +1,24 @@
-// Stand-in for Revit's Autodesk.Revit.DB.CurveElement: an element drawn along a curve with a line style.
+// Stand-in for Revit's Autodesk.Revit.DB.CurveElement: an element drawn along a curve (in a view or
+// on a sketch plane) with a line style.
 namespace Autodesk.Revit.DB
 {
     public class CurveElement : Element
     {
-        protected CurveElement(Document document, Curve curve, SketchPlane sketchPlane) : base(document)
+        private Element _lineStyle;
+
+        public CurveElement(Document document, Curve curve, BuiltInCategory category) : base(document)
         {
             GeometryCurve = curve;
-            SketchPlane = sketchPlane;
-            Category = new Category(BuiltInCategory.OST_Lines);
+            Category = new Category(category);
             Location = new LocationCurve(curve);
         }
 
-        public Curve GeometryCurve { get; private set; }
+        protected CurveElement(Document document, Curve curve, SketchPlane sketchPlane) : this(document, curve, BuiltInCategory.OST_Lines)
+        {
+            SketchPlane = sketchPlane;
+        }
+
+        public Curve GeometryCurve { get; set; }
         public SketchPlane SketchPlane { get; }
 
         /// <summary>The line style (a GraphicsStyle); changing it is undone with the transaction.</summary>
@@ -25,8 +32,6 @@ namespace Autodesk.Revit.DB
                 Document?.RecordUndo(() => _lineStyle = old);
             }
         }
-
-        private Element _lineStyle;
 
         /// <summary>Moves the element onto the curve (undone with the transaction).</summary>
         public void SetGeometryCurve(Curve curve, bool overrideJoins)

@@ -3,7 +3,7 @@ namespace Autodesk.Revit.DB
 {
     public enum DisplayUnit
     {
-        IMPERIAL = 0,
-        METRIC = 1
+        IMPERIAL = 1,
+        METRIC = 2,
     }
 }

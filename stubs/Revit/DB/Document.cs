@@ -75,8 +75,6 @@ namespace Autodesk.Revit.DB
                 _undo.RemoveRange(mark, _undo.Count - mark);
         }
 
-        public Autodesk.Revit.Creation.Document Create => new Autodesk.Revit.Creation.Document(this);
-        public DisplayUnit DisplayUnitSystem { get; set; } = DisplayUnit.METRIC;
 
         private Settings _settings;
 
@@ -111,5 +109,35 @@ namespace Autodesk.Revit.DB
             symbol = family.GetFamilySymbolIds().Select(GetElement).OfType<FamilySymbol>().FirstOrDefault(s => s.Name == name);
             return symbol != null;
         }
+        private Creation.Document _create;
+
+        /// <summary>Factory of new elements (rooms, spaces, area boundary lines).</summary>
+        public Creation.Document Create => _create ??= new Creation.Document(this);
+
+        public DisplayUnit DisplayUnitSystem { get; set; } = DisplayUnit.METRIC;
+
+
+        /// <summary>The document's phases in the order they were created.</summary>
+        public PhaseArray Phases => new PhaseArray(_elements.Values.OfType<Phase>());
+
+        /// <summary>
+        /// The closed planar loops (in plan, per level) that bound rooms and spaces: what walls and
+        /// separation lines are in Revit. A test adds them; a new room or space takes the loop
+        /// around its point.
+        /// </summary>
+        public List<KeyValuePair<ElementId, IList<Curve>>> BoundaryRegions { get; } = new List<KeyValuePair<ElementId, IList<Curve>>>();
+
+        public Architecture.Room GetRoomAtPoint(XYZ point) => GetRoomAtPoint(point, null);
+
+        public Architecture.Room GetRoomAtPoint(XYZ point, Phase phase) =>
+            _elements.Values.OfType<Architecture.Room>().FirstOrDefault(r => (phase == null || r.PhaseId == phase.Id) && r.IsPointInRoom(point));
+
+        public Mechanical.Space GetSpaceAtPoint(XYZ point) => GetSpaceAtPoint(point, null);
+
+        public Mechanical.Space GetSpaceAtPoint(XYZ point, Phase phase) =>
+            _elements.Values.OfType<Mechanical.Space>().FirstOrDefault(s => (phase == null || s.PhaseId == phase.Id) && s.IsPointInSpace(point));
+
+        /// <summary>Where room, space and area boundaries are taken (area and volume settings).</summary>
+        public SpatialElementBoundaryLocation SpatialElementBoundaryLocation { get; set; } = SpatialElementBoundaryLocation.Finish;
     }
 }

@@ -77,5 +77,12 @@ namespace Autodesk.Revit.DB
         }
 
         public IList<Guid> GetEntitySchemaGuids() => _entities.Keys.ToList();
+        /// <summary>The element's box; a test sets it for elements whose shape the stand-in does not know.</summary>
+        public BoundingBoxXYZ BoundingBox { get; set; }
+
+        public virtual BoundingBoxXYZ get_BoundingBox(View view) => BoundingBox;
+
+        /// <summary>The view that owns a view-specific element (invalid for model elements).</summary>
+        public ElementId OwnerViewId { get; set; } = ElementId.InvalidElementId;
     }
 }

@@ -1,9 +1,15 @@
-// Stand-in for Revit's Autodesk.Revit.DB.FamilyInstance: a placed family type; here a line-based
-// one (a beam) along its location curve.
+// Stand-in for Revit's Autodesk.Revit.DB.FamilyInstance: a placed family: a point-based one (door,
+// window, hole) or a line-based one (a beam) along its location curve.
 namespace Autodesk.Revit.DB
 {
-    public class FamilyInstance : Element
+    public class FamilyInstance : Instance
     {
+        public FamilyInstance(Document document, BuiltInCategory category, XYZ point) : base(document)
+        {
+            Category = new Category(category);
+            Location = new LocationPoint(point);
+        }
+
         public FamilyInstance(Document document, FamilySymbol symbol, Curve locationLine, BuiltInCategory category) : base(document)
         {
             Symbol = symbol;
@@ -12,10 +18,21 @@ namespace Autodesk.Revit.DB
             Location = locationLine == null ? null : new LocationCurve(locationLine);
         }
 
+        public Element Host { get; set; }
+
+        public XYZ FacingOrientation { get; set; } = XYZ.BasisY;
+
         public FamilySymbol Symbol { get; }
         public ElementId StructuralMaterialId { get; set; } = ElementId.InvalidElementId;
-
-        public Element Host { get; set; }
         public XYZ HandOrientation { get; set; }
+
+        /// <summary>The room on each side of a door or window, and the room around other instances.</summary>
+        public Architecture.Room FromRoom { get; set; }
+        public Architecture.Room ToRoom { get; set; }
+        public Architecture.Room Room => Location is LocationPoint lp ? Document.GetRoomAtPoint(lp.Point) : null;
+
+        public Architecture.Room get_FromRoom(Phase phase) => FromRoom;
+        public Architecture.Room get_ToRoom(Phase phase) => ToRoom;
+        public Architecture.Room get_Room(Phase phase) => Location is LocationPoint lp ? Document.GetRoomAtPoint(lp.Point, phase) : null;
     }
 }

@@ -1,14 +1,21 @@
 // Stand-in for Revit's Autodesk.Revit.DB.Floor: a slab extruded downwards from a planar outline
 // (its top face) by the thickness, raised by its height offset parameter, with a slab shape editor
-// for split lines.
+// for split lines; or a floor on a level whose box a test sets.
 using System.Collections.Generic;
 using System.Linq;
 
 namespace Autodesk.Revit.DB
 {
-    public class Floor : HostObject
+    public class Floor : CeilingAndFloor
     {
         private readonly double _thickness;
+
+        public Floor(Document document, Level level) : base(document)
+        {
+            Category = new Category(BuiltInCategory.OST_Floors);
+            LevelId = level?.Id ?? ElementId.InvalidElementId;
+            SlabShapeEditor = new SlabShapeEditor(this);
+        }
 
         /// <summary>The stand-in's own way to build a slab: a closed outline at the top elevation.</summary>
         public Floor(Document document, CurveLoop profile, double thickness) : base(document)
@@ -52,6 +59,8 @@ namespace Autodesk.Revit.DB
         /// <summary>Top face (normal up), bottom face (normal down) and one face per outline edge.</summary>
         public override GeometryElement get_Geometry(Options options)
         {
+            if (Profile == null)
+                return null;
             var lift = new XYZ(0, 0, get_Parameter(BuiltInParameter.FLOOR_HEIGHTABOVELEVEL_PARAM)?.AsDouble() ?? 0);
             var top = Profile.Select(c => c.GetEndPoint(0) + lift).ToList();
             if (new PlanarFace(top).FaceNormal.Z < 0)

@@ -1,4 +1,4 @@
-// Stand-in for Revit's Autodesk.Revit.DB.IntersectionResult: a point found by a projection or an intersection.
+// Stand-in for Revit's Autodesk.Revit.DB.IntersectionResult: a point found on a curve and its distance.
 namespace Autodesk.Revit.DB
 {
     public class IntersectionResult

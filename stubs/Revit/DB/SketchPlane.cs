@@ -1,4 +1,4 @@
-// Stand-in for Revit's Autodesk.Revit.DB.SketchPlane: the plane model curves are drawn on.
+// Stand-in for Revit's Autodesk.Revit.DB.SketchPlane: a plane element model curves are drawn on.
 namespace Autodesk.Revit.DB
 {
     public class SketchPlane : Element
@@ -8,6 +8,7 @@ namespace Autodesk.Revit.DB
         public static SketchPlane Create(Document document, Plane plane) => new SketchPlane(document, plane);
 
         public Plane Plane { get; }
+
         public Plane GetPlane() => Plane;
     }
 }

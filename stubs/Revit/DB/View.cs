@@ -28,5 +28,14 @@ namespace Autodesk.Revit.DB
             if (_temporaryMode == mode)
                 _temporaryMode = TemporaryViewMode.None;
         }
+
+        private readonly System.Collections.Generic.HashSet<ElementId> _hiddenCategories = new System.Collections.Generic.HashSet<ElementId>();
+
+        public bool GetCategoryHidden(ElementId categoryId) => _hiddenCategories.Contains(categoryId);
+
+        public void SetCategoryHidden(ElementId categoryId, bool hide)
+        {
+            if (hide) _hiddenCategories.Add(categoryId); else _hiddenCategories.Remove(categoryId);
+        }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for Revit's Autodesk.Revit.DB.WallKind: the kinds of wall type.
+// Stand-in for Revit's Autodesk.Revit.DB.WallKind.
 namespace Autodesk.Revit.DB
 {
     public enum WallKind
@@ -6,6 +6,6 @@ namespace Autodesk.Revit.DB
         Unknown = -1,
         Basic = 0,
         Curtain = 1,
-        Stacked = 2
+        Stacked = 2,
     }
 }
