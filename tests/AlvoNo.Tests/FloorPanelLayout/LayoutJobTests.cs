@@ -9,11 +9,12 @@ namespace AlvoNo.Tests.FloorPanelLayout
     /// The layout jobs on a 12 m x 6 m slab, 200 mm thick, with walls under its long edges: the
     /// default panels are 1200 mm wide.
     /// </summary>
+    [Collection(PanelSettingsScope.Collection)]
     public class LayoutJobTests
     {
         private const double M = 1000 / 304.8;
 
-        private static SupportModel SupportedSlab()
+        internal static SupportModel SupportedSlab()
         {
             var model = new SupportModel(12 * M, 6 * M, 0.2 * M);
             var south = model.AddWall(-1, 0, 12 * M + 1, 0);
@@ -22,11 +23,11 @@ namespace AlvoNo.Tests.FloorPanelLayout
             return model;
         }
 
-        private static ModelCurve[] Lines(SupportModel model, string style) =>
+        internal static ModelCurve[] Lines(SupportModel model, string style) =>
             new FilteredElementCollector(model.Document).OfClass(typeof(ModelCurve)).Cast<ModelCurve>()
                 .Where(c => c.LineStyle?.Name == style).ToArray();
 
-        private static Reference TopFace(SupportModel model) => new Reference(model.Floor, new XYZ(1, 1, 0));
+        internal static Reference TopFace(SupportModel model) => new Reference(model.Floor, new XYZ(1, 1, 0));
 
         [Fact]
         public void Split_DividesTheSlabIntoPanelsBetweenItsSupports()
