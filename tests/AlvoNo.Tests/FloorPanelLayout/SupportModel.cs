@@ -15,9 +15,14 @@ namespace AlvoNo.Tests.FloorPanelLayout
         {
             Document = new Document();
             UiApp = new UIApplication(new RevitApplication()) { ActiveUIDocument = new UIDocument(Document) };
-            Floor = new Floor(Document, Rectangle(width, depth), thickness);
+            Level = new Level(Document, 0) { Name = "Level 1" };
+            FloorType = new FloorType(Document, "Slab", thickness);
+            Floor = new Floor(Document, Rectangle(width, depth), thickness) { LevelId = Level.Id, TypeId = FloorType.Id };
             WallType = new WallType(Document, WallKind.Basic, 0.5);
         }
+
+        public Level Level { get; }
+        public FloorType FloorType { get; }
 
         public static CurveLoop Rectangle(double width, double depth)
         {
