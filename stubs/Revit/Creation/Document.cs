@@ -36,6 +36,7 @@ namespace Autodesk.Revit.Creation
                 HandOrientation = referenceDirection
             };
             instance.Location = new LocationPoint(location);
+            symbol?.Family?.AddInstanceParameters(instance);
             return instance;
         }
 

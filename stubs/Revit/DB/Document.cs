@@ -85,8 +85,9 @@ namespace Autodesk.Revit.DB
         internal Autodesk.Revit.UI.Selection.Selection UiSelection { get; set; }
 
         /// <summary>
-        /// Loads a family file: the stand-in reads no family content, it makes a family named as
-        /// the file with one type of that name. A missing file loads nothing.
+        /// Loads a family file: the stand-in makes a family named as the file with one type of that
+        /// name, described by the plain placeholder file's lines (see Family.ReadPlaceholder). A
+        /// missing file loads nothing.
         /// </summary>
         public bool LoadFamily(string filename, out Family family)
         {
@@ -94,8 +95,11 @@ namespace Autodesk.Revit.DB
             if (!System.IO.File.Exists(filename))
                 return false;
             var name = System.IO.Path.GetFileNameWithoutExtension(filename);
-            family = new FilteredElementCollector(this).OfClass(typeof(Family)).Cast<Family>().FirstOrDefault(f => f.Name == name)
-                ?? new Family(this, name);
+            family = new FilteredElementCollector(this).OfClass(typeof(Family)).Cast<Family>().FirstOrDefault(f => f.Name == name);
+            if (family != null)
+                return true;
+            family = new Family(this, name);
+            family.ReadPlaceholder(System.IO.File.ReadAllLines(filename));
             if (!family.GetFamilySymbolIds().Any())
                 family.AddSymbol(name);
             return true;

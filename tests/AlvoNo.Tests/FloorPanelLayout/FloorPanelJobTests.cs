@@ -1,4 +1,13 @@
 using System.Linq;
+using AlvoNo.ElementExtentions;
+using AlvoNo.ElementUtils;
+using AlvoNo.FloorPanelLayout.Common;
+using AlvoNo.FloorPanelLayout.Functions;
+using AlvoNo.FloorPanelLayout.Split;
+using AlvoNo.FloorPanelLayout.Split.SupportSplit.Persistance;
+using AlvoNo.FloorPanelLayout.Split.SupportSplit.Persistance.Schemas;
+using AlvoNo.SplitExtentions.Models;
+using AlvoNo.SplitExtentions.Persistance;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Xunit;
@@ -88,6 +97,89 @@ namespace AlvoNo.Tests.FloorPanelLayout
             Assert.Equal(Result.Succeeded, model.Run(action, Panels(model)[0]));
 
             Assert.Equal(new[] { 2.0, 4.0, 4.0 }, Panels(model).Select(p => System.Math.Round(Width(p), 3)).OrderBy(w => w).ToArray());
+        }
+
+        // ModifyCreatedPanels, ModifyPanelLayoutByCreatedPanel and InsertHole ask for their settings
+        // in WPF windows, which do not open here: the tests below run what they do next with the
+        // settings the windows would return.
+        private sealed class Layout
+        {
+            public Layout(SupportModel model)
+            {
+                DocH = new DocumentContainer(model.UiApp, false, true);
+                Manager = new FloorSplitManager(DocH);
+                Host = HostSplitM.Create(DocH, model.Floor, null, Manager.HostInfoPersistance, Manager.CurvePersistanceSchema, Transform.Identity, LayerType.Shell);
+                Side = Host.HostInfoPersistance.HostSides.Single();
+                Region = Side.MainPanels.Single();
+                Supports = PersistanceSchema.GetInfoFromElement(model.Floor);
+            }
+
+            public DocumentContainer DocH { get; }
+            public FloorSplitManager Manager { get; }
+            public HostSplitM Host { get; }
+            public HostSide Side { get; }
+            public MainPanel Region { get; }
+            public FloorSupportInfo Supports { get; }
+
+            public bool Rebuild(HostLayoutSplitSettings settings)
+            {
+                string error = string.Empty;
+                return Manager.FloorCreator.CreateFloorForMainPanel(Host, Side, Region, settings, HelperUtils.GetConfigPathsSettings(DocH), Supports, ref error);
+            }
+        }
+
+        [Fact]
+        public void ModifySideCreatedPanels_RebuildsTheRegionsFloorsWithTheChangedSettings()
+        {
+            var model = ThreePanelSlab();
+            model.Run("cCreateAllFloorPanels", model.Floor);
+            var layout = new Layout(model);
+            var settings = layout.Region.AppliedSettings;
+            settings.PanelsConfig.HeightOffsetFromLevel = 0.1 * M;
+            foreach (var panel in layout.Region.SidePanels)
+            {
+                model.Document.DeleteElement(panel.CreatedElementGUID);
+                panel.CreatedElementGUID = null;
+            }
+
+            Assert.True(layout.Rebuild(settings));
+
+            Assert.Equal(3, Panels(model).Length);
+            Assert.All(Panels(model), p => Assert.Equal(0.1 * M, p.get_Parameter(BuiltInParameter.FLOOR_HEIGHTABOVELEVEL_PARAM).AsDouble(), 6));
+        }
+
+        [Fact]
+        public void ModifyPanelLayout_CutsTheRegionAnewAndRebuildsItsFloors()
+        {
+            var model = ThreePanelSlab();
+            model.Run("cCreateAllFloorPanels", model.Floor);
+            var layout = new Layout(model);
+
+            Assert.True(layout.Host.RecutMainPanel(layout.Region, new PanelLayoutSplitSettings { MaxStudSpacing = 2 * M }, null));
+            Assert.True(layout.Region.RecreatePanels);
+            Assert.Empty(Panels(model));
+            Assert.True(layout.Rebuild(layout.Region.AppliedSettings));
+
+            Assert.Equal(6, Panels(model).Length);
+            Assert.All(Panels(model), p => Assert.Equal(2, Width(p), 6));
+        }
+
+        [Fact]
+        public void InsertHoles_PlacesTheLibrarysVoidInTheCreatedPanel()
+        {
+            var model = ThreePanelSlab();
+            model.Run("cCreateAllFloorPanels", model.Floor);
+            var layout = new Layout(model);
+            var panel = layout.Region.SidePanels[0];
+            var created = (Floor)model.Document.GetElement(panel.CreatedElementGUID);
+            var symbol = InsertVoidSpacing.GetHoleSymbol(model.Document, true, "Hollow Core Void", HelperUtils.GetConfigPathsSettings(layout.DocH).GetPath());
+
+            var result = new HoleInserter(layout.DocH).Provide(new HoleInserterArgs(created, layout.Host, layout.Side, layout.Region, panel, symbol));
+
+            Assert.True(string.IsNullOrEmpty(result.ErrorMsg));
+            var hole = (FamilyInstance)result.Hole;
+            Assert.Equal(created.Id, hole.Host.Id);
+            Assert.Equal(6 * M, hole.LookupParameter("Length").AsDouble(), 6);
         }
 
         private static double Width(Floor floor)
