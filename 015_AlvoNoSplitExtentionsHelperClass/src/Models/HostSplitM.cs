@@ -382,7 +382,7 @@ namespace AlvoNo.SplitExtentions.Models
             var mainPanel = side.MainPanels.First(m => m.SidePanels.Contains(panels[0]));
             if (!mainPanel.SidePanels.Contains(panels[1]))
             {
-                return false;
+                return JoinPanelsOfTwoRegions(side, mainPanel, panels[0], panels[1]);
             }
             var direction = LayoutBuilder.GetSplitDirection(side);
             var points = panels.SelectMany(p => p.Points()).ToList();
@@ -396,6 +396,33 @@ namespace AlvoNo.SplitExtentions.Models
             mainPanel.SidePanels.InsertRange(index, newPanels);
             LayoutBuilder.AssignCurves(this, side, mainPanel, newPanels, previous);
             mainPanel.RecreatePanels |= hadFloors;
+            return true;
+        }
+
+        /// <summary>
+        /// Joins two panels on both sides of a region border (e.g. an inner support): their regions
+        /// become one region and the two panels one panel.
+        /// </summary>
+        private bool JoinPanelsOfTwoRegions(HostSide side, MainPanel first, SidePanel firstPanel, SidePanel secondPanel)
+        {
+            var second = side.MainPanels.First(m => m.SidePanels.Contains(secondPanel));
+            var joinedPanel = PolygonUtils.JoinAlongEdge(firstPanel.Points(), secondPanel.Points());
+            var joinedRegion = PolygonUtils.JoinAlongEdge(first.GetPolygon(), second.GetPolygon());
+            if (joinedPanel == null || joinedRegion == null)
+            {
+                return false;
+            }
+            var hadFloors = new[] { firstPanel, secondPanel }.Select(DeleteCreatedFloor).ToList().Any(d => d);
+            var previous = firstPanel.AllPanelLayoutCurves.Concat(secondPanel.AllPanelLayoutCurves).ToList();
+            first.ProfilePoints = joinedRegion.Select(p => new AlvoNo.Revit.Extentions.Serialization.XYZ(p)).ToList();
+            var newPanels = LayoutBuilder.NewPanels(side, first, new[] { joinedPanel });
+            var direction = LayoutBuilder.GetSplitDirection(side);
+            var others = first.SidePanels.Concat(second.SidePanels).Where(p => p != firstPanel && p != secondPanel).ToList();
+            others.ForEach(p => p.MainPanelGUID = first.GUID);
+            first.SidePanels = others.Concat(newPanels).OrderBy(p => PolygonUtils.Min(p.Points(), direction)).ToList();
+            side.MainPanels.Remove(second);
+            LayoutBuilder.AssignCurves(this, side, first, newPanels, previous);
+            first.RecreatePanels |= hadFloors;
             return true;
         }
 

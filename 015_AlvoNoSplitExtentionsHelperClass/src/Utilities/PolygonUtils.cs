@@ -66,6 +66,37 @@ namespace AlvoNo.SplitExtentions.Utilities
                 .Where(p => Area(p) > Tolerance).ToList();
         }
 
+        /// <summary>
+        /// The union of two polygons that share a whole edge (run in opposite directions); null
+        /// when they share none.
+        /// </summary>
+        public static List<XYZ> JoinAlongEdge(List<XYZ> first, List<XYZ> second)
+        {
+            for (int i = 0; i < first.Count; i++)
+            {
+                var a = first[i];
+                var b = first[(i + 1) % first.Count];
+                for (int j = 0; j < second.Count; j++)
+                {
+                    if (!second[j].IsAlmostEqualTo(b, Tolerance) || !second[(j + 1) % second.Count].IsAlmostEqualTo(a, Tolerance))
+                    {
+                        continue;
+                    }
+                    var joined = new List<XYZ>();
+                    for (int k = 1; k <= first.Count; k++)
+                    {
+                        joined.Add(first[(i + k) % first.Count]);
+                    }
+                    for (int k = 2; k < second.Count; k++)
+                    {
+                        joined.Add(second[(j + k) % second.Count]);
+                    }
+                    return Clean(joined);
+                }
+            }
+            return null;
+        }
+
         public static double Min(List<XYZ> polygon, XYZ direction) => polygon.Min(p => p.DotProduct(direction));
 
         public static double Max(List<XYZ> polygon, XYZ direction) => polygon.Max(p => p.DotProduct(direction));

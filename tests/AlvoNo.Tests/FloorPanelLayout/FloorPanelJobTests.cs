@@ -99,6 +99,22 @@ namespace AlvoNo.Tests.FloorPanelLayout
             Assert.Equal(new[] { 2.0, 4.0, 4.0 }, Panels(model).Select(p => System.Math.Round(Width(p), 3)).OrderBy(w => w).ToArray());
         }
 
+        [Fact]
+        public void JoinSplitedPanels_JoinsThePickedPanelWithItsNeighbourOverTheInnerSupport()
+        {
+            var model = SupportedSlab();
+            var inner = model.AddWall(6 * M, 1, 6 * M, 6 * M - 1);
+            model.Run("cAddInnerFloorSupport", model.Floor, inner);
+            using (new PanelSettingsScope(4))
+                model.Run("cSplitBySegments", model.Floor);
+            model.Run("cCreateAllFloorPanels", model.Floor);
+            var west = Panels(model).Single(p => System.Math.Abs(p.Profile.Max(c => c.GetEndPoint(0).X) - 6 * M) < 1e-6);
+
+            Assert.Equal(Result.Succeeded, model.Run("cJoinSplitedPanels", west));
+
+            Assert.Equal(new[] { 2.0, 4.0, 6.0 }, Panels(model).Select(p => System.Math.Round(Width(p), 3)).OrderBy(w => w).ToArray());
+        }
+
         // ModifyCreatedPanels, ModifyPanelLayoutByCreatedPanel and InsertHole ask for their settings
         // in WPF windows, which do not open here: the tests below run what they do next with the
         // settings the windows would return.
