@@ -126,7 +126,7 @@ namespace Ac.Mui
         {
             try
             {
-                return manager.GetString(key, GetCulture());
+                return Positional(manager.GetString(key, GetCulture()));
             }
             catch (MissingManifestResourceException)
             {
@@ -144,6 +144,24 @@ namespace Ac.Mui
             {
                 return CultureInfo.InvariantCulture;
             }
+        }
+
+        /// <summary>
+        /// Texts name their format arguments ("Room {address}# ..."); the callers pass them in
+        /// order, so each distinct name becomes its position ({0}, {1}, ...) in order of first use.
+        /// </summary>
+        private static string Positional(string text)
+        {
+            if (text == null || text.IndexOf('{') < 0)
+                return text;
+            var names = new List<string>();
+            return System.Text.RegularExpressions.Regex.Replace(text, @"\{\s*([A-Za-z_][A-Za-z0-9_ ]*?)\s*\}", m =>
+            {
+                string name = m.Groups[1].Value;
+                if (!names.Contains(name))
+                    names.Add(name);
+                return "{" + names.IndexOf(name) + "}";
+            });
         }
     }
 }

@@ -35,12 +35,17 @@ namespace AlvoNo.Tests.RAS
             if (form == null)
                 return;
             _handled.Add(form);
-            Shown.Add(form.Text + ": " + string.Join(" ", All(form).OfType<Label>().Select(l => l.Text)));
+            Shown.Add(form.Text + ": " + string.Join(" ", All(form).OfType<Label>().Select(l => l.Text).Concat(MessageText(form))));
             if (_steps.Count == 0)
                 form.Close();
             else
                 _steps.Dequeue()(form);
         }
+
+        // A message box draws its text itself; Mono keeps it in a private field.
+        private static IEnumerable<string> MessageText(Form form) =>
+            form.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Where(f => f.FieldType == typeof(string) && f.Name.Contains("text")).Select(f => (string)f.GetValue(form));
 
         public static IEnumerable<Control> All(Control control) =>
             control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
