@@ -3,19 +3,22 @@ using Autodesk.Revit.DB;
 namespace AlvoNo.ElementExtentions
 {
     /// <summary>
-    /// What the element browsers show of an element: the element and the name of its level.
+    /// A row of the element browser: an element and, when read, the number of its space.
     /// </summary>
     public class ElementInfoCS
     {
-        public ElementInfoCS(Element element, bool readOnly)
+        public ElementInfoCS(Element element, bool readSpaceNumber)
         {
             Element = element;
-            ReadOnly = readOnly;
-            Level = (element.Document.GetElement(element.LevelId) as Level)?.Name ?? string.Empty;
+            SpaceNumber = readSpaceNumber ? (element as SpatialElement)?.Number ?? "" : "";
         }
 
         public Element Element { get; }
-        public bool ReadOnly { get; set; }
-        public string Level { get; }
+        public string SpaceNumber { get; }
+
+        /// <summary>
+        /// The name of the element's level; empty when it has none.
+        /// </summary>
+        public string Level => (Element.Document.GetElement(Element.LevelId) as Autodesk.Revit.DB.Level)?.Name ?? string.Empty;
     }
 }

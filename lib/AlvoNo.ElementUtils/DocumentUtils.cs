@@ -1,31 +1,84 @@
 using System.Collections.Generic;
+using System.Linq;
 using Autodesk.Revit.DB;
 
 namespace AlvoNo.ElementUtils
 {
+    /// <summary>
+    /// The host document and its linked documents; deleting elements.
+    /// </summary>
     public static class DocumentUtils
     {
         /// <summary>
-        /// Deletes the element from the document; returns the ids deleted with it.
+        /// The host document followed by its linked documents.
         /// </summary>
-        public static ICollection<ElementId> DeleteElement(this Document document, ElementId id)
+        public static List<Document> GetAllDocuments(Document document)
         {
-            return document.Delete(id);
+            List<Document> result = new List<Document>() { document };
+            result.AddRange(GetLinkedDocuments(document));
+            return result;
         }
 
-        public static ICollection<ElementId> DeleteElement(this Document document, Element element)
+        public static List<Document> GetLinkedDocuments(Document document)
         {
-            return document.Delete(element.Id);
+            return GetLinkedDocumentsFromLinkElements(GetLinkedDocumentsInstances(document), document);
         }
 
-        public static ICollection<ElementId> DeleteElement(this Document document, ElementSet elements)
+        public static List<Element> GetLinkedDocumentsInstances(Document document)
         {
-            var ids = new List<ElementId>();
-            foreach (Element element in elements)
+            return new FilteredElementCollector(document).OfClass(typeof(RevitLinkInstance)).ToElements().ToList();
+        }
+
+        /// <summary>
+        /// The distinct loaded documents of the link instances.
+        /// </summary>
+        public static List<Document> GetLinkedDocumentsFromLinkElements(List<Element> linkInstances, Document document)
+        {
+            return linkInstances.OfType<RevitLinkInstance>().Select(i => i.GetLinkDocument()).Where(d => d != null && d != document).Distinct().ToList();
+        }
+
+        /// <summary>
+        /// True when the document is another document than the host.
+        /// </summary>
+        public static bool IsDocumentLinked(Document document, Document hostDocument)
+        {
+            return document != hostDocument;
+        }
+
+        public static bool IsElementLinked(Element element, Document hostDocument)
+        {
+            return element.Document != hostDocument;
+        }
+
+        public static void DeleteElement(this Document document, Element element)
+        {
+            if (element != null)
             {
-                ids.Add(element.Id);
+                document.Delete(element.Id);
             }
-            return document.Delete(ids);
+        }
+    
+        /// <summary>
+        /// Deletes the element with the unique id, when the document has it.
+        /// </summary>
+        public static void DeleteElement(this Document doc, string uniqueId)
+        {
+            doc.DeleteElement(CollectorUtils.GetElement(doc, uniqueId));
+        }
+
+        public static void Move(this Document doc, Element element, XYZ translation)
+        {
+            TransformationUtils.Move(doc, element, translation);
+        }
+
+        public static void DeleteElement(this Document document, ElementId id)
+        {
+            document.Delete(id);
+        }
+
+        public static void DeleteElement(this Document document, ElementSet elements)
+        {
+            document.Delete(elements.Cast<Element>().Select(e => e.Id).ToList());
         }
     }
 }

@@ -2,15 +2,17 @@ using Autodesk.Revit.DB;
 
 namespace AlvoNo.ElementUtils
 {
+    /// <summary>
+    /// Facts about elements: their types.
+    /// </summary>
     public static class ElementInfoUtils
     {
         /// <summary>
-        /// The element's type, looked up in the given document or else in the element's own.
+        /// The element's type element, looked up in the given document (else the element's own).
         /// </summary>
         public static Element GetObjectTypeAsElement(Element element, Document document)
         {
-            Document doc = document ?? element.Document;
-            return doc.GetElement(element.GetTypeId());
+            return element == null ? null : (document ?? element.Document).GetElement(element.GetTypeId());
         }
     }
 }

@@ -25,6 +25,34 @@ namespace AlvoNo.ProgressBar
             IsShown = false;
         }
 
+        public static int Maximum { get; private set; }
+        public static int Position { get; private set; }
+        public static string Status { get; private set; } = "";
+
+        public static void ProgressInit(int maximum)
+        {
+            Maximum = maximum;
+            Position = 0;
+        }
+
+        public static void SetStatus(string status)
+        {
+            Status = status;
+        }
+
+        public static void ProgressNext()
+        {
+            Position++;
+        }
+
+        /// <summary>
+        /// Turns the bar into an endless (marquee) one for work of unknown length.
+        /// </summary>
+        public static void ProgressMargue()
+        {
+            Maximum = 0;
+        }
+
         /// <summary>
         /// The comment under the caption, telling what is being done.
         /// </summary>
@@ -50,16 +78,6 @@ namespace AlvoNo.ProgressBar
             Comment = comment;
         }
 
-        /// <summary>
-        /// Switches the bar to the running (marquee) style, for work of unknown length.
-        /// </summary>
-        public static void ProgressMargue()
-        {
-            Marquee = true;
-        }
-
-        public static bool Marquee { get; private set; }
-
         public static void ShowCancelButton()
         {
             CancelButtonVisible = true;
@@ -74,7 +92,6 @@ namespace AlvoNo.ProgressBar
             if (reset)
             {
                 Comment = null;
-                Marquee = false;
                 WasTerminatedByUser = false;
             }
         }

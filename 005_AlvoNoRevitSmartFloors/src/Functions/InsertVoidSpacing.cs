@@ -16,6 +16,7 @@ using AlvoNo.Revit.Extentions.Utilities;
 using AlvoNo.ElementUtils;
 using AlvoNo.Utilities;
 using AlvoNo.ProgressBar;
+using CreateElementUtils = AlvoNo.ElementUtils.CreateElementUtils;
 using AlvoNo.Geometry;
 
 using System;

@@ -111,7 +111,7 @@ namespace AlvoNo.Revit.SmartFloors.Functions
             // The old panel's void spacing goes with it; its type is placed again in the new panel.
             FamilyInstance oldVoid = VoidSpacingExtractor.FindAppropriateVoidInstanceForFloor(ref voids, _floor);
             FamilySymbol voidSymbol = oldVoid?.Symbol;
-            XYZ voidDirection = oldVoid?.FacingOrientation;
+            XYZ voidDirection = oldVoid?.HandOrientation;
             XYZ voidPosition = (oldVoid?.Location as LocationPoint)?.Point;
             if (voidPosition != null)
             {

@@ -1,14 +1,15 @@
 using Autodesk.Revit.DB;
 
-namespace AlvoNo.Utilities.Extensions;
-
-public static class ElementIdExtensions
+namespace AlvoNo.Utilities.Extensions
 {
-    /// <summary>
-    /// The id's value as a long, whatever width the Revit version stores it in.
-    /// </summary>
-    public static long IntOrLong(this ElementId id)
+    public static class ElementIdExtensions
     {
-        return id.Value;
+        /// <summary>
+        /// The id's number (an int before Revit 2024, a long since).
+        /// </summary>
+        public static long IntOrLong(this ElementId id)
+        {
+            return id.Value;
+        }
     }
 }

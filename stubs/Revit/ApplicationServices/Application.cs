@@ -7,6 +7,11 @@ namespace Autodesk.Revit.ApplicationServices
         public string VersionName { get; set; } = "Autodesk Revit 2024";
         public string Username { get; set; } = "user";
 
+        public double ShortCurveTolerance => 1.0 / 256;
+        public event System.EventHandler<Autodesk.Revit.DB.Events.DocumentClosingEventArgs> DocumentClosing;
+        public event System.EventHandler<Autodesk.Revit.DB.Events.DocumentClosedEventArgs> DocumentClosed;
+        public ProductType Product { get; set; } = ProductType.Architecture;
+
         public Autodesk.Revit.Creation.Application Create => new Autodesk.Revit.Creation.Application();
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for Revit's Autodesk.Revit.DB.BooleanOperationsUtils: the plain planar case only: the
-// intersection of two vertical prisms whose second plan polygon is convex (the first polygon is
-// clipped by it); the heights overlap. Other operations are not part of the stand-in.
+// intersection of two vertical prisms (a flat top face, a flat bottom face, upright sides), the
+// second one's plan convex; the first one's plan is clipped by it and the heights overlapped. An
+// empty result is a solid with no faces. Other operations and shapes are not part of the stand-in.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -13,11 +14,46 @@ namespace Autodesk.Revit.DB
         {
             if (booleanType != BooleanOperationsType.Intersect)
                 throw new NotSupportedException("The stand-in computes intersections only.");
-            double bottom = Math.Max(solid0.Bottom, solid1.Bottom);
-            double top = Math.Min(solid0.Top, solid1.Top);
-            if (solid0.IsEmpty || solid1.IsEmpty || top <= bottom)
-                return new Solid(new List<XYZ>(), 0, 0);
-            return new Solid(Clip(solid0.Polygon, solid1.Polygon), bottom, top);
+            if (!Prism(solid0, out var plan0, out var bottom0, out var top0) || !Prism(solid1, out var plan1, out var bottom1, out var top1))
+                throw new NotSupportedException("The stand-in intersects vertical prisms only.");
+            double bottom = Math.Max(bottom0, bottom1);
+            double top = Math.Min(top0, top1);
+            var plan = top > bottom ? Clip(plan0, plan1) : new List<XYZ>();
+            if (plan.Count < 3 || Math.Abs(SignedArea(plan)) < 1e-9)
+                return new Solid(new Face[0]);
+            return ToSolid(plan, bottom, top);
+        }
+
+        /// <summary>The prism's plan (its top face's outer loop, Z dropped) and its heights.</summary>
+        private static bool Prism(Solid solid, out List<XYZ> plan, out double bottom, out double top)
+        {
+            plan = null;
+            bottom = top = 0;
+            var faces = solid.Faces.Cast<Face>().OfType<PlanarFace>().ToList();
+            var topFace = faces.FirstOrDefault(f => f.FaceNormal.Z > 0.999);
+            var bottomFace = faces.FirstOrDefault(f => f.FaceNormal.Z < -0.999);
+            if (topFace == null || bottomFace == null || faces.Count != solid.Faces.Size || faces.Any(f => f != topFace && f != bottomFace && Math.Abs(f.FaceNormal.Z) > 1e-9))
+                return false;
+            plan = topFace.GetEdgesAsCurveLoops()[0].Select(c => new XYZ(c.GetEndPoint(0).X, c.GetEndPoint(0).Y, 0)).ToList();
+            top = topFace.Origin.Z;
+            bottom = bottomFace.Origin.Z;
+            return true;
+        }
+
+        /// <summary>A vertical prism over the plan between the heights, its faces' normals outward.</summary>
+        internal static Solid ToSolid(IList<XYZ> plan, double bottom, double top)
+        {
+            var ring = SignedArea(plan) < 0 ? plan.Reverse().ToList() : plan.ToList();
+            var upper = ring.Select(p => new XYZ(p.X, p.Y, top)).ToList();
+            var lower = ring.Select(p => new XYZ(p.X, p.Y, bottom)).Reverse().ToList();
+            var faces = new List<Face> { new PlanarFace(upper), new PlanarFace(lower) };
+            for (int i = 0; i < ring.Count; i++)
+            {
+                var a = ring[i];
+                var b = ring[(i + 1) % ring.Count];
+                faces.Add(new PlanarFace(new List<XYZ> { new XYZ(b.X, b.Y, top), new XYZ(a.X, a.Y, top), new XYZ(a.X, a.Y, bottom), new XYZ(b.X, b.Y, bottom) }));
+            }
+            return new Solid(faces);
         }
 
         // Sutherland-Hodgman: keeps the part of the subject inside each edge of the convex clipper.

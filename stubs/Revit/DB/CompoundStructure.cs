@@ -1,6 +1,5 @@
-// Stand-in for Revit's Autodesk.Revit.DB.CompoundStructure: the layers of a wall or floor type.
+// Stand-in for Revit's Autodesk.Revit.DB.CompoundStructure: the layers of a wall, floor or roof type.
 using System.Collections.Generic;
-using System.Linq;
 
 namespace Autodesk.Revit.DB
 {
@@ -8,9 +7,10 @@ namespace Autodesk.Revit.DB
     {
         private readonly List<CompoundStructureLayer> _layers;
 
-        public CompoundStructure(IEnumerable<CompoundStructureLayer> layers) { _layers = layers.ToList(); }
+        public CompoundStructure(IEnumerable<CompoundStructureLayer> layers) { _layers = new List<CompoundStructureLayer>(layers); }
 
-        public IList<CompoundStructureLayer> GetLayers() => _layers.ToList();
-        public double GetWidth() => _layers.Sum(l => l.Width);
+        public IList<CompoundStructureLayer> GetLayers() => _layers.ToArray();
+
+        public double GetWidth() => System.Linq.Enumerable.Sum(_layers, l => l.Width);
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for Revit's Autodesk.Revit.DB.CompoundStructureLayer: one layer of a compound structure.
+// Stand-in for Revit's Autodesk.Revit.DB.CompoundStructureLayer: one layer (width in feet).
 namespace Autodesk.Revit.DB
 {
     public class CompoundStructureLayer
@@ -6,5 +6,6 @@ namespace Autodesk.Revit.DB
         public CompoundStructureLayer(double width) { Width = width; }
 
         public double Width { get; set; }
+        public ElementId MaterialId { get; set; } = ElementId.InvalidElementId;
     }
 }

@@ -4,17 +4,18 @@ using System.Collections.Generic;
 
 namespace Autodesk.Revit.DB
 {
-    public class CurveArray : IEnumerable
+    public class CurveArray : IEnumerable<Curve>
     {
         private readonly List<Curve> _curves = new List<Curve>();
 
         public int Size => _curves.Count;
         public bool IsEmpty => _curves.Count == 0;
-
         public void Append(Curve curve) => _curves.Add(curve);
         public Curve get_Item(int index) => _curves[index];
-        public void Clear() => _curves.Clear();
 
-        public IEnumerator GetEnumerator() => _curves.GetEnumerator();
+        public IEnumerator<Curve> GetEnumerator() => _curves.GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+
+        public void Clear() => _curves.Clear();
     }
 }

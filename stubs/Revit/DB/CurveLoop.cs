@@ -1,7 +1,7 @@
-// Stand-in for Revit's Autodesk.Revit.DB.CurveLoop: a chain of curves, end to start.
-using System;
+// Stand-in for Revit's Autodesk.Revit.DB.CurveLoop: a chain of curves, closed when it ends where it starts.
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Autodesk.Revit.DB
 {
@@ -12,15 +12,29 @@ namespace Autodesk.Revit.DB
         public static CurveLoop Create(IList<Curve> curves)
         {
             var loop = new CurveLoop();
-            foreach (var curve in curves)
-                loop.Append(curve);
+            foreach (var c in curves)
+                loop.Append(c);
             return loop;
         }
 
         public void Append(Curve curve) => _curves.Add(curve);
+        public int NumberOfCurves() => _curves.Count;
+        public bool IsOpen() => _curves.Count == 0 || !_curves.Last().GetEndPoint(1).IsAlmostEqualTo(_curves[0].GetEndPoint(0), 1e-6);
+        public double GetExactLength() => _curves.Sum(c => c.Length);
 
         public IEnumerator<Curve> GetEnumerator() => _curves.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+
+        /// <summary>Whether the loop turns counterclockwise seen from the tip of the normal.</summary>
+        public bool IsCounterclockwise(XYZ normal)
+        {
+            var n = normal.Normalize();
+            double area = 0;
+            var origin = _curves[0].GetEndPoint(0);
+            foreach (var c in _curves)
+                area += (c.GetEndPoint(0) - origin).CrossProduct(c.GetEndPoint(1) - origin).DotProduct(n);
+            return area > 0;
+        }
 
         /// <summary>The plane the loop lies in (Newell's normal through its first point).</summary>
         public Plane GetPlane()
@@ -34,10 +48,7 @@ namespace Autodesk.Revit.DB
                 y += (p.Z - q.Z) * (p.X + q.X);
                 z += (p.X - q.X) * (p.Y + q.Y);
             }
-            var normal = new XYZ(x, y, z);
-            if (normal.IsZeroLength())
-                throw new InvalidOperationException("The curve loop is not planar.");
-            return Plane.CreateByNormalAndOrigin(normal, _curves[0].GetEndPoint(0));
+            return Plane.CreateByNormalAndOrigin(new XYZ(x, y, z), _curves[0].GetEndPoint(0));
         }
     }
 }

@@ -75,35 +75,87 @@ namespace Autodesk.Revit.DB
                 _undo.RemoveRange(mark, _undo.Count - mark);
         }
 
-        public DisplayUnit DisplayUnitSystem { get; set; } = DisplayUnit.METRIC;
 
-        public Autodesk.Revit.Creation.Document Create => new Autodesk.Revit.Creation.Document(this);
+        private Settings _settings;
 
-        public bool LoadFamilySymbol(string filename, string symbolName, out FamilySymbol symbol) =>
-            LoadFamilySymbol(filename, symbolName, null, out symbol);
+        public Settings Settings => _settings ?? (_settings = new Settings(this));
+        public Autodesk.Revit.ApplicationServices.Application Application { get; set; } = new Autodesk.Revit.ApplicationServices.Application();
+
+        /// <summary>The document's one selection, shared by every UIDocument opened on it (as in Revit).</summary>
+        internal Autodesk.Revit.UI.Selection.Selection UiSelection { get; set; }
 
         /// <summary>
-        /// The stand-in's family file holds one family named like the file, in the Generic Models
-        /// category; loading adds it and the asked-for type. A family already in the project is
-        /// reloaded only when the options say so.
+        /// Loads a family file: the stand-in makes a family named as the file with one type of that
+        /// name, described by the plain placeholder file's lines (see Family.ReadPlaceholder). A
+        /// missing file loads nothing.
         /// </summary>
-        public bool LoadFamilySymbol(string filename, string symbolName, IFamilyLoadOptions options, out FamilySymbol symbol)
+        public bool LoadFamily(string filename, out Family family)
         {
-            symbol = null;
+            family = null;
             if (!System.IO.File.Exists(filename))
                 return false;
-            string familyName = System.IO.Path.GetFileNameWithoutExtension(filename);
-            var family = Elements.OfType<Family>().FirstOrDefault(f => f.Name == familyName);
-            if (family != null && (options == null || !options.OnFamilyFound(false, out _)))
-                return false;
-            var category = new Category(BuiltInCategory.OST_GenericModel);
-            family ??= new Family(this) { Name = familyName, Category = category, FamilyCategory = category };
-            symbol = new FamilySymbol(this) { Name = symbolName, Family = family, Category = category };
+            var name = System.IO.Path.GetFileNameWithoutExtension(filename);
+            family = new FilteredElementCollector(this).OfClass(typeof(Family)).Cast<Family>().FirstOrDefault(f => f.Name == name);
+            if (family != null)
+                return true;
+            family = new Family(this, name);
+            family.ReadPlaceholder(System.IO.File.ReadAllLines(filename));
+            if (!family.GetFamilySymbolIds().Any())
+                family.AddSymbol(name);
             return true;
         }
 
-        public Autodesk.Revit.ApplicationServices.Application Application { get; set; } = new Autodesk.Revit.ApplicationServices.Application();
+        public bool LoadFamilySymbol(string filename, string name, out FamilySymbol symbol)
+        {
+            symbol = null;
+            if (!LoadFamily(filename, out var family))
+                return false;
+            symbol = family.GetFamilySymbolIds().Select(GetElement).OfType<FamilySymbol>().FirstOrDefault(s => s.Name == name);
+            return symbol != null;
+        }
+        private Creation.Document _create;
 
-        public Settings Settings { get; } = new Settings();
+        /// <summary>Factory of new elements (rooms, spaces, area boundary lines).</summary>
+        public Creation.Document Create => _create ??= new Creation.Document(this);
+
+        public DisplayUnit DisplayUnitSystem { get; set; } = DisplayUnit.METRIC;
+
+
+        /// <summary>The document's phases in the order they were created.</summary>
+        public PhaseArray Phases => new PhaseArray(_elements.Values.OfType<Phase>());
+
+        /// <summary>
+        /// The closed planar loops (in plan, per level) that bound rooms and spaces: what walls and
+        /// separation lines are in Revit. A test adds them; a new room or space takes the loop
+        /// around its point.
+        /// </summary>
+        public List<KeyValuePair<ElementId, IList<Curve>>> BoundaryRegions { get; } = new List<KeyValuePair<ElementId, IList<Curve>>>();
+
+        public Architecture.Room GetRoomAtPoint(XYZ point) => GetRoomAtPoint(point, null);
+
+        public Architecture.Room GetRoomAtPoint(XYZ point, Phase phase) =>
+            _elements.Values.OfType<Architecture.Room>().FirstOrDefault(r => (phase == null || r.PhaseId == phase.Id) && r.IsPointInRoom(point));
+
+        public Mechanical.Space GetSpaceAtPoint(XYZ point) => GetSpaceAtPoint(point, null);
+
+        public Mechanical.Space GetSpaceAtPoint(XYZ point, Phase phase) =>
+            _elements.Values.OfType<Mechanical.Space>().FirstOrDefault(s => (phase == null || s.PhaseId == phase.Id) && s.IsPointInSpace(point));
+
+        /// <summary>Where room, space and area boundaries are taken (area and volume settings).</summary>
+        public SpatialElementBoundaryLocation SpatialElementBoundaryLocation { get; set; } = SpatialElementBoundaryLocation.Finish;
+
+        /// <summary>
+        /// Loads the type from a family file; a family of that name already in the project is
+        /// loaded again only when the options say so.
+        /// </summary>
+        public bool LoadFamilySymbol(string filename, string name, IFamilyLoadOptions options, out FamilySymbol symbol)
+        {
+            symbol = null;
+            var familyName = System.IO.Path.GetFileNameWithoutExtension(filename);
+            bool loaded = new FilteredElementCollector(this).OfClass(typeof(Family)).Cast<Family>().Any(f => f.Name == familyName);
+            if (loaded && (options == null || !options.OnFamilyFound(false, out _)))
+                return false;
+            return LoadFamilySymbol(filename, name, out symbol);
+        }
     }
 }

@@ -51,30 +51,41 @@ namespace Autodesk.Revit.DB
 
         public Parameter get_Parameter(Definition definition) => _parameters.FirstOrDefault(p => p.Definition == definition);
 
-        // Extensible storage: one entity per schema, stored as a copy; rolled back with the transaction.
+        public Location Location { get; set; }
+
+        // Extensible storage: one entity per schema, undone when the transaction rolls back.
         private readonly Dictionary<Guid, ExtensibleStorage.Entity> _entities = new Dictionary<Guid, ExtensibleStorage.Entity>();
 
         public ExtensibleStorage.Entity GetEntity(ExtensibleStorage.Schema schema) =>
-            schema != null && _entities.TryGetValue(schema.GUID, out var entity) ? new ExtensibleStorage.Entity(entity) : new ExtensibleStorage.Entity();
+            _entities.TryGetValue(schema.GUID, out var entity) ? entity.Copy() : new ExtensibleStorage.Entity();
 
         public void SetEntity(ExtensibleStorage.Entity entity)
         {
-            var guid = entity.SchemaGUID;
-            bool had = _entities.TryGetValue(guid, out var old);
-            _entities[guid] = new ExtensibleStorage.Entity(entity);
+            var guid = entity.Schema.GUID;
+            var had = _entities.TryGetValue(guid, out var old);
+            _entities[guid] = entity.Copy();
             Document?.RecordUndo(() => { if (had) _entities[guid] = old; else _entities.Remove(guid); });
         }
 
-        public bool DeleteEntity(ExtensibleStorage.Schema schema) => schema != null && _entities.Remove(schema.GUID);
+        public bool DeleteEntity(ExtensibleStorage.Schema schema)
+        {
+            if (!_entities.TryGetValue(schema.GUID, out var old))
+                return false;
+            _entities.Remove(schema.GUID);
+            Document?.RecordUndo(() => _entities[schema.GUID] = old);
+            return true;
+        }
 
         public IList<Guid> GetEntitySchemaGuids() => _entities.Keys.ToList();
+        /// <summary>The element's box; a test sets it for elements whose shape the stand-in does not know.</summary>
+        public BoundingBoxXYZ BoundingBox { get; set; }
 
-        public Location Location { get; set; }
+        public virtual BoundingBoxXYZ get_BoundingBox(View view) => BoundingBox;
 
-        public GeometryElement get_Geometry(Options options) => new GeometryElement(BuildGeometry());
+        /// <summary>The view that owns a view-specific element (invalid for model elements).</summary>
+        public ElementId OwnerViewId { get; set; } = ElementId.InvalidElementId;
 
-        /// <summary>The stand-in's geometry of the element: none, unless the element's class builds some.</summary>
-        internal virtual System.Collections.Generic.IEnumerable<GeometryObject> BuildGeometry() => new GeometryObject[0];
+        /// <summary>The element's geometry; none unless the element's class builds some.</summary>
+        public virtual GeometryElement get_Geometry(Options options) => null;
     }
 }
-

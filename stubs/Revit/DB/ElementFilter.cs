@@ -1,8 +1,8 @@
-// Stand-in for Revit's Autodesk.Revit.DB.ElementFilter: a test a collector applies to each element.
+// Stand-in for Revit's Autodesk.Revit.DB.ElementFilter: a test an element passes or not.
 namespace Autodesk.Revit.DB
 {
     public abstract class ElementFilter
     {
-        internal abstract bool Passes(Element element);
+        public abstract bool PassesFilter(Element element);
     }
 }

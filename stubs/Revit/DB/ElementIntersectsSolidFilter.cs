@@ -10,8 +10,8 @@ namespace Autodesk.Revit.DB
 
         public ElementIntersectsSolidFilter(Solid solid) { _solid = solid; }
 
-        internal override bool Passes(Element element) =>
-            element.get_Geometry(new Options()).OfType<Solid>()
+        public override bool PassesFilter(Element element) =>
+            (element.get_Geometry(new Options()) ?? new GeometryElement(new GeometryObject[0])).OfType<Solid>()
                 .Any(s => BooleanOperationsUtils.ExecuteBooleanOperation(s, _solid, BooleanOperationsType.Intersect).Volume > 1e-9);
     }
 }

@@ -1,19 +1,39 @@
-// Stand-in for Revit's Autodesk.Revit.DB.FamilyInstance: a placed family type (symbol), optionally
-// hosted by another element, at a location.
+// Stand-in for Revit's Autodesk.Revit.DB.FamilyInstance: a placed family: a point-based one (door,
+// window, hole) or a line-based one (a beam) along its location curve.
 namespace Autodesk.Revit.DB
 {
-    public class FamilyInstance : Element
+    public class FamilyInstance : Instance
     {
-        public FamilyInstance(Document document, FamilySymbol symbol) : base(document)
+        public FamilyInstance(Document document, BuiltInCategory category, XYZ point) : base(document)
+        {
+            Category = new Category(category);
+            Location = new LocationPoint(point);
+        }
+
+        public FamilyInstance(Document document, FamilySymbol symbol, Curve locationLine, BuiltInCategory category) : base(document)
         {
             Symbol = symbol;
             TypeId = symbol?.Id ?? ElementId.InvalidElementId;
-            Name = symbol?.Name ?? "";
+            Category = new Category(category);
+            Location = locationLine == null ? null : new LocationCurve(locationLine);
         }
 
-        public FamilySymbol Symbol { get; set; }
         public Element Host { get; set; }
-        public XYZ FacingOrientation { get; set; }
+
+        public XYZ FacingOrientation { get; set; } = XYZ.BasisY;
+
+        public FamilySymbol Symbol { get; }
+        public ElementId StructuralMaterialId { get; set; } = ElementId.InvalidElementId;
+        public XYZ HandOrientation { get; set; }
+
+        /// <summary>The room on each side of a door or window, and the room around other instances.</summary>
+        public Architecture.Room FromRoom { get; set; }
+        public Architecture.Room ToRoom { get; set; }
+        public Architecture.Room Room => Location is LocationPoint lp ? Document.GetRoomAtPoint(lp.Point) : null;
+
+        public Architecture.Room get_FromRoom(Phase phase) => FromRoom;
+        public Architecture.Room get_ToRoom(Phase phase) => ToRoom;
+        public Architecture.Room get_Room(Phase phase) => Location is LocationPoint lp ? Document.GetRoomAtPoint(lp.Point, phase) : null;
 
         public Structure.StructuralMaterialType StructuralMaterialType { get; set; } = Structure.StructuralMaterialType.Undefined;
     }

@@ -7,6 +7,6 @@ namespace Autodesk.Revit.DB
 
         public FamilyInstanceFilter(Document document, ElementId familySymbolId) { _familySymbolId = familySymbolId; }
 
-        internal override bool Passes(Element element) => element is FamilyInstance instance && instance.GetTypeId() == _familySymbolId;
+        public override bool PassesFilter(Element element) => element is FamilyInstance instance && instance.GetTypeId() == _familySymbolId;
     }
 }

@@ -6,8 +6,9 @@ namespace Autodesk.Revit.DB
         public FamilySymbol(Document document) : base(document) { }
 
         public Family Family { get; set; }
-        public bool IsActive { get; private set; }
+        public string FamilyName => Family?.Name;
 
+        public bool IsActive { get; private set; }
         public void Activate() => IsActive = true;
     }
 }

@@ -49,7 +49,13 @@ namespace Autodesk.Revit.DB
 
         public FilteredElementCollector WherePasses(ElementFilter filter)
         {
-            _elements = _elements.Where(filter.Passes);
+            _elements = _elements.Where(filter.PassesFilter);
+            return this;
+        }
+
+        public FilteredElementCollector WhereElementIsViewIndependent()
+        {
+            _elements = _elements.Where(e => e.OwnerViewId == ElementId.InvalidElementId);
             return this;
         }
     }

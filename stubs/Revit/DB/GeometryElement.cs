@@ -4,11 +4,11 @@ using System.Collections.Generic;
 
 namespace Autodesk.Revit.DB
 {
-    public class GeometryElement : IEnumerable<GeometryObject>
+    public class GeometryElement : GeometryObject, IEnumerable<GeometryObject>
     {
         private readonly List<GeometryObject> _objects;
 
-        internal GeometryElement(IEnumerable<GeometryObject> objects) { _objects = new List<GeometryObject>(objects); }
+        public GeometryElement(IEnumerable<GeometryObject> objects) { _objects = new List<GeometryObject>(objects); }
 
         public IEnumerator<GeometryObject> GetEnumerator() => _objects.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();

@@ -1,4 +1,4 @@
-// Stand-in for Revit's Autodesk.Revit.DB.IntersectionResultArray: the points where curves meet.
+// Stand-in for Revit's Autodesk.Revit.DB.IntersectionResultArray: the points of an intersection.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -6,12 +6,14 @@ namespace Autodesk.Revit.DB
 {
     public class IntersectionResultArray : IEnumerable
     {
-        private readonly List<IntersectionResult> _results = new List<IntersectionResult>();
+        private readonly List<IntersectionResult> _items = new List<IntersectionResult>();
 
-        public int Size => _results.Count;
-        public bool IsEmpty => _results.Count == 0;
-        public void Append(IntersectionResult result) => _results.Add(result);
-        public IntersectionResult get_Item(int index) => _results[index];
-        public IEnumerator GetEnumerator() => _results.GetEnumerator();
+        public int Size => _items.Count;
+        public bool IsEmpty => _items.Count == 0;
+        [System.Runtime.CompilerServices.IndexerName("ItemAt")]
+        public IntersectionResult this[int index] => _items[index];
+        public IntersectionResult get_Item(int index) => _items[index];
+        public void Append(IntersectionResult item) => _items.Add(item);
+        public IEnumerator GetEnumerator() => _items.GetEnumerator();
     }
 }

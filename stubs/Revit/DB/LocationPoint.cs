@@ -6,5 +6,6 @@ namespace Autodesk.Revit.DB
         public LocationPoint(XYZ point) { Point = point; }
 
         public XYZ Point { get; set; }
+        public double Rotation { get; set; }
     }
 }

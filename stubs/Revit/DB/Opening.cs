@@ -1,18 +1,20 @@
-// Stand-in for Revit's Autodesk.Revit.DB.Opening: a hole cut in a host (floor) along a boundary.
+// Stand-in for Revit's Autodesk.Revit.DB.Opening: an opening cut into a host by a boundary.
+using System.Collections.Generic;
+using System.Linq;
+
 namespace Autodesk.Revit.DB
 {
     public class Opening : Element
     {
-        public Opening(Document document, Element host, CurveArray boundary) : base(document)
+        internal Opening(Document document, Element host, IEnumerable<Curve> boundary) : base(document)
         {
             Host = host;
-            BoundaryCurves = boundary;
-            Category = new Category(BuiltInCategory.OST_FloorOpening);
-            LevelId = host?.LevelId ?? ElementId.InvalidElementId;
+            BoundaryCurves = new CurveArray();
+            foreach (var c in boundary)
+                BoundaryCurves.Append(c);
         }
 
         public Element Host { get; }
         public CurveArray BoundaryCurves { get; }
-        public bool IsRectBoundary => BoundaryCurves.Size == 4;
     }
 }

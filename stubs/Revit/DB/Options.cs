@@ -1,4 +1,4 @@
-// Stand-in for Revit's Autodesk.Revit.DB.Options: how an element's geometry is asked for.
+// Stand-in for Revit's Autodesk.Revit.DB.Options: how an element's geometry is read.
 namespace Autodesk.Revit.DB
 {
     public class Options

@@ -1,4 +1,4 @@
-// Stand-in for Revit's Autodesk.Revit.DB.SetComparisonResult: how two curves meet.
+// Stand-in for Revit's Autodesk.Revit.DB.SetComparisonResult: how two geometries meet.
 namespace Autodesk.Revit.DB
 {
     public enum SetComparisonResult
@@ -10,6 +10,6 @@ namespace Autodesk.Revit.DB
         Overlap = 16,
         Subset = 32,
         Superset = 64,
-        Equal = 96,
+        Equal = 128
     }
 }

@@ -1,82 +1,49 @@
-// Stand-in for Revit's Autodesk.Revit.DB.Solid: the plain planar case only: a vertical prism,
-// a planar polygon (in plan) extruded from Bottom to Top. Its faces are the top, the bottom and
-// one vertical face per polygon side. A solid with no polygon is empty.
-using System;
+// Stand-in for Revit's Autodesk.Revit.DB.Solid: a closed body given by its faces.
 using System.Collections.Generic;
-using System.Linq;
 
 namespace Autodesk.Revit.DB
 {
     public class Solid : GeometryObject
     {
-        internal Solid(IList<XYZ> polygon, double bottom, double top)
-        {
-            Polygon = polygon.Select(p => new XYZ(p.X, p.Y, 0)).ToList();
-            Bottom = bottom;
-            Top = top;
-        }
+        public Solid(IEnumerable<Face> faces) { Faces = new FaceArray(faces); }
 
-        /// <summary>The prism's plan polygon (Z ignored).</summary>
-        internal IList<XYZ> Polygon { get; }
-        internal double Bottom { get; }
-        internal double Top { get; }
+        public FaceArray Faces { get; }
 
-        internal bool IsEmpty => Polygon.Count < 3 || Top - Bottom <= 1e-9 || PlanArea < 1e-9;
-
-        internal double PlanArea
+        /// <summary>The enclosed volume (faces planar, normals outward): the sum over the faces of a third of area times the origin's distance along the normal.</summary>
+        public double Volume
         {
             get
             {
-                double a = 0;
-                for (int i = 0; i < Polygon.Count; i++)
+                double volume = 0;
+                foreach (Face face in Faces)
                 {
-                    var p = Polygon[i];
-                    var q = Polygon[(i + 1) % Polygon.Count];
-                    a += p.X * q.Y - q.X * p.Y;
+                    if (face is PlanarFace planar)
+                        volume += planar.Area * planar.Origin.DotProduct(planar.FaceNormal) / 3;
                 }
-                return Math.Abs(a) / 2;
+                return System.Math.Abs(volume) < 1e-12 ? 0 : volume;
             }
         }
 
-        public double Volume => IsEmpty ? 0 : PlanArea * (Top - Bottom);
-
-        public FaceArray Faces
-        {
-            get
-            {
-                var faces = new FaceArray();
-                if (IsEmpty)
-                    return faces;
-                var top = Polygon.Select(p => new XYZ(p.X, p.Y, Top)).ToList();
-                var bottom = Polygon.Select(p => new XYZ(p.X, p.Y, Bottom)).Reverse().ToList();
-                faces.Append(new PlanarFace(top, XYZ.BasisZ));
-                faces.Append(new PlanarFace(bottom, -XYZ.BasisZ));
-                for (int i = 0; i < Polygon.Count; i++)
-                {
-                    var p = Polygon[i];
-                    var q = Polygon[(i + 1) % Polygon.Count];
-                    var side = new List<XYZ> { new XYZ(p.X, p.Y, Bottom), new XYZ(q.X, q.Y, Bottom), new XYZ(q.X, q.Y, Top), new XYZ(p.X, p.Y, Top) };
-                    var normal = new XYZ(q.Y - p.Y, p.X - q.X, 0).Normalize();
-                    faces.Append(new PlanarFace(side, normal));
-                }
-                return faces;
-            }
-        }
-
+        /// <summary>The edges of the faces, each shared edge once.</summary>
         public EdgeArray Edges
         {
             get
             {
                 var edges = new EdgeArray();
-                if (IsEmpty)
-                    return edges;
-                for (int i = 0; i < Polygon.Count; i++)
+                var seen = new List<(XYZ, XYZ)>();
+                foreach (Face face in Faces)
                 {
-                    var p = Polygon[i];
-                    var q = Polygon[(i + 1) % Polygon.Count];
-                    edges.Append(new Edge(Line.CreateBound(new XYZ(p.X, p.Y, Top), new XYZ(q.X, q.Y, Top))));
-                    edges.Append(new Edge(Line.CreateBound(new XYZ(p.X, p.Y, Bottom), new XYZ(q.X, q.Y, Bottom))));
-                    edges.Append(new Edge(Line.CreateBound(new XYZ(p.X, p.Y, Bottom), new XYZ(p.X, p.Y, Top))));
+                    foreach (var loop in face.GetEdgesAsCurveLoops())
+                    {
+                        foreach (var curve in loop)
+                        {
+                            XYZ a = curve.GetEndPoint(0), b = curve.GetEndPoint(1);
+                            if (seen.Exists(e => (e.Item1.IsAlmostEqualTo(a) && e.Item2.IsAlmostEqualTo(b)) || (e.Item1.IsAlmostEqualTo(b) && e.Item2.IsAlmostEqualTo(a))))
+                                continue;
+                            seen.Add((a, b));
+                            edges.Append(new Edge(curve));
+                        }
+                    }
                 }
                 return edges;
             }

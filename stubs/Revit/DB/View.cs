@@ -15,5 +15,27 @@ namespace Autodesk.Revit.DB
         public Level GenLevel { get; set; }
         public bool IsTemplate { get; set; }
         public int Scale { get; set; } = 100;
+
+        private TemporaryViewMode _temporaryMode = TemporaryViewMode.None;
+
+        public bool IsInTemporaryViewMode(TemporaryViewMode mode) => _temporaryMode == mode;
+
+        /// <summary>Turns on a temporary view mode (the stand-in's way for a test to isolate elements).</summary>
+        public void EnableTemporaryViewMode(TemporaryViewMode mode) => _temporaryMode = mode;
+
+        public void DisableTemporaryViewMode(TemporaryViewMode mode)
+        {
+            if (_temporaryMode == mode)
+                _temporaryMode = TemporaryViewMode.None;
+        }
+
+        private readonly System.Collections.Generic.HashSet<ElementId> _hiddenCategories = new System.Collections.Generic.HashSet<ElementId>();
+
+        public bool GetCategoryHidden(ElementId categoryId) => _hiddenCategories.Contains(categoryId);
+
+        public void SetCategoryHidden(ElementId categoryId, bool hide)
+        {
+            if (hide) _hiddenCategories.Add(categoryId); else _hiddenCategories.Remove(categoryId);
+        }
     }
 }

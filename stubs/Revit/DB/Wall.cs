@@ -1,46 +1,61 @@
-// Stand-in for Revit's Autodesk.Revit.DB.Wall: a straight wall along its location line, as wide
-// as its type, from its base level up its unconnected height.
+// Stand-in for Revit's Autodesk.Revit.DB.Wall: a wall along its location line (the wall's centre
+// line) on a level, with the parameter that marks it structural.
 namespace Autodesk.Revit.DB
 {
     public class Wall : HostObject
     {
-        public Wall(Document document) : base(document)
+        private double? _width;
+
+        public Wall(Document document, Curve curve, Level level) : base(document)
         {
             Category = new Category(BuiltInCategory.OST_Walls);
+            Location = new LocationCurve(curve);
+            LevelId = level?.Id ?? ElementId.InvalidElementId;
         }
 
-        public WallType WallType
+        public Wall(Document document, Curve locationLine, WallType wallType, bool structural) : this(document, locationLine, (Level)null)
         {
-            get => Document.GetElement(TypeId) as WallType;
-            set => TypeId = value?.Id ?? ElementId.InvalidElementId;
+            WallType = wallType;
+            TypeId = wallType.Id;
+            AddParameter("Structural", StorageType.Integer, structural ? 1 : 0, BuiltInParameter.WALL_STRUCTURAL_SIGNIFICANT);
         }
 
-        public double Width => WallType?.Width ?? 0;
-        public bool Flipped { get; set; }
-        public XYZ Orientation { get; set; }
-
-        public static Wall Create(Document document, Curve curve, ElementId wallTypeId, ElementId levelId, double height, double offset, bool flip, bool structural)
+        /// <summary>The width set on the wall, else its type's.</summary>
+        public double Width
         {
-            var wall = new Wall(document) { TypeId = wallTypeId, LevelId = levelId, Location = new LocationCurve(curve), Flipped = flip };
-            wall.Name = document.GetElement(wallTypeId)?.Name ?? "";
-            wall.AddParameter("Unconnected Height", StorageType.Double, height, BuiltInParameter.WALL_USER_HEIGHT_PARAM);
-            wall.AddParameter("Base Offset", StorageType.Double, offset, BuiltInParameter.WALL_BASE_OFFSET);
-            return wall;
+            get => _width ?? WallType?.Width ?? 0;
+            set => _width = value;
         }
 
-        internal override System.Collections.Generic.IEnumerable<GeometryObject> BuildGeometry()
+        public WallType WallType { get; set; }
+
+        public XYZ Orientation
+        {
+            get
+            {
+                var c = ((LocationCurve)Location).Curve;
+                var d = (c.GetEndPoint(1) - c.GetEndPoint(0)).Normalize();
+                return new XYZ(d.Y, -d.X, 0);
+            }
+        }
+
+        /// <summary>
+        /// A straight wall's body: its width around the location line, from its level (plus its
+        /// base offset) up its unconnected height; none without a height.
+        /// </summary>
+        public override GeometryElement get_Geometry(Options options)
         {
             var line = (Location as LocationCurve)?.Curve;
-            if (line == null)
-                return new GeometryObject[0];
+            double height = get_Parameter(BuiltInParameter.WALL_USER_HEIGHT_PARAM)?.AsDouble() ?? 0;
+            if (line == null || height <= 0 || Width <= 0)
+                return new GeometryElement(new GeometryObject[0]);
             var p = line.GetEndPoint(0);
             var q = line.GetEndPoint(1);
             var along = new XYZ(q.X - p.X, q.Y - p.Y, 0).Normalize();
             var side = new XYZ(-along.Y, along.X, 0) * (Width / 2);
             double bottom = ((Document.GetElement(LevelId) as Level)?.Elevation ?? 0) + (get_Parameter(BuiltInParameter.WALL_BASE_OFFSET)?.AsDouble() ?? 0);
-            double top = bottom + (get_Parameter(BuiltInParameter.WALL_USER_HEIGHT_PARAM)?.AsDouble() ?? 0);
-            var polygon = new[] { p - side, q - side, q + side, p + side };
-            return new GeometryObject[] { new Solid(polygon, bottom, top) };
+            var plan = new[] { p - side, q - side, q + side, p + side };
+            return new GeometryElement(new GeometryObject[] { BooleanOperationsUtils.ToSolid(plan, bottom, bottom + height) });
         }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for Revit's Autodesk.Revit.DB.WallKind: the kind of a wall type.
+// Stand-in for Revit's Autodesk.Revit.DB.WallKind.
 namespace Autodesk.Revit.DB
 {
     public enum WallKind

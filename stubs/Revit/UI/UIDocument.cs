@@ -8,12 +8,8 @@ namespace Autodesk.Revit.UI
         public UIDocument(Document document)
         {
             Document = document;
-            // Every UIDocument of a document shares the user's one selection (and pick queue), as in Revit.
-            Selection = SharedSelections.GetValue(document, d => new Selection.Selection(this));
+            Selection = document.UiSelection ?? (document.UiSelection = new Selection.Selection(this));
         }
-
-        private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<Document, Selection.Selection> SharedSelections =
-            new System.Runtime.CompilerServices.ConditionalWeakTable<Document, Selection.Selection>();
 
         public Document Document { get; }
         public Selection.Selection Selection { get; }
@@ -21,7 +17,14 @@ namespace Autodesk.Revit.UI
 
         public void RefreshActiveView() { }
 
-        public UIApplication Application => new UIApplication(Document.Application) { ActiveUIDocument = this };
+        private UIApplication _application;
+
+        /// <summary>The session; a UIDocument made on a document by code (not opened by the session) reaches it too.</summary>
+        public UIApplication Application
+        {
+            get => _application ?? (_application = new UIApplication(Document.Application) { ActiveUIDocument = this });
+            internal set => _application = value;
+        }
 
         /// <summary>The elements Revit last zoomed the view to.</summary>
         public ElementSet ShownElements { get; private set; }

@@ -13,9 +13,8 @@ namespace AlvoNo.Tests.SmartFloors
         {
             using var model = new SmartFloorsModel();
             var panel = model.AddPanel(0, 0, 10, 4, new XYZ(0, 0, 0), new XYZ(0, 4, 0));
-            var wallType = new WallType(model.Document, 1) { Name = "Concrete 300" };
-            Wall.Create(model.Document, Line.CreateBound(new XYZ(5, -2, 0), new XYZ(5, 6, 0)), wallType.Id, model.Level.Id, 10, -5, false, true);
-            Wall.Create(model.Document, Line.CreateBound(new XYZ(20, -2, 0), new XYZ(20, 6, 0)), wallType.Id, model.Level.Id, 10, -5, false, true);
+            model.AddWall(new XYZ(5, -2, 0), new XYZ(5, 6, 0), 1);
+            model.AddWall(new XYZ(20, -2, 0), new XYZ(20, 6, 0), 1);
 
             string message = null;
             var result = ExternalCommandInsertOpenings.InsertOpenings(model.UiApp, ref message, null);

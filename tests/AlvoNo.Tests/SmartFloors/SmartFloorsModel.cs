@@ -27,7 +27,7 @@ namespace AlvoNo.Tests.SmartFloors
             Document = new Document();
             UiApp = new UIApplication(new RevitApplication()) { ActiveUIDocument = new UIDocument(Document) };
             Level = new Level(Document, 0) { Name = "Level 1" };
-            FloorType = new FloorType(Document, 0.5) { Name = "Hollow core 150" };
+            FloorType = new FloorType(Document, "Hollow core 150", 0.5);
             Document.ActiveView = new Autodesk.Revit.DB.View(Document, ViewType.FloorPlan, Level) { Name = "Level 1" };
         }
 
@@ -63,13 +63,25 @@ namespace AlvoNo.Tests.SmartFloors
         /// <summary>A straight wall of the given width, 10 ft high from 5 ft below the level.</summary>
         public Wall AddWall(XYZ start, XYZ end, double width)
         {
-            var wallType = new WallType(Document, width) { Name = "Concrete " + width };
-            var wall = Wall.Create(Document, Line.CreateBound(start, end), wallType.Id, Level.Id, 10, -5, false, true);
-            wall.Name = wallType.Name;
+            var wallType = new WallType(Document, WallKind.Basic, width) { Name = "Concrete " + width };
+            wallType.AddParameter("Width", StorageType.Double, width, BuiltInParameter.WALL_ATTR_WIDTH_PARAM, isReadOnly: true);
+            var wall = new Wall(Document, Line.CreateBound(start, end), wallType, true) { LevelId = Level.Id, Name = wallType.Name };
+            wall.AddParameter("Unconnected Height", StorageType.Double, 10.0, BuiltInParameter.WALL_USER_HEIGHT_PARAM);
+            wall.AddParameter("Base Offset", StorageType.Double, -5.0, BuiltInParameter.WALL_BASE_OFFSET);
             return wall;
         }
 
-        /// <summary>Drives the next shown form of type T (then any message box) as the user would.</summary>
+        /// <summary>Loads a void-spacing family (a placeholder family file) into the project.</summary>
+        public FamilySymbol LoadVoidFamily(string name)
+        {
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), name + ".rfa");
+            System.IO.File.WriteAllLines(file, new[] { "Category=OST_GenericModel", "FamilyParameter=FAMILY_STRUCT_MATERIAL_TYPE:Integer:2", "InstanceParameter=Length:Double" });
+            Document.LoadFamilySymbol(file, name, out FamilySymbol symbol);
+            System.IO.File.Delete(file);
+            return symbol;
+        }
+
+        /// <summary>Drives the next shown form of type T as the user would.</summary>
         public static void WhenShown<T>(Action<T> act) where T : Form
         {
             void Handler(object sender, EventArgs e)

@@ -39,11 +39,7 @@ namespace AlvoNo.Tests.SmartFloors
         public void InsertVoid_PutsTheChosenVoidAtThePanelsFarJointAlongItsSpan()
         {
             using var model = new SmartFloorsModel();
-            var category = new Category(BuiltInCategory.OST_GenericModel);
-            var family = new Family(model.Document) { Name = "Void 20", Category = category, FamilyCategory = category };
-            family.AddParameter("Structural Material Type", StorageType.Integer, 2, BuiltInParameter.FAMILY_STRUCT_MATERIAL_TYPE);
-            family.InstanceParameters.Add(("Length", StorageType.Double, 0.0));
-            new FamilySymbol(model.Document) { Name = "Void 20", Family = family, Category = category };
+            model.LoadVoidFamily("Void 20");
             var panel = model.AddPanel(0, 0, 1.2, 6, new XYZ(0, 0, 0), new XYZ(10, 0, 0));
             model.UiApp.ActiveUIDocument.Selection.SetElementIds(new List<ElementId> { panel.Id });
             SmartFloorsModel.WhenShown<InsertVoidSpacingForm>(form =>
@@ -63,7 +59,7 @@ namespace AlvoNo.Tests.SmartFloors
             var voidSpacing = Assert.Single(new FilteredElementCollector(model.Document).OfClass(typeof(FamilyInstance)).Cast<FamilyInstance>());
             Assert.Same(panel, voidSpacing.Host);
             Assert.True(new XYZ(1.2, 0, 0).IsAlmostEqualTo(((LocationPoint)voidSpacing.Location).Point, 1e-9));
-            Assert.True(XYZ.BasisX.IsAlmostEqualTo(voidSpacing.FacingOrientation));
+            Assert.True(XYZ.BasisX.IsAlmostEqualTo(voidSpacing.HandOrientation));
             Assert.Equal(6, voidSpacing.LookupParameter("Length").AsDouble(), 9);
         }
     }

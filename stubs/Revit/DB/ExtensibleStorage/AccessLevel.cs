@@ -5,6 +5,6 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
     {
         Public = 1,
         Vendor = 2,
-        Application = 3,
+        Application = 3
     }
 }

@@ -1,7 +1,8 @@
 // Stand-in for Revit's Autodesk.Revit.DB.ExtensibleStorage.Entity: the values of one schema's fields
-// that an element carries. An entity read from an element is a copy; SetEntity stores it back.
+// on an element. Reading a map gives a copy, as in Revit.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Autodesk.Revit.DB.ExtensibleStorage
 {
@@ -9,18 +10,10 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
     {
         private readonly Dictionary<string, object> _values = new Dictionary<string, object>();
 
+        /// <summary>An invalid entity: what an element without data of a schema gives.</summary>
         public Entity() { }
 
         public Entity(Schema schema) { Schema = schema; }
-
-        public Entity(Guid guid) { Schema = Schema.Lookup(guid); }
-
-        internal Entity(Entity other)
-        {
-            Schema = other.Schema;
-            foreach (var pair in other._values)
-                _values[pair.Key] = pair.Value;
-        }
 
         public Schema Schema { get; }
         public Guid SchemaGUID => Schema?.GUID ?? Guid.Empty;
@@ -31,9 +24,14 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
 
         public T Get<T>(string fieldName)
         {
-            if (Schema?.GetField(fieldName) == null)
-                throw new ArgumentException("The schema has no field " + fieldName + ".");
-            return _values.TryGetValue(fieldName, out var value) ? (T)value : default;
+            var field = Schema?.GetField(fieldName) ?? throw new ArgumentException("No field " + fieldName + " in the schema.");
+            if (_values.TryGetValue(fieldName, out var value))
+                return (T)CopyOf(value);
+            if (field.ContainerType == ContainerType.Map)
+                return (T)Activator.CreateInstance(typeof(Dictionary<,>).MakeGenericType(field.KeyType, field.ValueType));
+            if (field.ContainerType == ContainerType.Array)
+                return (T)Activator.CreateInstance(typeof(List<>).MakeGenericType(field.ValueType));
+            return default;
         }
 
         public void Set<T>(Field field, T value) => Set(field.FieldName, value);
@@ -41,8 +39,30 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
         public void Set<T>(string fieldName, T value)
         {
             if (Schema?.GetField(fieldName) == null)
-                throw new ArgumentException("The schema has no field " + fieldName + ".");
-            _values[fieldName] = value;
+                throw new ArgumentException("No field " + fieldName + " in the schema.");
+            _values[fieldName] = CopyOf(value);
+        }
+
+        internal Entity Copy()
+        {
+            var copy = new Entity(Schema);
+            foreach (var pair in _values)
+                copy._values[pair.Key] = CopyOf(pair.Value);
+            return copy;
+        }
+
+        private static object CopyOf(object value)
+        {
+            if (value is System.Collections.IDictionary map)
+            {
+                var copy = (System.Collections.IDictionary)Activator.CreateInstance(typeof(Dictionary<,>).MakeGenericType(map.GetType().GetGenericArguments()));
+                foreach (System.Collections.DictionaryEntry e in map)
+                    copy[e.Key] = e.Value;
+                return copy;
+            }
+            if (value is System.Collections.IList list && value.GetType().IsGenericType)
+                return Activator.CreateInstance(typeof(List<>).MakeGenericType(value.GetType().GetGenericArguments()), list);
+            return value;
         }
     }
 }

@@ -5,14 +5,20 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
 {
     public class Field
     {
-        internal Field(string fieldName, Type valueType)
+        internal Field(Schema schema, string name, Type valueType, Type keyType, bool isArray)
         {
-            FieldName = fieldName;
+            Schema = schema;
+            FieldName = name;
             ValueType = valueType;
+            KeyType = keyType;
+            ContainerType = keyType != null ? ContainerType.Map : isArray ? ContainerType.Array : ContainerType.Simple;
         }
 
+        public Schema Schema { get; }
         public string FieldName { get; }
         public Type ValueType { get; }
-        public Schema Schema { get; internal set; }
+        public Type KeyType { get; }
+        public ContainerType ContainerType { get; }
+        public string Documentation { get; internal set; }
     }
 }

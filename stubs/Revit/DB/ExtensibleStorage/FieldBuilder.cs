@@ -1,4 +1,4 @@
-// Stand-in for Revit's Autodesk.Revit.DB.ExtensibleStorage.FieldBuilder: a field being added to a schema.
+// Stand-in for Revit's Autodesk.Revit.DB.ExtensibleStorage.FieldBuilder: describes a field while its schema is built.
 namespace Autodesk.Revit.DB.ExtensibleStorage
 {
     public class FieldBuilder
@@ -6,11 +6,10 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
         internal FieldBuilder(Field field) { Field = field; }
 
         internal Field Field { get; }
-        internal string Documentation { get; private set; }
 
         public FieldBuilder SetDocumentation(string documentation)
         {
-            Documentation = documentation;
+            Field.Documentation = documentation;
             return this;
         }
     }

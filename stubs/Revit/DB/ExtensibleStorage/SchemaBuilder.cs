@@ -1,39 +1,37 @@
-// Stand-in for Revit's Autodesk.Revit.DB.ExtensibleStorage.SchemaBuilder: describes a schema, then
-// registers it for the session (Finish).
+// Stand-in for Revit's Autodesk.Revit.DB.ExtensibleStorage.SchemaBuilder: builds and registers a schema.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace Autodesk.Revit.DB.ExtensibleStorage
 {
     public class SchemaBuilder
     {
-        private readonly Guid _guid;
-        private readonly List<FieldBuilder> _fields = new List<FieldBuilder>();
-        private string _name;
-        private string _documentation;
+        private readonly Schema _schema;
+        private readonly List<Field> _fields = new List<Field>();
 
-        public SchemaBuilder(Guid guid) { _guid = guid; }
+        public SchemaBuilder(Guid guid) { _schema = new Schema(guid); }
 
-        public SchemaBuilder SetSchemaName(string name) { _name = name; return this; }
-        public SchemaBuilder SetDocumentation(string documentation) { _documentation = documentation; return this; }
-        public SchemaBuilder SetReadAccessLevel(AccessLevel level) => this;
-        public SchemaBuilder SetWriteAccessLevel(AccessLevel level) => this;
-        public SchemaBuilder SetVendorId(string vendorId) => this;
+        public SchemaBuilder SetReadAccessLevel(AccessLevel level) { _schema.ReadAccessLevel = level; return this; }
+        public SchemaBuilder SetWriteAccessLevel(AccessLevel level) { _schema.WriteAccessLevel = level; return this; }
+        public SchemaBuilder SetVendorId(string vendorId) { _schema.VendorId = vendorId; return this; }
+        public SchemaBuilder SetSchemaName(string name) { _schema.SchemaName = name; return this; }
+        public SchemaBuilder SetDocumentation(string documentation) { _schema.Documentation = documentation; return this; }
 
-        public FieldBuilder AddSimpleField(string fieldName, Type fieldType) => Add(new Field(fieldName, fieldType));
+        public FieldBuilder AddSimpleField(string name, Type type) => Add(new Field(_schema, name, type, null, false));
+        public FieldBuilder AddArrayField(string name, Type type) => Add(new Field(_schema, name, type, null, true));
+        public FieldBuilder AddMapField(string name, Type keyType, Type valueType) => Add(new Field(_schema, name, valueType, keyType, false));
 
-        public FieldBuilder AddMapField(string fieldName, Type keyType, Type valueType) =>
-            Add(new Field(fieldName, typeof(IDictionary<,>).MakeGenericType(keyType, valueType)));
+        public Schema Finish()
+        {
+            _schema.SetFields(_fields);
+            Schema.Register(_schema);
+            return _schema;
+        }
 
         private FieldBuilder Add(Field field)
         {
-            var builder = new FieldBuilder(field);
-            _fields.Add(builder);
-            return builder;
+            _fields.Add(field);
+            return new FieldBuilder(field);
         }
-
-        public Schema Finish() =>
-            Schema.Register(new Schema(_guid, _name, _fields.Select(f => f.Field).ToList()) { Documentation = _documentation });
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for Revit's Autodesk.Revit.DB.Structure.StructuralType: how a family instance takes part in the structure.
+// Stand-in for Revit's Autodesk.Revit.DB.Structure.StructuralType: how a family instance acts structurally.
 namespace Autodesk.Revit.DB.Structure
 {
     public enum StructuralType
@@ -8,6 +8,6 @@ namespace Autodesk.Revit.DB.Structure
         Brace = 2,
         Column = 3,
         Footing = 4,
-        UnknownFraming = 5,
+        UnknownFraming = 5
     }
 }

@@ -1,5 +1,4 @@
 using AlvoNo.ElementExtentions;
-using AlvoNo.ElementExtentions.Classes.KeyStorageClasses;
 using AlvoNo.ElementExtentions.StorageClasses;
 
 using Autodesk.Revit.DB;

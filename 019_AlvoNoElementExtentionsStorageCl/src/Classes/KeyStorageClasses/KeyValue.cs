@@ -1,9 +1,0 @@
-namespace AlvoNo.ElementExtentions.Classes.KeyStorageClasses
-{
-    /// <summary>
-    /// Additional key storage of an element.
-    /// </summary>
-    public class KeyValue
-    {
-    }
-}
