@@ -1,7 +1,5 @@
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
-using AlvoNo.Revit.RAS.Classes.Constants;
-using AlvoNo.Revit.RAS.Classes.Room;
 using System;
 using System.Data;
 using System.Collections.Generic;
@@ -11,14 +9,11 @@ using AlvoNo.Geometry;
 using AlvoNo.Geometry.Extensions;
 using AlvoNo.ElementUtils;
 using AlvoNo.Utilities;
-using AlvoNo.Revit.Extentions.Classes;
 using AlvoNo.Revit.RAS;
 using Autodesk.Revit.DB.Architecture;
 using AlvoNo.Revit.RAS.Classes.Area;
 using AlvoNo.Revit.Extentions.Utilities;
 using AlvoNo.Revit.UnitUtilities;
-using AlvoNo.Revit.Extentions.Utilities.Data.Forge;
-using AlvoNo.Revit.Extentions.Utilities.Data;
 using AlvoNo.Revit.SmartFloors.Persistance;
 
 namespace AlvoNo.Revit.SmartFloors.FloorCreationManager

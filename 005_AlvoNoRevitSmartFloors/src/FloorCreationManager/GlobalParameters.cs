@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using Ac.Products;
-using Ac.Gui;
 
 namespace AlvoNo.Revit.SmartFloors.FloorCreationManager
 {

@@ -13,7 +13,7 @@ using AlvoNo.Geometry;
 using AlvoNo.ElementUtils;
 using AlvoNo.Revit.RAS;
 using Ac.Mui;
-using FloorInsertionConfiguration;
+using static AlvoNo.Revit.SmartFloors.FloorCreationManager.FloorInsertionConfiguration;
 
 namespace AlvoNo.Revit.SmartFloors.FloorCreationManager
 {

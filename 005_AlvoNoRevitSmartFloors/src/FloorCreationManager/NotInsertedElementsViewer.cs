@@ -10,7 +10,7 @@ using AlvoNo.Revit.Extentions.Utilities;
 using AlvoNo.Utilities.Extensions;
 using AlvoNo.ElementUtils;
 using Ac.Mui;
-using FloorInsertionConfiguration;
+using static AlvoNo.Revit.SmartFloors.FloorCreationManager.FloorInsertionConfiguration;
 using AlvoNo.Utilities.AppDomainUtils;
 
 namespace AlvoNo.Revit.SmartFloors.FloorCreationManager

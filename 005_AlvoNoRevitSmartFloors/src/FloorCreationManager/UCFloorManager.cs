@@ -9,7 +9,6 @@ namespace AlvoNo.Revit.SmartFloors.FloorCreationManager
     using AlvoNo.Revit.RAS.Classes.Area;
     using AlvoNo.Revit.RAS.Forms;
     using AlvoNo.Revit.SmartFloors.Persistance;
-    using AlvoNo.Revit.SmartFloors.Wrappers;
     using AlvoNo.Utilities.AppDomainUtils;
     using AlvoNo.Wpf.Controls;
     using AlvoNo.Wpf.Styles;

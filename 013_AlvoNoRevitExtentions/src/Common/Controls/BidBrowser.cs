@@ -93,4 +93,9 @@ public class BidBrowser : UserControl
         TreeNode[] found = selectedText == null ? new TreeNode[0] : root.Nodes.Find(selectedText, false);
         TreeView.SelectedNode = found.Length > 0 ? found[0] : root;
     }
+
+    /// <summary>
+    /// The grid's side of the browser, where a caller may put its own controls beside the grid.
+    /// </summary>
+    public TableLayoutPanel tableLayoutPanelLeftSide => tableLayoutPanel;
 }
