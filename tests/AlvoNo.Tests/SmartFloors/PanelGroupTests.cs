@@ -14,19 +14,17 @@ namespace AlvoNo.Tests.SmartFloors
         private static void Click(System.Windows.Forms.Form form, string name) =>
             ((System.Windows.Forms.Button)form.Controls.Find(name, true).Single()).PerformClick();
 
-        [Fact]
-        public void InsertFloors_LaysPanelsBetweenThePickedSupports()
+        // A room 4800 mm wide between its side walls and 20 ft between its bearing walls; its
+        // four walls picked in the Smart Floors dialog and a group of 1200 mm panels inserted.
+        private static (Result Result, List<string> Messages, Wall EndWall) InsertGroup(SmartFloorsModel model)
         {
-            using var model = new SmartFloorsModel();
-            // A room 4800 mm wide between its side walls and 20 ft between its bearing walls.
             double width = 4800 / 304.8;
             var baseWall = model.AddWall(new XYZ(-0.5, -0.5, 0), new XYZ(width + 0.5, -0.5, 0), 1);
             var endWall = model.AddWall(new XYZ(-0.5, 20.5, 0), new XYZ(width + 0.5, 20.5, 0), 1);
             var beginWall = model.AddWall(new XYZ(-0.5, -0.5, 0), new XYZ(-0.5, 20.5, 0), 1);
             var lastWall = model.AddWall(new XYZ(width + 0.5, -0.5, 0), new XYZ(width + 0.5, 20.5, 0), 1);
-            var picks = model.UiApp.ActiveUIDocument.Selection.Picks;
             foreach (var wall in new[] { baseWall, endWall, beginWall, lastWall })
-                picks.Enqueue(wall);
+                model.UiApp.ActiveUIDocument.Selection.Picks.Enqueue(wall);
             var shown = new List<string>();
             var stopBoxes = SmartFloorsModel.AnswerMessageBoxes(shown);
             var stop = SmartFloorsModel.DriveEachShowing<AlvoNo.Revit.SmartFloors.Forms.InsertSmartFloorsForm>(
@@ -46,17 +44,49 @@ namespace AlvoNo.Tests.SmartFloors
             var result = ExternalCommandInsertUpdateFloors.InserUpdateFloorsExecute(model.UiApp, ref message, null);
             stop();
             stopBoxes();
+            return (result, shown, endWall);
+        }
 
-            Assert.Equal(new string[0], shown);
+        private static List<Curve> Outline(Floor floor) => AlvoNo.ElementUtils.FloorUtils.GetFloorBoundaryCurves(floor);
+
+        [Fact]
+        public void InsertFloors_LaysPanelsBetweenThePickedSupports()
+        {
+            using var model = new SmartFloorsModel();
+
+            var (result, shown, _) = InsertGroup(model);
+
+            Assert.Empty(shown);
             Assert.Equal(Result.Succeeded, result);
             var panels = GeneralSmartFloorFuctions.GetExistingSmartFloors(model.Document);
             Assert.Equal(4, panels.Count);
             Assert.All(panels, p => Assert.Equal("Group A", p.floorGeneralInformation.groupName));
             var floors = new FilteredElementCollector(model.Document).OfClass(typeof(Floor)).Cast<Floor>().ToList();
             Assert.Equal(4, floors.Count);
-            var xs = floors.Select(f => AlvoNo.ElementUtils.FloorUtils.GetFloorBoundaryCurves(f).Min(c => c.GetEndPoint(0).X) * 304.8).OrderBy(x => x);
+            var xs = floors.Select(f => Outline(f).Min(c => c.GetEndPoint(0).X) * 304.8).OrderBy(x => x);
             Assert.Equal(new[] { 0.0, 1200, 2400, 3600 }, xs.Select(x => System.Math.Round(x, 3)));
-            Assert.All(floors, f => Assert.Equal(20, AlvoNo.ElementUtils.FloorUtils.GetFloorBoundaryCurves(f).Max(c => c.GetEndPoint(0).Y) - AlvoNo.ElementUtils.FloorUtils.GetFloorBoundaryCurves(f).Min(c => c.GetEndPoint(0).Y), 6));
+            Assert.All(floors, f => Assert.Equal(20, Outline(f).Max(c => c.GetEndPoint(0).Y) - Outline(f).Min(c => c.GetEndPoint(0).Y), 6));
+        }
+
+        [Fact]
+        public void Update_RelaysTheGroupWhenItsEndSupportMoved()
+        {
+            using var model = new SmartFloorsModel();
+            var (_, _, endWall) = InsertGroup(model);
+            var line = ((LocationCurve)endWall.Location).Curve;
+            ((LocationCurve)endWall.Location).Curve = Line.CreateBound(line.GetEndPoint(0) + new XYZ(0, 2, 0), line.GetEndPoint(1) + new XYZ(0, 2, 0));
+            var shown = new List<string>();
+            var stopBoxes = SmartFloorsModel.AnswerMessageBoxes(shown);
+
+            string message = null;
+            var result = ExternalCommandUpdate.EditSmartExecute(model.UiApp, ref message, null);
+            stopBoxes();
+
+            Assert.Equal(Result.Succeeded, result);
+            var floors = new FilteredElementCollector(model.Document).OfClass(typeof(Floor)).Cast<Floor>().ToList();
+            Assert.Equal(4, floors.Count);
+            Assert.All(floors, f => Assert.Equal(22, Outline(f).Max(c => c.GetEndPoint(0).Y) - Outline(f).Min(c => c.GetEndPoint(0).Y), 6));
+            Assert.Equal(4, GeneralSmartFloorFuctions.GetExistingSmartFloors(model.Document).Count);
         }
 
         [Fact]
