@@ -108,6 +108,13 @@ namespace AlvoNo.FloorPanelLayout.Core
                         this.Result = ToResult(new FloorSplitManager(docH).ShowPanelSettings());
                         break;
 
+                    // The library paths (where hole families and layout line families are read).
+                    case "cPathConfiguration":
+                        this.Result = ToResult(AlvoNo.CommonControls.Services.ConfigurePathsController.Create()
+                            .SetInitialPersonalPath(AlvoNo.FloorPanelLayout.Common.HelperUtils.GetActiveLocation(docH))
+                            .ShowDialog(Ac.Mui.Localization.GetString("cPathConfiguration")));
+                        break;
+
                     // Split slabs into regions and panels; by segments, regions are also cut at
                     // the inner supports.
                     case "cSplit":

@@ -1,12 +1,16 @@
 using AlvoNo.Common.DTO;
+using AlvoNo.CommonControls.UI;
+using AlvoNo.Utilities.AppDomainUtils;
 
 namespace AlvoNo.CommonControls.Services
 {
     /// <summary>
-    /// Gives the library paths: the user's saved settings, else the initial personal path.
+    /// The library paths the user configured, kept in the user's settings folder: the personal
+    /// path (the initial one until the user chooses another) and a company path.
     /// </summary>
     public class ConfigurePathsController
     {
+        private const string FileName = "ConfigPaths.xml";
         private string _initialPersonalPath;
 
         public static ConfigurePathsController Create()
@@ -22,7 +26,12 @@ namespace AlvoNo.CommonControls.Services
 
         public ConfigPaths GetSettings()
         {
-            return new ConfigPaths { PersonalPath = _initialPersonalPath };
+            var settings = ApplicationData.DeserializeXml(typeof(ConfigPaths), FileName, true) as ConfigPaths ?? new ConfigPaths();
+            if (string.IsNullOrEmpty(settings.PersonalPath))
+            {
+                settings.PersonalPath = _initialPersonalPath;
+            }
+            return settings;
         }
 
         /// <summary>
@@ -31,6 +40,28 @@ namespace AlvoNo.CommonControls.Services
         public string GetActiveLocation()
         {
             return GetSettings().GetPath();
+        }
+
+        public void Save(ConfigPaths settings)
+        {
+            ApplicationData.SerializeXml(settings, FileName);
+        }
+
+        /// <summary>
+        /// Lets the user choose the paths; OK saves them. True when saved.
+        /// </summary>
+        public bool ShowDialog(string title)
+        {
+            var settings = GetSettings();
+            using (var form = new ConfigurePathsForm(settings) { Text = title })
+            {
+                if (form.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+                {
+                    return false;
+                }
+            }
+            Save(settings);
+            return true;
         }
     }
 }
