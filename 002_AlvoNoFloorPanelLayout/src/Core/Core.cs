@@ -50,6 +50,9 @@ namespace AlvoNo.FloorPanelLayout.Core
             if (AlvoNo.Revit.Extentions.Utilities.GlobalErrorHandler.HaveGlobalErrors())
                 return;
 
+            // The component's installed library, where the layout line families are loaded from.
+            ConfigAppDomain.SetComponentLibaryPath(AlvoNo.Revit.Extentions.Utilities.LibraryUtilities.GetInstalledLibraryLocation(CurrentComponent.InstalledComponent?.LibraryLocation));
+
             // Every job runs in one transaction named after the command: it is committed when the
             // job succeeds and rolled back otherwise (cancelled picks, failures, exceptions).
             var docH = new DocumentContainer(uiApp, false, true);

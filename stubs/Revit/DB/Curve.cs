@@ -46,7 +46,7 @@ namespace Autodesk.Revit.DB
         {
             var t = ClosestParameter(point);
             var p = Evaluate(t, true);
-            return new IntersectionResult(p, p.DistanceTo(point), t);
+            return new IntersectionResult(p, p.DistanceTo(point), t * Length);
         }
 
         public double Distance(XYZ point) => Project(point).Distance;

@@ -44,6 +44,9 @@ namespace AlvoNo.Tests.FloorPanelLayout
                 cuts.Select(c => System.Math.Round(c.GeometryCurve.GetEndPoint(0).X / M, 3)).OrderBy(x => x).ToArray());
             Assert.Equal(22, Lines(model, "Region Layout Line").Length);
             Assert.True(model.Floor.GetEntitySchemaGuids().Count >= 2);
+            // The layout line families are loaded from the installed library.
+            Assert.Equal(new[] { "Panel Layout Line", "Region Layout Line" },
+                new FilteredElementCollector(model.Document).OfClass(typeof(Family)).Select(f => f.Name).OrderBy(n => n).ToArray());
         }
 
         [Fact]
