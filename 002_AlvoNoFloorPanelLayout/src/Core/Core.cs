@@ -118,30 +118,30 @@ namespace AlvoNo.FloorPanelLayout.Core
                             .ShowDialog(Ac.Mui.Localization.GetString("cPathConfiguration")));
                         break;
 
-                    // Split slabs into regions and panels; by segments, regions are also cut at
-                    // the inner supports.
+                    // Split slabs into regions and panels (precast panels running lengthwise between
+                    // supports); by segments, regions are also cut at the inner supports.
                     case "cSplit":
-                        this.Result = ToResult(SplitManager(docH).Split(SplitType.Width, new LayoutSplitOptions()));
+                        this.Result = ToResult(SplitManager(docH).Split(SplitType.Length, new LayoutSplitOptions()));
                         break;
                     case "cSplitBySegments":
-                        this.Result = ToResult(SplitManager(docH).Split(SplitType.Width, new LayoutSplitOptions { SplitBySegments = true }));
+                        this.Result = ToResult(SplitManager(docH).Split(SplitType.Length, new LayoutSplitOptions { SplitBySegments = true }));
                         break;
                     case "cSplitSide":
-                        this.Result = ToResult(SplitManager(docH).SplitByFace(SplitType.Width, new LayoutSplitOptions()));
+                        this.Result = ToResult(SplitManager(docH).SplitByFace(SplitType.Length, new LayoutSplitOptions()));
                         break;
                     case "cSplitFaceBySegments":
-                        this.Result = ToResult(SplitManager(docH).SplitByFace(SplitType.Width, new LayoutSplitOptions { SplitBySegments = true }));
+                        this.Result = ToResult(SplitManager(docH).SplitByFace(SplitType.Length, new LayoutSplitOptions { SplitBySegments = true }));
                         break;
 
                     // Re-split after changes, by the settings each side was split with.
                     case "cUpdateSplitFloorBySegments":
-                        this.Result = ToResult(SplitManager(docH).UpdateSplitFloor(SplitType.Width, new LayoutSplitOptions { SplitBySegments = true }));
+                        this.Result = ToResult(SplitManager(docH).UpdateSplitFloor(SplitType.Length, new LayoutSplitOptions { SplitBySegments = true }));
                         break;
                     case "cUpdateSplitFloorFaceBySegments":
-                        this.Result = ToResult(SplitManager(docH).UpdateSplitFloorByFace(SplitType.Width, false, false, false, true));
+                        this.Result = ToResult(SplitManager(docH).UpdateSplitFloorByFace(SplitType.Length, false, false, false, true));
                         break;
                     case "cUpdateSplitFloorFaceWithLastSettings":
-                        this.Result = ToResult(SplitManager(docH).UpdateSplitFloorByFace(SplitType.Width, false, false, true, true));
+                        this.Result = ToResult(SplitManager(docH).UpdateSplitFloorByFace(SplitType.Length, false, false, true, true));
                         break;
                     case "cModifySidePanelsLayout":
                         this.Result = ToResult(SplitManager(docH).ModifySidePanelsLayout());
@@ -150,10 +150,10 @@ namespace AlvoNo.FloorPanelLayout.Core
                         this.Result = ToResult(SplitManager(docH).ModifyPanelLayoutByCreatedPanel());
                         break;
                     case "cUpdateSideCreatedPanels":
-                        this.Result = ToResult(SplitManager(docH).UpdateSplitFloorByCreatedPanel(SplitType.Width, false, false, false));
+                        this.Result = ToResult(SplitManager(docH).UpdateSplitFloorByCreatedPanel(SplitType.Length, false, false, false));
                         break;
                     case "cUpdateSideCreatedPanelsForWholeFloor":
-                        this.Result = ToResult(SplitManager(docH).UpdateSplitFloorByCreatedPanel(SplitType.Width, false, false, true));
+                        this.Result = ToResult(SplitManager(docH).UpdateSplitFloorByCreatedPanel(SplitType.Length, false, false, true));
                         break;
 
                     // Split one panel.

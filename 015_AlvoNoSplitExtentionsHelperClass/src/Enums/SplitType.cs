@@ -1,8 +1,9 @@
 namespace AlvoNo.SplitExtentions.Enums
 {
     /// <summary>
-    /// How a side is cut into panels: by panel width (cuts across the left-to-right direction) or
-    /// by panel length (cuts across the bottom-to-top direction).
+    /// How a side is cut into panels: panels running lengthwise from bottom to top, side by side
+    /// left to right (precast panels spanning between supports), or panels split by width, one
+    /// above the other.
     /// </summary>
     public enum SplitType
     {

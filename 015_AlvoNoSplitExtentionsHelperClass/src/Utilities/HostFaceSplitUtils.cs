@@ -16,9 +16,9 @@ namespace AlvoNo.SplitExtentions.Utilities
         /// <summary>
         /// Splits one face of the host into a side: its outline is one region (with split by
         /// segments, regions cut at the host's inner split curves), each region cut into panels by
-        /// the panel settings along the face's left-to-right direction (width) or bottom-to-top
-        /// direction (length). A side split before is replaced; when it had panel floors, the new
-        /// regions ask for theirs to be made again.
+        /// the panel settings: side by side along the face's left-to-right direction (length) or
+        /// along its bottom-to-top direction (width). A side split before is replaced; when it had
+        /// panel floors, the new regions ask for theirs to be made again.
         /// </summary>
         public static void SplitByFaceProfile(HostSplitM host, HostFaceM face, HostLayoutSplitSettings settings, SplitType splitType, bool containsAnyCreatedPanel, LayoutSplitOptions splitOptions = null)
         {

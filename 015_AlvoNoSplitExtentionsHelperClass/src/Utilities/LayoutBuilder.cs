@@ -52,11 +52,13 @@ namespace AlvoNo.SplitExtentions.Utilities
         }
 
         /// <summary>
-        /// The direction the side's panels are measured along.
+        /// The direction the side's panels are measured along (their width): left to right for
+        /// panels running lengthwise (bottom to top, as precast panels between supports), bottom to
+        /// top for panels split by width.
         /// </summary>
         public static XYZ GetSplitDirection(HostSide side)
         {
-            return side.SplitBy == SplitType.Width ? side.GetActualLRV() : side.GetActualBTV();
+            return side.SplitBy == SplitType.Length ? side.GetActualLRV() : side.GetActualBTV();
         }
 
         /// <summary>

@@ -53,6 +53,36 @@ namespace AlvoNo.Tests.FloorPanelLayout
         }
     
         [Fact]
+        public void CreateAllFloorPanels_RecordsCantileversToTheSupportingWalls()
+        {
+            var model = ThreePanelSlab();
+            var settings = PanelSettings.Open(DisplayUnit.METRIC);
+            settings.ConcreteCantileverTopGeneral = 0.1 * M;
+            settings.ConcreteCantileverBottomGeneral = 0.1 * M;
+            settings.Save();
+            try
+            {
+                Assert.Equal(Result.Succeeded, model.Run("cCreateAllFloorPanels", model.Floor));
+            }
+            finally
+            {
+                AlvoNo.Utilities.AppDomainUtils.ApplicationData.DeleteFile("FloorPanelSettingsMetric.xml");
+            }
+
+            var schema = Autodesk.Revit.DB.ExtensibleStorage.Schema.ListSchemas().Single(s => s.SchemaName == "ConcreteCantilevers");
+            foreach (var panel in Panels(model))
+            {
+                // x0,y0,x1,y1,offset per edge: the edges on the walls reach to the walls' core
+                // centre lines (half the 0.5 ft core), the cuts between panels not at all.
+                var edges = panel.GetEntity(schema).Get<System.Collections.Generic.IList<string>>("Cantilevers")
+                    .Select(e => e.Split(',').Select(v => double.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray()).ToList();
+                Assert.Equal(4, edges.Count);
+                Assert.All(edges.Where(e => System.Math.Abs(e[1] - e[3]) < 1e-6), e => Assert.Equal(0.25, e[4], 6));
+                Assert.All(edges.Where(e => System.Math.Abs(e[0] - e[2]) < 1e-6), e => Assert.Equal(0, e[4], 6));
+            }
+        }
+
+        [Fact]
         public void CreateAllSidePanels_AddsTheFloorsOfThePickedLinesSide()
         {
             var model = ThreePanelSlab();
