@@ -96,7 +96,15 @@ namespace AlvoNo.SplitExtentions.Models
                         continue;
                     }
                     var line = CurveUtils.ConnectToOneLineByMostDistantPoints(new List<Curve> { a.Curve.ModelCurveCurve, b.Curve.ModelCurveCurve });
-                    (DocH.Doc.GetElement(a.Curve.UID) as CurveElement)?.SetGeometryCurve(line, false);
+                    var kept = DocH.Doc.GetElement(a.Curve.UID);
+                    if (kept is CurveElement keptCurve)
+                    {
+                        keptCurve.SetGeometryCurve(line, false);
+                    }
+                    else if (kept?.Location is LocationCurve keptLocation)
+                    {
+                        keptLocation.Curve = line;
+                    }
                     var removed = b.Curve.UID;
                     foreach (var use in uses.Where(u => u.Curve.UID == removed))
                     {

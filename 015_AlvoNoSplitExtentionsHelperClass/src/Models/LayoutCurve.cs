@@ -7,8 +7,9 @@ using Autodesk.Revit.DB;
 namespace AlvoNo.SplitExtentions.Models
 {
     /// <summary>
-    /// A line of a layout, drawn as a model line in the region or panel layout line style: a
-    /// region's border, or a cut between panels. It knows its host, side, regions and panels.
+    /// A line of a layout, drawn as a model line in the region or panel layout line style (or as
+    /// an instance of the layout line family): a region's border, or a cut between panels. It
+    /// knows its host, side, regions and panels.
     /// </summary>
     public class LayoutCurve
     {
@@ -53,11 +54,18 @@ namespace AlvoNo.SplitExtentions.Models
         public Document Document { get; set; }
 
         /// <summary>
-        /// The model line's curve; the stored curve when the line is not in the document.
+        /// The curve of the line drawn (a model line or a line-based instance); the stored curve
+        /// when the line is not in the document.
         /// </summary>
         [XmlIgnore]
-        public Curve ModelCurveCurve =>
-            (Document != null && UID != null ? (Document.GetElement(UID) as CurveElement)?.GeometryCurve : null) ?? StoredCurve.Curve;
+        public Curve ModelCurveCurve
+        {
+            get
+            {
+                var element = Document != null && UID != null ? Document.GetElement(UID) : null;
+                return (element as CurveElement)?.GeometryCurve ?? (element?.Location as LocationCurve)?.Curve ?? StoredCurve.Curve;
+            }
+        }
 
         /// <summary>
         /// The region and panel layout line styles (subcategories of Lines), made when missing.

@@ -126,20 +126,42 @@ namespace AlvoNo.SplitExtentions.Utilities
         private static LayoutCurve CreateLayoutCurve(HostSplitM host, HostSide side, Curve edge, bool region, XYZ normal)
         {
             var doc = host.DocH.Doc;
-            var sketchPlane = SketchPlane.Create(doc, Plane.CreateByNormalAndOrigin(normal, edge.GetEndPoint(0)));
-            var modelCurve = doc.Create.NewModelCurve(edge, sketchPlane);
-            modelCurve.LineStyle = LayoutCurve.GetLineStyle(doc, region);
+            var element = CreateLine(host, edge, region, normal);
             var curve = new LayoutCurve
             {
-                UID = modelCurve.UniqueId,
+                UID = element.UniqueId,
                 HostGuid = host.HostModel.HostElement.UniqueId,
                 HostSideGuids = new List<string> { side.Guid },
                 IsRegionCurve = region,
                 StoredCurve = new SerializableCurveGeneral { SerializedCurve = SerializableCurveFactory.Create(edge) },
                 Document = doc
             };
-            host.CurveSchema.Save(modelCurve, curve);
+            host.CurveSchema.Save(element, curve);
             return curve;
+        }
+
+        /// <summary>
+        /// The line drawn for a layout curve: an instance of the loaded layout line family when
+        /// layout curves are family instances, else a model line in the layout line style.
+        /// </summary>
+        private static Element CreateLine(HostSplitM host, Curve edge, bool region, XYZ normal)
+        {
+            var doc = host.DocH.Doc;
+            var useFamily = region ? LayoutCurve.UseFamilyForLayoutCurves : LayoutCurve.UseFamilyForPanelLayoutCurves;
+            var symbol = region ? LayoutCurve.RegionLayoutCurveSymbol : LayoutCurve.PanelLayoutCurveSymbol;
+            if (useFamily && symbol != null && symbol.Document == doc && edge is Line line)
+            {
+                if (!symbol.IsActive)
+                {
+                    symbol.Activate();
+                }
+                var level = doc.GetElement(host.HostModel.HostElement.LevelId) as Level;
+                return doc.Create.NewFamilyInstance(line, symbol, level, Autodesk.Revit.DB.Structure.StructuralType.NonStructural);
+            }
+            var sketchPlane = SketchPlane.Create(doc, Plane.CreateByNormalAndOrigin(normal, edge.GetEndPoint(0)));
+            var modelCurve = doc.Create.NewModelCurve(edge, sketchPlane);
+            modelCurve.LineStyle = LayoutCurve.GetLineStyle(doc, region);
+            return modelCurve;
         }
     }
 }

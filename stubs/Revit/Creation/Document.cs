@@ -40,6 +40,17 @@ namespace Autodesk.Revit.Creation
             return instance;
         }
 
+        /// <summary>A line-based family instance along the line on the level.</summary>
+        public FamilyInstance NewFamilyInstance(Line line, FamilySymbol symbol, Level level, Autodesk.Revit.DB.Structure.StructuralType structuralType)
+        {
+            var instance = new FamilyInstance(_document, symbol, line, symbol?.Category?.BuiltInCategory ?? BuiltInCategory.OST_GenericModel)
+            {
+                LevelId = level?.Id ?? ElementId.InvalidElementId
+            };
+            symbol?.Family?.AddInstanceParameters(instance);
+            return instance;
+        }
+
         public Room NewRoom(Level level, UV point) => Place(new Room(_document, level, ToXYZ(level, point)), level, null);
 
         /// <summary>An unplaced room of the phase (no level, no location).</summary>

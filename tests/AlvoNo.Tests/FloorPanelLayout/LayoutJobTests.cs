@@ -1,4 +1,7 @@
 using System.Linq;
+using AlvoNo.SplitExtentions.Persistance;
+using AlvoNo.SplitExtentions.Persistance.Providers;
+using AlvoNo.SplitExtentions.Persistance.Providers.FloorHost;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Xunit;
@@ -47,6 +50,28 @@ namespace AlvoNo.Tests.FloorPanelLayout
             // The layout line families are loaded from the installed library.
             Assert.Equal(new[] { "Panel Layout Line", "Region Layout Line" },
                 new FilteredElementCollector(model.Document).OfClass(typeof(Family)).Select(f => f.Name).OrderBy(n => n).ToArray());
+        }
+
+        [Fact]
+        public void Split_DrawsRegionBordersAsLayoutLineFamilyInstancesWhenTheSettingsAskFor()
+        {
+            var model = SupportedSlab();
+            new MainLayoutSplitSettingsProvider(null, new FloorDefaultMainLayoutSplitSettingsProvider(null))
+                .Save(new MainLayoutSplitSettings { UseFamilyForLayoutCurves = true });
+            try
+            {
+                Assert.Equal(Result.Succeeded, model.Run("cSplit", model.Floor));
+            }
+            finally
+            {
+                AlvoNo.Utilities.AppDomainUtils.ApplicationData.DeleteFile("MainLayoutSplitSettings.xml");
+            }
+
+            var borders = new FilteredElementCollector(model.Document).OfClass(typeof(FamilyInstance)).Cast<FamilyInstance>()
+                .Where(i => i.Symbol?.Name == "Region Layout Line").ToList();
+            Assert.Equal(22, borders.Count);
+            Assert.Empty(Lines(model, "Region Layout Line"));
+            Assert.Equal(9, Lines(model, "Panel Layout Line").Length);
         }
 
         [Fact]

@@ -18,7 +18,7 @@ namespace AlvoNo.SplitExtentions.Selection.SelectionFilters
 
         public bool AllowElement(Element element)
         {
-            return element is CurveElement && _schema.HasInfo(element);
+            return (element is CurveElement || element?.Location is LocationCurve) && _schema.HasInfo(element);
         }
 
         public bool AllowReference(Reference reference, XYZ position)
