@@ -2,18 +2,17 @@ using System;
 using System.ComponentModel;
 using System.Linq;
 
-namespace AlvoNo.Utilities
+namespace AlvoNo.Utilities;
+
+public static class EnumExtensions
 {
-    public static class EnumExtensions
+    /// <summary>
+    /// The value's Description attribute text; its name when it has none.
+    /// </summary>
+    public static string GetDescription(this Enum value)
     {
-        /// <summary>
-        /// The value's Description attribute text; its name when it has none.
-        /// </summary>
-        public static string GetDescription(this Enum value)
-        {
-            var field = value.GetType().GetField(value.ToString());
-            var attribute = field?.GetCustomAttributes(typeof(DescriptionAttribute), false).OfType<DescriptionAttribute>().FirstOrDefault();
-            return attribute?.Description ?? value.ToString();
-        }
+        var field = value.GetType().GetField(value.ToString());
+        var attribute = field?.GetCustomAttributes(typeof(DescriptionAttribute), false).OfType<DescriptionAttribute>().FirstOrDefault();
+        return attribute?.Description ?? value.ToString();
     }
 }
