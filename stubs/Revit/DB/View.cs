@@ -16,12 +16,11 @@ namespace Autodesk.Revit.DB
         public bool IsTemplate { get; set; }
         public int Scale { get; set; } = 100;
 
+        // Nothing in the stand-in hides or isolates elements yet, so a view leaves None only when
+        // the host does so.
         private TemporaryViewMode _temporaryMode = TemporaryViewMode.None;
 
         public bool IsInTemporaryViewMode(TemporaryViewMode mode) => _temporaryMode == mode;
-
-        /// <summary>Turns on a temporary view mode (the stand-in's way for a test to isolate elements).</summary>
-        public void EnableTemporaryViewMode(TemporaryViewMode mode) => _temporaryMode = mode;
 
         public void DisableTemporaryViewMode(TemporaryViewMode mode)
         {

@@ -19,8 +19,5 @@ namespace Autodesk.Revit.UI
         public event System.EventHandler<Autodesk.Revit.UI.Events.IdlingEventArgs> Idling;
         public event System.EventHandler<Autodesk.Revit.UI.Events.ViewActivatedEventArgs> ViewActivated;
         public event System.EventHandler<Autodesk.Revit.UI.Events.ViewActivatingEventArgs> ViewActivating;
-
-        /// <summary>The stand-in host's idle moment: runs the Idling handlers once.</summary>
-        public void RaiseIdling() => Idling?.Invoke(this, new Autodesk.Revit.UI.Events.IdlingEventArgs());
     }
 }
