@@ -1,36 +1,66 @@
 using AlvoNo.Common.DTO;
+using AlvoNo.CommonControls.UI;
+using AlvoNo.Utilities.AppDomainUtils;
 
-namespace AlvoNo.CommonControls.Services
+namespace AlvoNo.CommonControls.Services;
+
+/// <summary>
+/// The library paths the user configured, kept in the user's settings folder: the personal
+/// path (the initial one until the user chooses another) and a company path.
+/// </summary>
+public class ConfigurePathsController
 {
-    /// <summary>
-    /// Gives the library paths: the user's saved settings, else the initial personal path.
-    /// </summary>
-    public class ConfigurePathsController
+    private const string FileName = "ConfigPaths.xml";
+    private string _initialPersonalPath;
+
+    public static ConfigurePathsController Create()
     {
-        private string _initialPersonalPath;
+        return new ConfigurePathsController();
+    }
 
-        public static ConfigurePathsController Create()
-        {
-            return new ConfigurePathsController();
-        }
+    public ConfigurePathsController SetInitialPersonalPath(string path)
+    {
+        _initialPersonalPath = path;
+        return this;
+    }
 
-        public ConfigurePathsController SetInitialPersonalPath(string path)
+    public ConfigPaths GetSettings()
+    {
+        var settings = ApplicationData.DeserializeXml(typeof(ConfigPaths), FileName, true) as ConfigPaths ?? new ConfigPaths();
+        if (string.IsNullOrEmpty(settings.PersonalPath))
         {
-            _initialPersonalPath = path;
-            return this;
+            settings.PersonalPath = _initialPersonalPath;
         }
+        return settings;
+    }
 
-        public ConfigPaths GetSettings()
-        {
-            return new ConfigPaths { PersonalPath = _initialPersonalPath };
-        }
+    /// <summary>
+    /// The path in use.
+    /// </summary>
+    public string GetActiveLocation()
+    {
+        return GetSettings().GetPath();
+    }
 
-        /// <summary>
-        /// The path in use.
-        /// </summary>
-        public string GetActiveLocation()
+    public void Save(ConfigPaths settings)
+    {
+        ApplicationData.SerializeXml(settings, FileName);
+    }
+
+    /// <summary>
+    /// Lets the user choose the paths; OK saves them. True when saved.
+    /// </summary>
+    public bool ShowDialog(string title)
+    {
+        var settings = GetSettings();
+        using (var form = new ConfigurePathsForm(settings) { Text = title })
         {
-            return GetSettings().GetPath();
+            if (form.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+            {
+                return false;
+            }
         }
+        Save(settings);
+        return true;
     }
 }
