@@ -289,5 +289,25 @@ namespace AlvoNo.Geometry
         {
             return Arc.Create(end0, end1, pointOnArc);
         }
+
+        /// <summary>
+        /// Whether the curves, taken as they come, chain end to start into a closed loop (within
+        /// the tolerance).
+        /// </summary>
+        public static bool CheckIfLoopIsClosed(List<Curve> curves, Document document, double tolerance)
+        {
+            if (curves == null || curves.Count < 2)
+            {
+                return false;
+            }
+            for (int i = 0; i < curves.Count; i++)
+            {
+                if (!curves[i].GetEndPoint(1).IsAlmostEqualTo(curves[(i + 1) % curves.Count].GetEndPoint(0), tolerance))
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
     }
 }

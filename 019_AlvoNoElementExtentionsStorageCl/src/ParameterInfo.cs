@@ -44,5 +44,12 @@ namespace AlvoNo.ElementExtentions
         public string CaptionKey { get; set; }
         public long ParameterId { get; set; }
         public bool Instance { get; set; }
+
+        /// <summary>
+        /// The built-in parameter the column shows, and the name of the parameter group it is
+        /// listed under.
+        /// </summary>
+        public BuiltInParameter BuiltinParam { get; set; } = BuiltInParameter.INVALID;
+        public string Group { get; set; }
     }
 }

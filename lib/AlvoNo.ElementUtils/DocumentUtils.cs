@@ -80,5 +80,13 @@ namespace AlvoNo.ElementUtils
         {
             document.Delete(elements.Cast<Element>().Select(e => e.Id).ToList());
         }
+
+        /// <summary>
+        /// Deletes the element from its own document.
+        /// </summary>
+        public static void DeleteElement(Element element)
+        {
+            element.Document.Delete(element.Id);
+        }
     }
 }

@@ -14,5 +14,21 @@ namespace AlvoNo.ElementUtils
         {
             return element == null ? null : (document ?? element.Document).GetElement(element.GetTypeId());
         }
+
+        /// <summary>
+        /// "Family: Type" of the element's type; empty for an element without a family type. The
+        /// flag puts the category in front.
+        /// </summary>
+        public static string GetFamilyAndTypeName(Element element, bool withCategory)
+        {
+            var type = GetObjectTypeAsElement(element, null) as ElementType;
+            if (type == null)
+            {
+                return string.Empty;
+            }
+            string familyName = (type as FamilySymbol)?.FamilyName;
+            string name = string.IsNullOrEmpty(familyName) ? type.Name : familyName + ": " + type.Name;
+            return withCategory && element.Category != null ? element.Category.Name + ": " + name : name;
+        }
     }
 }

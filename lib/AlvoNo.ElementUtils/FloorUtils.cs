@@ -186,5 +186,21 @@ namespace AlvoNo.ElementUtils
             var top = floor.GetPlanarFaces(LayerType.TopUnderFinish).FirstOrDefault();
             return top == null ? new List<Curve>() : top.GetEdgesAsCurveLoops().First().ToList();
         }
+
+        /// <summary>
+        /// The document's floor types by name (the first of equal names).
+        /// </summary>
+        public static Dictionary<string, FloorType> GetFloorTypesDictionary(Document doc)
+        {
+            var types = new Dictionary<string, FloorType>();
+            foreach (FloorType type in FloorTypes(doc).OfType<FloorType>())
+            {
+                if (!types.ContainsKey(type.Name))
+                {
+                    types.Add(type.Name, type);
+                }
+            }
+            return types;
+        }
     }
 }

@@ -170,5 +170,13 @@ namespace AlvoNo.ElementUtils
         {
             SelectElements(uiDocument, elements.Cast<Element>().ToList(), add);
         }
+
+        /// <summary>
+        /// Makes the elements the document's selection.
+        /// </summary>
+        public static void SelectElementsInDocument(UIDocument uiDocument, List<Element> elements)
+        {
+            SelectElements(uiDocument, elements, false);
+        }
     }
 }

@@ -89,5 +89,13 @@ namespace AlvoNo.ElementUtils
                 }
             }
         }
+
+        /// <summary>
+        /// Whether the element is a placed, enclosed room, area or space (its area is not zero).
+        /// </summary>
+        public static bool AreNotZero(Element element)
+        {
+            return element is SpatialElement spatial && spatial.Area > 0.0001;
+        }
     }
 }

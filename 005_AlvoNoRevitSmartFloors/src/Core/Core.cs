@@ -7,6 +7,7 @@ using AlvoNo.Revit.Extentions;
 using AlvoNo.Revit.Extentions.Common.Controls;
 using AlvoNo.Revit.Extentions.Common.Controls.Modify2.Controllers;
 using AlvoNo.Revit.Extentions.Common.Controls.Modify2.Controllers.ModifyModlessFormControls;
+using ModifyModlessFormControls = AlvoNo.Revit.Extentions.Common.Controls.Modify2.Controllers.ModifyModlessFormControls;
 using AlvoNo.Revit.Extentions.GravityPoint;
 using AlvoNo.Revit.Extentions.Utilities;
 using AlvoNo.Revit.RAS.Classes.Area;
@@ -28,7 +29,7 @@ namespace AlvoNo.Revit.SmartFloors.Core
 {
     public class Core
     {
-        public Result Result;
+        public Result Result = Result.Failed;
         public UIApplication uiApp = null;
 
         UIDocument _uidoc = null;

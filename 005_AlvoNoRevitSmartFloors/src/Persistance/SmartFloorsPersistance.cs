@@ -3,6 +3,7 @@ using Autodesk.Revit.DB.ExtensibleStorage;
 using AlvoNo.ElementExtentions;
 using AlvoNo.ElementUtils;
 using AlvoNo.Utilities;
+using SerializationUtils = AlvoNo.Utilities.SerializationUtils;
 using AlvoNo.Utilities.Extensions;
 using AlvoNo.Revit.Extentions.Utilities;
 using AlvoNo.Revit.RAS.Classes.Area;

@@ -57,4 +57,64 @@ public static class ProgressUtilities
     {
         Visible = false;
     }
+
+    /// <summary>
+    /// The text under the status (e.g. "3/10").
+    /// </summary>
+    public static string Comment { get; private set; } = "";
+
+    /// <summary>
+    /// Whether the bar runs without a known end (marquee).
+    /// </summary>
+    public static bool Marquee { get; private set; }
+
+    /// <summary>
+    /// Whether later status and comment calls may change what is shown.
+    /// </summary>
+    public static bool AllowProgressChange { get; set; } = true;
+
+    public static void ShowProgress(string status)
+    {
+        ShowProgress(status, true, false);
+    }
+
+    public static void ShowProgress(string status, bool show, bool showCancel)
+    {
+        Status = status;
+        CancelVisible = showCancel;
+        Visible = show;
+    }
+
+    public static void InitCounter(int maximum)
+    {
+        InitCounter(maximum, false);
+    }
+
+    public static void IncrementProgressCounter()
+    {
+        IncrementProgressCounter(true);
+    }
+
+    public static void SetComment(string comment)
+    {
+        Comment = comment;
+    }
+
+    public static void SetComment(string comment, bool show)
+    {
+        Comment = comment;
+        if (show)
+        {
+            Visible = true;
+        }
+    }
+
+    public static void SetProgressMargue(bool marquee, bool show)
+    {
+        Marquee = marquee;
+        if (show)
+        {
+            Visible = true;
+        }
+    }
 }

@@ -18,6 +18,10 @@ namespace Autodesk.Revit.DB
         FAMILY_WIDTH_PARAM = -1001205,
         FAMILY_HEIGHT_PARAM = -1001206,
         ROOM_AREA = -1006902,
+        ROOM_PERIMETER = -1006917,
+        ELEM_TYPE_PARAM = -1002052,
+        SYMBOL_FAMILY_NAME_PARAM = -1002002,
+        ID_PARAM = -1002100,
         ROOM_VOLUME = -1006906,
         ROOM_DEPARTMENT = -1006922,
         ROOM_OCCUPANCY = -1006924,
@@ -36,5 +40,13 @@ namespace Autodesk.Revit.DB
         FAMILY_STRUCT_MATERIAL_TYPE = -1114201,
         WALL_TOP_OFFSET = -1001109,
         WALL_USER_HEIGHT_PARAM = -1001302,
+        // Ids the add-ins' rule sets store (as numbers only): the room-boundary rules of floors and areas.
+        RULE_EXTERIOR_WALL = -1001122,
+        RULE_MAXIMUM_INTERIOR_WALL_THICKNESS = -1012403,
+        RULE_INTERIOR_WALL_CENTERLINE = -1006434,
+        RULE_EXTERIOR_WALL_CENTERLINE = -1006430,
+        RULE_MAXIMUM_EXTERIOR_WALL_THICKNESS = -1018270,
+        RULE_MASS_CALCULATION = -1001713,
+        RULE_FLOOR_OFFSET = -1001951,
     }
 }

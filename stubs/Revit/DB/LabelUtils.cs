@@ -4,5 +4,7 @@ namespace Autodesk.Revit.DB
     public static class LabelUtils
     {
         public static string GetLabelFor(BuiltInParameter parameter) => parameter.ToString();
+
+        public static string GetLabelForGroup(ForgeTypeId groupTypeId) => groupTypeId.TypeId;
     }
 }

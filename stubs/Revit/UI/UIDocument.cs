@@ -30,5 +30,10 @@ namespace Autodesk.Revit.UI
         public ElementSet ShownElements { get; private set; }
 
         public void ShowElements(ElementSet elements) => ShownElements = elements;
+
+        /// <summary>The ids of the elements Revit last zoomed the view to.</summary>
+        public System.Collections.Generic.ICollection<ElementId> ShownElementIds { get; private set; }
+
+        public void ShowElements(System.Collections.Generic.ICollection<ElementId> elementIds) => ShownElementIds = elementIds;
     }
 }

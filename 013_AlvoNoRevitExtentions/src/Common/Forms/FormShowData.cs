@@ -12,7 +12,7 @@ public class FormShowData : Form
     public DataGridView dataGrid = new DataGridView() { Name = "dataGrid" };
     public Label _msg = new Label();
     private readonly Button buttonOk = new Button();
-    private readonly Button buttonCancel = new Button();
+    public readonly Button buttonCancel = new Button();
     private readonly bool[] _visible;
     private readonly int[] _widths;
     private readonly string[] _headers;
@@ -51,13 +51,12 @@ public class FormShowData : Form
         buttonCancel.Name = "buttonCancel";
         buttonCancel.Text = "Cancel";
         buttonCancel.DialogResult = DialogResult.Cancel;
-        FlowLayoutPanel buttons = new FlowLayoutPanel() { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 35 };
-        buttons.Controls.Add(buttonCancel);
-        buttons.Controls.Add(buttonOk);
+        TableLayoutPanelOkCancel.Controls.Add(buttonOk, 1, 0);
+        TableLayoutPanelOkCancel.Controls.Add(buttonCancel, 2, 0);
 
         Controls.Add(dataGrid);
         Controls.Add(_msg);
-        Controls.Add(buttons);
+        Controls.Add(TableLayoutPanelOkCancel);
         AcceptButton = buttonOk;
         CancelButton = buttonCancel;
     }
@@ -72,5 +71,20 @@ public class FormShowData : Form
             if (_headers != null && i < _headers.Length) column.HeaderText = _headers[i];
             column.Frozen = i < frozenColumns;
         }
+    }
+
+    /// <summary>
+    /// The row of buttons under the grid (a free first column, then OK and Cancel).
+    /// </summary>
+    public TableLayoutPanel TableLayoutPanelOkCancel = new TableLayoutPanel() { Name = "TableLayoutPanelOkCancel", Dock = DockStyle.Bottom, ColumnCount = 3, RowCount = 1, Height = 35 };
+
+    public Button buttonOK => buttonOk;
+
+    /// <summary>
+    /// The columns get the visibility and width at their index; no headers or frozen columns.
+    /// </summary>
+    public FormShowData(DataView data, string caption, DataGridViewSelectionMode selectionMode, bool[] visible, int[] widths)
+        : this(data, caption, selectionMode, visible, widths, null, 0.0)
+    {
     }
 }
