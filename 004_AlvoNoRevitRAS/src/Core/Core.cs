@@ -1913,9 +1913,9 @@ namespace AlvoNo.Revit.RAS.Core
 
                         DialogResult formResult;
                         // The form is reshown after a failed insertion or an error. Yes together
-                        // with OnContinue means "start placing", and any other result leaves the
-                        // loop and decides Succeeded or Cancelled.
-                        while ((formResult = insertRoomsDataReaderForm.ShowDialog()) == DialogResult.Yes && insertRoomsDataReaderForm.ExitCode == FormExitCodes.OnContinue)
+                        // with placeOneElement (its Insert button) means "start placing", and any
+                        // other result leaves the loop and decides Succeeded or Cancelled.
+                        while ((formResult = insertRoomsDataReaderForm.ShowDialog()) == DialogResult.Yes && insertRoomsDataReaderForm.ExitCode == FormExitCodes.placeOneElement)
                         {
                             SubTransaction subtran = null;
                             bool showFormAgain = false;
@@ -2585,7 +2585,7 @@ namespace AlvoNo.Revit.RAS.Core
                         insertSpacesDataReaderForm.DisableButtons = true;
 
                         DialogResult formResult;
-                        while ((formResult = insertSpacesDataReaderForm.ShowDialog()) == DialogResult.Yes && insertSpacesDataReaderForm.ExitCode == FormExitCodes.OnContinue)
+                        while ((formResult = insertSpacesDataReaderForm.ShowDialog()) == DialogResult.Yes && insertSpacesDataReaderForm.ExitCode == FormExitCodes.InsertSelectedSpace)
                         {
                             SubTransaction subtran = null;
                             bool showFormAgain = false;

@@ -34,12 +34,23 @@ namespace AlvoNo.Tests.RAS
             var form = visible.LastOrDefault(f => !_handled.Contains(f));
             if (form == null)
                 return;
-            _handled.Add(form);
+            if (_handled.Add(form))
+                form.VisibleChanged += (s, a) => { if (!form.Visible) _handled.Remove(form); };
             Shown.Add(form.Text + ": " + string.Join(" ", All(form).OfType<Label>().Select(l => l.Text).Concat(MessageText(form))));
-            if (_steps.Count == 0)
+            try
+            {
+                if (_steps.Count == 0)
+                    form.Close();
+                else
+                    _steps.Dequeue()(form);
+            }
+            catch (Exception ex)
+            {
+                // A step that does not fit the dialog shown ends the script; the dialog is closed.
+                Shown.Add("step failed: " + ex.Message);
+                _steps.Clear();
                 form.Close();
-            else
-                _steps.Dequeue()(form);
+            }
         }
 
         // A message box draws its text itself; Mono keeps it in a private field.

@@ -32,8 +32,18 @@ public class BidBrowser : UserControl
     /// </summary>
     public event EventHandler AfterInsert;
 
+    private readonly ToolStripMenuItem menuItemCopyRow = new ToolStripMenuItem() { Name = "menuItemCopyRow", Text = "Copy row" };
+    private readonly ToolStripMenuItem menuItemDeleteRow = new ToolStripMenuItem() { Name = "menuItemDeleteRow", Text = "Delete row" };
+
     public BidBrowser()
     {
+        // The grid's menu: copy and delete the selected rows; users of the browser insert their
+        // own commands after these.
+        menuItemCopyRow.Click += (s, e) => EditSelectedRows(copy: true);
+        menuItemDeleteRow.Click += (s, e) => EditSelectedRows(copy: false);
+        GridContextMenu.Items.Add(menuItemCopyRow);
+        GridContextMenu.Items.Add(menuItemDeleteRow);
+        GridContextMenu.Opening += (s, e) => menuItemCopyRow.Visible = !hideCopyRow;
         dataGridView.ContextMenuStrip = GridContextMenu;
         tableLayoutPanel4.Controls.Add(btGeneric, 0, 0);
         tableLayoutPanel4.Controls.Add(buttonDrawTable, 1, 0);
@@ -59,6 +69,24 @@ public class BidBrowser : UserControl
     {
         dataGridView.DataSource = null;
         dataGridView.DataSource = _dataTable;
+    }
+
+    private void EditSelectedRows(bool copy)
+    {
+        foreach (DataGridViewRow row in dataGridView.SelectedRows)
+        {
+            if (row.DataBoundItem is DataRowView view)
+            {
+                if (copy)
+                {
+                    _dataTable.Rows.Add(view.Row.ItemArray);
+                }
+                else
+                {
+                    view.Row.Delete();
+                }
+            }
+        }
     }
 
     /// <summary>

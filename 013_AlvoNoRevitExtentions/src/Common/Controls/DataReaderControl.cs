@@ -15,8 +15,9 @@ namespace AlvoNo.Revit.Extentions.Common.Controls;
 /// <summary>
 /// Reads a type table into a data table and shows it in a grid. A type table is a comma-separated
 /// text file: the column names, then a line of mapping entries ("Name##BuiltInParameter") when each
-/// of its cells holds "##", then one row per type. A column whose values all read as numbers holds
-/// numbers, any other text.
+/// of its cells holds "##", then one row per type. A column whose values all read as decimal
+/// numbers (with a point, e.g. 50.0) holds numbers, any other text (so numbers such as 101 stay
+/// text).
 /// </summary>
 public class DataReaderControl : UserControl
 {
@@ -100,7 +101,8 @@ public class DataReaderControl : UserControl
         DataReaderParameterInfo = new Dictionary<string, DataReaderParameterInfo>();
         for (int i = 0; i < names.Length; i++)
         {
-            bool numeric = rows.Count > 0 && rows.All(r => i >= r.Length || r[i].Length == 0 || double.TryParse(r[i], NumberStyles.Float, CultureInfo.InvariantCulture, out _));
+            bool numeric = rows.Count > 0 && rows.Any(r => i < r.Length && r[i].Contains("."))
+                && rows.All(r => i >= r.Length || r[i].Length == 0 || double.TryParse(r[i], NumberStyles.Float, CultureInfo.InvariantCulture, out _));
             table.Columns.Add(names[i], numeric ? typeof(double) : typeof(string));
             DataReaderParameterInfo[names[i]] = new DataReaderParameterInfo() { parameterType = numeric ? SpecTypeId.Number : SpecTypeId.String.Text };
         }
