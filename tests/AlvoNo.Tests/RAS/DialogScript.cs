@@ -14,6 +14,7 @@ namespace AlvoNo.Tests.RAS
     {
         private readonly Queue<Action<Form>> _steps;
         private readonly HashSet<Form> _handled = new HashSet<Form>();
+        private readonly HashSet<Form> _watched = new HashSet<Form>();
 
         public DialogScript(params Action<Form>[] steps)
         {
@@ -29,20 +30,27 @@ namespace AlvoNo.Tests.RAS
 
         private void OnIdle(object sender, EventArgs e)
         {
-            var visible = Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList();
-            _handled.RemoveWhere(f => !visible.Contains(f));
-            var form = visible.LastOrDefault(f => !_handled.Contains(f));
+            // A dialog is played once each time it is shown: it leaves the handled set only when
+            // it is shown again.
+            var form = Application.OpenForms.Cast<Form>().Where(f => f.Visible).LastOrDefault(f => !_handled.Contains(f));
             if (form == null)
                 return;
-            if (_handled.Add(form))
-                form.VisibleChanged += (s, a) => { if (!form.Visible) _handled.Remove(form); };
+            if (_handled.Add(form) && !_watched.Contains(form))
+            {
+                _watched.Add(form);
+                form.VisibleChanged += (s, a) => { if (form.Visible) _handled.Remove(form); };
+            }
             Shown.Add(form.Text + ": " + string.Join(" ", All(form).OfType<Label>().Select(l => l.Text).Concat(MessageText(form))));
+            // The step runs once the dialog has handled what is pending (its loading and binding).
+            var step = _steps.Count == 0 ? (Action<Form>)(f => f.Close()) : _steps.Dequeue();
+            form.BeginInvoke((Action)(() => Play(form, step)));
+        }
+
+        private void Play(Form form, Action<Form> step)
+        {
             try
             {
-                if (_steps.Count == 0)
-                    form.Close();
-                else
-                    _steps.Dequeue()(form);
+                step(form);
             }
             catch (Exception ex)
             {

@@ -15,6 +15,10 @@ namespace AlvoNo.Tests.RAS
     {
         public RasModel()
         {
+            // The add-in's user data folder, as its Core sets it up (another add-in may have set
+            // its own before).
+            ConfigAppDomain.InitAppDomain("en", AlvoNo.Revit.RAS.Properties.Resources.ApplicationData_ProductF18,
+                AlvoNo.Revit.RAS.Properties.Resources.ApplicationData_SubProductF18, "");
             Document = new Document();
             Phase = new Phase(Document, "New Construction");
             Level0 = new Level(Document, 0) { Name = "Level 0" };
