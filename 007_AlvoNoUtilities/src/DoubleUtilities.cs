@@ -10,4 +10,19 @@ public static class DoubleUtilities
     {
         return Math.Abs(value1 - value2) < Tolerance;
     }
+
+    public static bool IsLessOrEqual(this double value1, double value2)
+    {
+        return value1 < value2 || IsDoublesEqual(value1, value2);
+    }
+
+    public static bool IsMoreOrEqual(this double value1, double value2)
+    {
+        return value1 > value2 || IsDoublesEqual(value1, value2);
+    }
+
+    public static bool IsMoreAndNotEqual(double value1, double value2)
+    {
+        return value1 > value2 && !IsDoublesEqual(value1, value2);
+    }
 }

@@ -1,4 +1,6 @@
 using Autodesk.Revit.DB;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace AlvoNo.Geometry
 {
@@ -22,12 +24,37 @@ namespace AlvoNo.Geometry
         }
 
         /// <summary>
-        /// The line through the origin along the direction (one unit of it stands for the
-        /// unbounded line).
+        /// An unbound line through the point in the direction.
         /// </summary>
         public static Line NewLineUnbound(XYZ origin, XYZ direction)
         {
-            return Line.CreateBound(origin, origin + direction);
+            return Line.CreateUnbound(origin, direction);
+        }
+
+        public static XYZ GetEndPoint(Line line, int index)
+        {
+            return line.GetEndPoint(index);
+        }
+
+        /// <summary>
+        /// Whether the two lines join the same points, in either direction.
+        /// </summary>
+        public static bool AreEqualInAnyDirection(this Line line, Line other, double tolerance)
+        {
+            return line.IsCurvesEqual(other, tolerance);
+        }
+
+        public static Line ReverseLine(this Line line)
+        {
+            return Line.CreateBound(line.GetEndPoint(1), line.GetEndPoint(0));
+        }
+
+        /// <summary>
+        /// The end points of the lines, without repeating a point already listed.
+        /// </summary>
+        public static List<XYZ> GetPointsOfLines(this List<Line> lines)
+        {
+            return lines.Cast<Curve>().GetPointsOfCurves();
         }
 
         public static Line NewLine(XYZ start, XYZ end, bool bound)

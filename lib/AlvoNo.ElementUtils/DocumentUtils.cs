@@ -50,12 +50,25 @@ namespace AlvoNo.ElementUtils
             return element.Document != hostDocument;
         }
 
-        public static void DeleteElement(Document document, Element element)
+        public static void DeleteElement(this Document document, Element element)
         {
             if (element != null)
             {
                 document.Delete(element.Id);
             }
         }
-    }
+    
+        /// <summary>
+        /// Deletes the element with the unique id, when the document has it.
+        /// </summary>
+        public static void DeleteElement(this Document doc, string uniqueId)
+        {
+            doc.DeleteElement(CollectorUtils.GetElement(doc, uniqueId));
+        }
+
+        public static void Move(this Document doc, Element element, XYZ translation)
+        {
+            TransformationUtils.Move(doc, element, translation);
+        }
+}
 }

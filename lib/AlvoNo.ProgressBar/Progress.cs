@@ -15,6 +15,16 @@ namespace AlvoNo.ProgressBar
             CancelButtonVisible = false;
         }
 
+        /// <summary>
+        /// Whether the progress is on screen.
+        /// </summary>
+        public static bool IsShown { get; private set; }
+
+        public static void Hide()
+        {
+            IsShown = false;
+        }
+
         public static int Maximum { get; private set; }
         public static int Position { get; private set; }
         public static string Status { get; private set; } = "";

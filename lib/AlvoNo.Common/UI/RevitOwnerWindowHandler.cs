@@ -1,13 +1,21 @@
 using System;
+using System.Diagnostics;
+using System.Windows.Interop;
 
-namespace AlvoNo.Common.UI
+namespace AlvoNo.Common.UI;
+
+/// <summary>
+/// The host's main window as the owner of the add-ins' windows.
+/// </summary>
+public class RevitOwnerWindowHandler : System.Windows.Forms.IWin32Window
 {
+    public IntPtr Handle => IntPtr.Zero;
+
     /// <summary>
-    /// The Revit main window as the owner of a dialog. Outside Revit there is no such window: the
-    /// handle is empty and the dialog has no owner.
+    /// Makes the host's main window the owner of the window, so it stays above it.
     /// </summary>
-    public class RevitOwnerWindowHandler : System.Windows.Forms.IWin32Window
+    public static void SetOwner(System.Windows.Window window)
     {
-        public IntPtr Handle => IntPtr.Zero;
+        new WindowInteropHelper(window) { Owner = Process.GetCurrentProcess().MainWindowHandle };
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Autodesk.Revit.DB;
 
 namespace AlvoNo.Revit.UnitUtilities
@@ -39,6 +40,18 @@ namespace AlvoNo.Revit.UnitUtilities
                 case UnitTypeId.LitersPerSecondId: return value.DUT_LITERS_PER_SECOND_ToApi();
                 default: throw new ArgumentException("The unit " + unit + " is not known.");
             }
+        }
+    
+        /// <summary>
+        /// A length in feet as the document shows it: millimetres for metric documents, feet otherwise.
+        /// </summary>
+        public static string ConvertLengthFromApiToVisibleStringValue(double length, Document doc)
+        {
+            if (doc.DisplayUnitSystem == DisplayUnit.METRIC)
+            {
+                return (length * 304.8).ToString("0.##", CultureInfo.InvariantCulture);
+            }
+            return length.ToString("0.###", CultureInfo.InvariantCulture);
         }
     }
 }

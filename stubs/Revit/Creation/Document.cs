@@ -23,6 +23,34 @@ namespace Autodesk.Revit.Creation
             return dimension;
         }
 
+        public ModelCurve NewModelCurve(Curve curve, SketchPlane sketchPlane) => new ModelCurve(_document, curve, sketchPlane);
+
+        public Opening NewOpening(Element host, CurveArray profile, bool perpendicularFace) => new Opening(_document, host, profile);
+
+        /// <summary>A point-based family instance hosted by the element, its X axis along the reference direction.</summary>
+        public FamilyInstance NewFamilyInstance(XYZ location, FamilySymbol symbol, XYZ referenceDirection, Element host, Autodesk.Revit.DB.Structure.StructuralType structuralType)
+        {
+            var instance = new FamilyInstance(_document, symbol, null, symbol?.Category?.BuiltInCategory ?? BuiltInCategory.OST_GenericModel)
+            {
+                Host = host,
+                HandOrientation = referenceDirection
+            };
+            instance.Location = new LocationPoint(location);
+            symbol?.Family?.AddInstanceParameters(instance);
+            return instance;
+        }
+
+        /// <summary>A line-based family instance along the line on the level.</summary>
+        public FamilyInstance NewFamilyInstance(Line line, FamilySymbol symbol, Level level, Autodesk.Revit.DB.Structure.StructuralType structuralType)
+        {
+            var instance = new FamilyInstance(_document, symbol, line, symbol?.Category?.BuiltInCategory ?? BuiltInCategory.OST_GenericModel)
+            {
+                LevelId = level?.Id ?? ElementId.InvalidElementId
+            };
+            symbol?.Family?.AddInstanceParameters(instance);
+            return instance;
+        }
+
         public Room NewRoom(Level level, UV point) => Place(new Room(_document, level, ToXYZ(level, point)), level, null);
 
         /// <summary>An unplaced room of the phase (no level, no location).</summary>

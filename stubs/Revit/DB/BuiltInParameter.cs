@@ -4,6 +4,9 @@ namespace Autodesk.Revit.DB
     public enum BuiltInParameter
     {
         INVALID = -1,
+        WALL_STRUCTURAL_SIGNIFICANT = -1001575,
+        FAMILY_STRUCTURAL_MATERIAL_TYPE = -1012001,
+        FLOOR_PARAM_SPAN_DIRECTION = -1001533,
         ROOM_NAME = -1006920,
         ROOM_NUMBER = -1006921,
         ROOM_PHASE = -1006925,

@@ -14,5 +14,99 @@ namespace Autodesk.Revit.DB
         public abstract XYZ Evaluate(double parameter, bool normalized);
         public abstract Curve CreateTransformed(Transform transform);
         public abstract Curve CreateReversed();
+    
+        /// <summary>An unbound curve runs past its end points (lines only in the stand-in).</summary>
+        protected bool Unbound;
+
+        public bool IsCyclic => false;
+
+        public Curve Clone()
+        {
+            var copy = (Curve)MemberwiseClone();
+            copy.Ends = (XYZ[])Ends.Clone();
+            return copy;
+        }
+
+        public void MakeUnbound() => Unbound = true;
+
+        internal bool Unbounded => Unbound;
+
+        public void MakeBound(double startParameter, double endParameter)
+        {
+            var start = Evaluate(startParameter, false);
+            var end = Evaluate(endParameter, false);
+            Ends = new[] { start, end };
+            Unbound = false;
+        }
+
+        /// <summary>
+        /// The closest point of the curve to the point (its ends clamp it unless unbound).
+        /// </summary>
+        public virtual IntersectionResult Project(XYZ point)
+        {
+            var t = ClosestParameter(point);
+            var p = Evaluate(t, true);
+            return new IntersectionResult(p, p.DistanceTo(point), t * Length);
+        }
+
+        public double Distance(XYZ point) => Project(point).Distance;
+
+        /// <summary>The normalized parameter of the curve's point closest to the point.</summary>
+        protected virtual double ClosestParameter(XYZ point)
+        {
+            var d = Ends[1] - Ends[0];
+            var len2 = d.DotProduct(d);
+            var t = len2 == 0 ? 0 : (point - Ends[0]).DotProduct(d) / len2;
+            return Unbound ? t : System.Math.Max(0, System.Math.Min(1, t));
+        }
+
+        /// <summary>
+        /// Intersects two curves as Revit does for straight segments: a single crossing point
+        /// gives Overlap with one result, identical curves Equal, anything else Disjoint.
+        /// </summary>
+        public SetComparisonResult Intersect(Curve other, out IntersectionResultArray results)
+        {
+            results = null;
+            var p = Ends[0];
+            var r = Ends[1] - Ends[0];
+            var q = other.Ends[0];
+            var s = other.Ends[1] - other.Ends[0];
+            const double tol = 1e-9;
+            var rxs = r.CrossProduct(s);
+            if (rxs.GetLength() < tol * r.GetLength() * s.GetLength())
+            {
+                // Parallel: only identical curves meet; collinear lines that merely share a part
+                // give Disjoint, which the add-ins' support code reads as "lying along".
+                bool same = !Unbound && !other.Unbound &&
+                    ((p.IsAlmostEqualTo(q, 1e-9) && Ends[1].IsAlmostEqualTo(other.Ends[1], 1e-9)) ||
+                     (p.IsAlmostEqualTo(other.Ends[1], 1e-9) && Ends[1].IsAlmostEqualTo(q, 1e-9)));
+                return same ? SetComparisonResult.Equal : SetComparisonResult.Disjoint;
+            }
+
+            // Skew or crossing lines: the closest points of the two lines.
+            var w = p - q;
+            var aa = r.DotProduct(r);
+            var bb = r.DotProduct(s);
+            var cc = s.DotProduct(s);
+            var dd = r.DotProduct(w);
+            var ee = s.DotProduct(w);
+            var den = aa * cc - bb * bb;
+            var tc = (bb * ee - cc * dd) / den;
+            var uc = (aa * ee - bb * dd) / den;
+            var pc = p + r * tc;
+            var qc = q + s * uc;
+            const double pt = 1e-7;
+            if (pc.DistanceTo(qc) > 1e-6)
+                return SetComparisonResult.Disjoint;
+            var lr = System.Math.Sqrt(aa);
+            var ls = System.Math.Sqrt(cc);
+            if (!Unbound && (tc < -pt / lr || tc > 1 + pt / lr))
+                return SetComparisonResult.Disjoint;
+            if (!other.Unbound && (uc < -pt / ls || uc > 1 + pt / ls))
+                return SetComparisonResult.Disjoint;
+            results = new IntersectionResultArray();
+            results.Append(new IntersectionResult(pc, 0, tc));
+            return SetComparisonResult.Overlap;
+        }
     }
 }

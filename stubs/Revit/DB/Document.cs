@@ -75,15 +75,51 @@ namespace Autodesk.Revit.DB
                 _undo.RemoveRange(mark, _undo.Count - mark);
         }
 
-        private Creation.Document _create;
+
         private Settings _settings;
+
+        public Settings Settings => _settings ?? (_settings = new Settings(this));
+        public Autodesk.Revit.ApplicationServices.Application Application { get; set; } = new Autodesk.Revit.ApplicationServices.Application();
+
+        /// <summary>The document's one selection, shared by every UIDocument opened on it (as in Revit).</summary>
+        internal Autodesk.Revit.UI.Selection.Selection UiSelection { get; set; }
+
+        /// <summary>
+        /// Loads a family file: the stand-in makes a family named as the file with one type of that
+        /// name, described by the plain placeholder file's lines (see Family.ReadPlaceholder). A
+        /// missing file loads nothing.
+        /// </summary>
+        public bool LoadFamily(string filename, out Family family)
+        {
+            family = null;
+            if (!System.IO.File.Exists(filename))
+                return false;
+            var name = System.IO.Path.GetFileNameWithoutExtension(filename);
+            family = new FilteredElementCollector(this).OfClass(typeof(Family)).Cast<Family>().FirstOrDefault(f => f.Name == name);
+            if (family != null)
+                return true;
+            family = new Family(this, name);
+            family.ReadPlaceholder(System.IO.File.ReadAllLines(filename));
+            if (!family.GetFamilySymbolIds().Any())
+                family.AddSymbol(name);
+            return true;
+        }
+
+        public bool LoadFamilySymbol(string filename, string name, out FamilySymbol symbol)
+        {
+            symbol = null;
+            if (!LoadFamily(filename, out var family))
+                return false;
+            symbol = family.GetFamilySymbolIds().Select(GetElement).OfType<FamilySymbol>().FirstOrDefault(s => s.Name == name);
+            return symbol != null;
+        }
+        private Creation.Document _create;
 
         /// <summary>Factory of new elements (rooms, spaces, area boundary lines).</summary>
         public Creation.Document Create => _create ??= new Creation.Document(this);
 
         public DisplayUnit DisplayUnitSystem { get; set; } = DisplayUnit.METRIC;
 
-        public Settings Settings => _settings ??= new Settings();
 
         /// <summary>The document's phases in the order they were created.</summary>
         public PhaseArray Phases => new PhaseArray(_elements.Values.OfType<Phase>());

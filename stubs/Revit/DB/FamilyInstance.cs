@@ -1,4 +1,5 @@
-// Stand-in for Revit's Autodesk.Revit.DB.FamilyInstance: a placed family (door, window, ...).
+// Stand-in for Revit's Autodesk.Revit.DB.FamilyInstance: a placed family: a point-based one (door,
+// window, hole) or a line-based one (a beam) along its location curve.
 namespace Autodesk.Revit.DB
 {
     public class FamilyInstance : Instance
@@ -9,9 +10,21 @@ namespace Autodesk.Revit.DB
             Location = new LocationPoint(point);
         }
 
+        public FamilyInstance(Document document, FamilySymbol symbol, Curve locationLine, BuiltInCategory category) : base(document)
+        {
+            Symbol = symbol;
+            TypeId = symbol?.Id ?? ElementId.InvalidElementId;
+            Category = new Category(category);
+            Location = locationLine == null ? null : new LocationCurve(locationLine);
+        }
+
         public Element Host { get; set; }
 
         public XYZ FacingOrientation { get; set; } = XYZ.BasisY;
+
+        public FamilySymbol Symbol { get; }
+        public ElementId StructuralMaterialId { get; set; } = ElementId.InvalidElementId;
+        public XYZ HandOrientation { get; set; }
 
         /// <summary>The room on each side of a door or window, and the room around other instances.</summary>
         public Architecture.Room FromRoom { get; set; }

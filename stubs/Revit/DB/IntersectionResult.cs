@@ -13,5 +13,6 @@ namespace Autodesk.Revit.DB
         public XYZ XYZPoint { get; }
         public double Distance { get; }
         public double Parameter { get; }
+        public UV UVPoint { get; internal set; }
     }
 }

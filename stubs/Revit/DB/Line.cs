@@ -28,17 +28,11 @@ namespace Autodesk.Revit.DB
 
         public override Curve CreateReversed() => new Line(Ends[1], Ends[0]);
 
-        public Curve Clone() => new Line(Ends[0], Ends[1]);
-
-        /// <summary>The nearest point of the segment to the point, and its distance.</summary>
-        public IntersectionResult Project(XYZ point)
+        public static Line CreateUnbound(XYZ origin, XYZ direction)
         {
-            var d = Ends[1] - Ends[0];
-            double t = System.Math.Max(0, System.Math.Min(1, (point - Ends[0]).DotProduct(d) / d.DotProduct(d)));
-            var q = Ends[0] + d * t;
-            return new IntersectionResult(q, q.DistanceTo(point), t * Length);
+            var line = new Line(origin, origin + direction.Normalize());
+            line.MakeUnbound();
+            return line;
         }
-
-        public double Distance(XYZ point) => Project(point).Distance;
     }
 }

@@ -4,5 +4,7 @@ namespace Autodesk.Revit.DB
     public class ModelCurve : CurveElement
     {
         public ModelCurve(Document document, Curve curve, BuiltInCategory category) : base(document, curve, category) { }
+
+        internal ModelCurve(Document document, Curve curve, SketchPlane sketchPlane) : base(document, curve, sketchPlane) { }
     }
 }

@@ -3,6 +3,10 @@ namespace Autodesk.Revit.DB
 {
     public class Settings
     {
-        public Categories Categories { get; } = new Categories();
+        public Settings() : this(null) { }
+
+        internal Settings(Document document) { Categories = new Categories(document); }
+
+        public Categories Categories { get; }
     }
 }

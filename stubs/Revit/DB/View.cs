@@ -16,6 +16,18 @@ namespace Autodesk.Revit.DB
         public bool IsTemplate { get; set; }
         public int Scale { get; set; } = 100;
 
+        // Nothing in the stand-in hides or isolates elements yet, so a view leaves None only when
+        // the host does so.
+        private TemporaryViewMode _temporaryMode = TemporaryViewMode.None;
+
+        public bool IsInTemporaryViewMode(TemporaryViewMode mode) => _temporaryMode == mode;
+
+        public void DisableTemporaryViewMode(TemporaryViewMode mode)
+        {
+            if (_temporaryMode == mode)
+                _temporaryMode = TemporaryViewMode.None;
+        }
+
         private readonly System.Collections.Generic.HashSet<ElementId> _hiddenCategories = new System.Collections.Generic.HashSet<ElementId>();
 
         public bool GetCategoryHidden(ElementId categoryId) => _hiddenCategories.Contains(categoryId);
