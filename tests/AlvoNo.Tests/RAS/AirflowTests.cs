@@ -1,0 +1,44 @@
+using System.Linq;
+using AlvoNo.Revit.Extentions.Common.Controls;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.DB.Mechanical;
+using Autodesk.Revit.UI;
+using Xunit;
+
+namespace AlvoNo.Tests.RAS
+{
+    public class AirflowTests
+    {
+        private const double SquareFeetPerSquareMeter = 1 / 0.09290304;
+        private const double CubicFeetPerLiter = 0.0353146667;
+
+        [Fact]
+        public void CalculateSpecifiedSupplyAirflow_WritesAreaTimesAirPerAreaIntoEachSpace()
+        {
+            var model = new RasModel();
+            var spaces = new[] { 20.0, 30.0, 50.0 }.Select((squareMeters, i) =>
+            {
+                var space = model.Document.Create.NewSpace(model.Level0, new UV(5 + 10 * (i % 2), 5));
+                space.Number = "S" + i;
+                space.AddParameter("Area", StorageType.Double, squareMeters * SquareFeetPerSquareMeter, BuiltInParameter.ROOM_AREA, isReadOnly: true);
+                // 2 l/s per square metre, in internal units (cubic feet per second per square foot).
+                space.AddParameter("Supply Air per Area", StorageType.Double, 2 * CubicFeetPerLiter / SquareFeetPerSquareMeter);
+                space.AddParameter("Specified Supply Airflow", StorageType.Double, 0.0, BuiltInParameter.RBS_ROOM_DESIGN_SUPPLY_AIRFLOW_PARAM);
+                return space;
+            }).ToList();
+            Result result;
+            using (new DialogScript(form =>
+            {
+                var grid = (MODIFY2_TEST)form;
+                Assert.Equal(3, grid.elementBrowser.bidBrowser.dataGridView.Rows.Count);
+                grid.elementBrowser.bidBrowser.dataGridView.SelectAll();
+                grid.FormController.GridContextMenu.Items.Find("menuItemCalculateSpecifiedSupplyAirflowByArea", true).Single().PerformClick();
+                DialogScript.Click(form, "buttonOk");
+            }))
+                result = model.Run("CommandCalculateSpecifiedSupplyAirflow");
+
+            Assert.Equal(Result.Succeeded, result);
+            Assert.Equal(new[] { 40.0, 60.0, 100.0 }, spaces.Select(s => System.Math.Round(s.get_Parameter(BuiltInParameter.RBS_ROOM_DESIGN_SUPPLY_AIRFLOW_PARAM).AsDouble() / CubicFeetPerLiter, 6)));
+        }
+    }
+}
