@@ -34,8 +34,11 @@ public class ElementBrowser : UserControl
     /// </summary>
     public List<ParameterInfo> Parameters = new List<ParameterInfo>();
 
+    private readonly List<KeyValuePair<Element, KeyValuePair<string, object>>> _edits = new List<KeyValuePair<Element, KeyValuePair<string, object>>>();
+
     public ElementBrowser()
     {
+        bidBrowser.dataGridView.CellValueChanged += dataGridView_CellValueChanged;
         bidBrowser.Dock = DockStyle.Fill;
         Controls.Add(bidBrowser);
         Controls.Add(labelNumberOfRows);
@@ -50,29 +53,32 @@ public class ElementBrowser : UserControl
     public void RefreshAllData(bool keepSelection)
     {
         List<ElementId> selected = keepSelection ? GetSelectedElements().Select(e => e.Id).ToList() : new List<ElementId>();
+        _edits.Clear();
+        List<Element> elements = uiApp?.ActiveUIDocument == null ? new List<Element>()
+            : new FilteredElementCollector(uiApp.ActiveUIDocument.Document).WhereElementIsNotElementType()
+                .Where(e => e.Category != null && CategoryIds.Contains(e.Category.Id.Value)).ToList();
+        // Without chosen columns every parameter of the listed elements is a column.
+        List<ParameterInfo> columns = Parameters.Count > 0 ? Parameters
+            : elements.SelectMany(e => e.GetOrderedParameters()).Where(p => p.StorageType != StorageType.ElementId)
+                .GroupBy(p => p.Definition.Name).Select(g => new ParameterInfo(g.Key, g.First().StorageType)).ToList();
         DataTable table = new DataTable();
         table.Columns.Add("AGAElementHid", typeof(ElementInfoCS));
         table.Columns.Add("Id", typeof(long));
         table.Columns.Add("Number", typeof(string));
         table.Columns.Add("Name", typeof(string));
-        foreach (ParameterInfo parameter in Parameters.Where(p => !table.Columns.Contains(p.Name)))
+        foreach (ParameterInfo parameter in columns.Where(p => !table.Columns.Contains(p.Name)))
         {
             table.Columns.Add(parameter.Name, parameter.StorageType == StorageType.Double ? typeof(double) : typeof(string));
         }
-        if (uiApp?.ActiveUIDocument != null)
         {
-            foreach (Element element in new FilteredElementCollector(uiApp.ActiveUIDocument.Document).WhereElementIsNotElementType())
+            foreach (Element element in elements)
             {
-                if (element.Category == null || !CategoryIds.Contains(element.Category.Id.Value))
-                {
-                    continue;
-                }
                 DataRow row = table.NewRow();
                 row["AGAElementHid"] = new ElementInfoCS(element, true);
                 row["Id"] = element.Id.Value;
                 row["Number"] = (element as SpatialElement)?.Number ?? "";
                 row["Name"] = element.Name;
-                foreach (ParameterInfo info in Parameters)
+                foreach (ParameterInfo info in columns)
                 {
                     Parameter parameter = element.LookupParameter(info.Name);
                     if (parameter != null)
@@ -88,6 +94,7 @@ public class ElementBrowser : UserControl
         if (bidBrowser.dataGridView.Columns.Contains("AGAElementHid"))
         {
             bidBrowser.dataGridView.Columns["AGAElementHid"].Visible = false;
+            bidBrowser.dataGridView.Columns["Id"].ReadOnly = true;
         }
         labelNumberOfRows.Text = table.Rows.Count.ToString();
         bidBrowser.dataGridView.ClearSelection();
@@ -98,6 +105,45 @@ public class ElementBrowser : UserControl
             {
                 row.Selected = true;
             }
+        }
+    }
+
+    /// <summary>
+    /// Writes the cells edited since the rows were loaded to the elements' parameters of the
+    /// columns' names (numbers to number parameters, text to the others); read-only parameters and
+    /// values that do not convert are left as they are.
+    /// </summary>
+    public void ApplyChanges()
+    {
+        foreach (KeyValuePair<Element, KeyValuePair<string, object>> edit in _edits)
+        {
+            Parameter parameter = edit.Key.LookupParameter(edit.Value.Key);
+            object value = edit.Value.Value;
+            if (parameter == null || parameter.IsReadOnly || value == null || value is System.DBNull)
+            {
+                continue;
+            }
+            switch (parameter.StorageType)
+            {
+                case StorageType.String: parameter.Set(System.Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture)); break;
+                case StorageType.Double: parameter.Set(System.Convert.ToDouble(value, System.Globalization.CultureInfo.InvariantCulture)); break;
+                case StorageType.Integer: parameter.Set(System.Convert.ToInt32(value, System.Globalization.CultureInfo.InvariantCulture)); break;
+            }
+        }
+        _edits.Clear();
+    }
+
+    private void dataGridView_CellValueChanged(object sender, DataGridViewCellEventArgs e)
+    {
+        if (e.RowIndex < 0 || e.ColumnIndex < 0)
+        {
+            return;
+        }
+        DataRow row = GetBoundRow(bidBrowser.dataGridView.Rows[e.RowIndex]);
+        if (row?["AGAElementHid"] is ElementInfoCS info)
+        {
+            _edits.Add(new KeyValuePair<Element, KeyValuePair<string, object>>(info.Element,
+                new KeyValuePair<string, object>(bidBrowser.dataGridView.Columns[e.ColumnIndex].DataPropertyName, bidBrowser.dataGridView.Rows[e.RowIndex].Cells[e.ColumnIndex].Value)));
         }
     }
 

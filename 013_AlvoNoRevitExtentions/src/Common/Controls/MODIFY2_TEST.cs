@@ -11,7 +11,7 @@ namespace AlvoNo.Revit.Extentions.Common.Controls;
 
 /// <summary>
 /// The element browser dialog: the elements of the chosen categories and their parameters in a
-/// grid. OK and Cancel close it (ExitCode OnClosing); Pick closes it with ExitCode Refresh so the
+/// grid. OK writes the edited cells to the elements; OK and Cancel close it (ExitCode OnClosing); Pick closes it with ExitCode Refresh so the
 /// caller lets the user pick an element and shows it again. A caller may add its own buttons to
 /// tableLayoutPanel1, which close it with their own exit code.
 /// </summary>
@@ -43,7 +43,7 @@ public class MODIFY2_TEST : Form
         tableLayoutPanel1.Controls.Add(buttonOk, 4, 0);
         tableLayoutPanel1.Controls.Add(buttonCancel, 5, 0);
         buttonPickCategories.Click += (s, e) => { ExitCode = FormExitCodes.Refresh; Close(); };
-        buttonOk.Click += (s, e) => ExitCode = FormExitCodes.OnClosing;
+        buttonOk.Click += (s, e) => { ExitCode = FormExitCodes.OnClosing; elementBrowser.ApplyChanges(); };
         buttonCancel.Click += (s, e) => ExitCode = FormExitCodes.OnClosing;
         Controls.Add(elementBrowser);
         Controls.Add(tableLayoutPanel1);
