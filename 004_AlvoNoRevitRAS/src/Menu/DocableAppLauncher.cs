@@ -23,7 +23,7 @@ namespace AlvoNo.Revit.RAS.Menu
             var docableMenu = new DocableMenu();
 
             // On the MEP product none of the Configuration, Room, Area or Space groups are built,
-            // and the returned menu has no groups from this method.
+            // and the returned menu holds only the Help group.
             if (uiApp.Application.Product != Autodesk.Revit.ApplicationServices.ProductType.MEP)
             {
                 // The language is set before any GetString call below, so every label and group
@@ -94,7 +94,7 @@ namespace AlvoNo.Revit.RAS.Menu
                 groupAreaPlacement.MenuItems.Add(commandAreaPlacementConfiguration);
                 groupAreaPlacement.MenuItems.Add(commandCreateBoundariesAndAreas);
 
-                var itemModifyElementsAreas = new DockableMenuItem(typeof(Commands.commandModifyElementsAreas).FullName, Ac.Mui.Localization.GetString("commandModifyElementsAreas"), assemblyLocation, typeof(Commands.commandModifyElementsRoom).FullName);
+                var itemModifyElementsAreas = new DockableMenuItem(typeof(Commands.commandModifyElementsAreas).FullName, Ac.Mui.Localization.GetString("commandModifyElementsAreas"), assemblyLocation, typeof(Commands.commandModifyElementsAreas).FullName);
                 groupAreaPlacement.MenuItems.Add(itemModifyElementsAreas);
 
                 docableMenu.MenuGroups.Add(groupAreaPlacement);
@@ -164,6 +164,7 @@ namespace AlvoNo.Revit.RAS.Menu
             groupHelp.Definition.Text = Ac.Mui.Localization.GetString("labelHelp", "Help");
             groupHelp.MenuItems.Add(itemHelp);
             groupHelp.MenuItems.Add(itemAbout);
+            docableMenu.MenuGroups.Add(groupHelp);
 
             return docableMenu;
         }

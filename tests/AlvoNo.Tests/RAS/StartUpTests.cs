@@ -57,15 +57,16 @@ namespace AlvoNo.Tests.RAS
         }
 
         [Fact]
-        public void DocableAppLauncher_OffersTheManagerGroupsAndNoneOnMep()
+        public void DocableAppLauncher_OffersTheManagerGroupsAndOnMepOnlyHelp()
         {
             var uiApp = new UIApplication(new RevitApplication());
             var menu = new DocableAppLauncher().CreateDocableAplicationMenus(uiApp);
             uiApp.Application.Product = ProductType.MEP;
             var mepMenu = new DocableAppLauncher().CreateDocableAplicationMenus(uiApp);
 
-            Assert.Equal(new[] { "Configuration:", "Copy the Place Room Configuration", "Copy placement of areas", "Copy placement of spaces" }, menu.MenuGroups.Select(g => g.Definition.Text));
-            Assert.Empty(mepMenu.MenuGroups);
+            Assert.Equal(new[] { "Configuration:", "Copy the Place Room Configuration", "Copy placement of areas", "Copy placement of spaces", "Help" }, menu.MenuGroups.Select(g => g.Definition.Text));
+            Assert.Equal("AlvoNo.Revit.RAS.Commands.commandModifyElementsAreas", menu.MenuGroups[2].MenuItems.Last().ClassName);
+            Assert.Equal("Help", mepMenu.MenuGroups.Single().Definition.Text);
         }
 
         [Fact]
