@@ -1,3 +1,4 @@
+using System.IO;
 using Ac.Products;
 using AlvoNo.Revit.MenuBuilder;
 
@@ -13,9 +14,10 @@ namespace AlvoNo.Revit.RAS
         public static InstalledComponent InstalledComponent => Ac.Products.Application.CurrentPackage.GetInstalledComponent(CurrentComponentId.Id);
 
         /// <summary>
-        /// The component's program-data folder (shipped default configurations).
+        /// The component's program-data folder (shipped default configurations): as installed when
+        /// absolute, else beside the add-in's assembly.
         /// </summary>
-        public static string ProgramDataFolder => InstalledComponent.ProgramDataFolder;
+        public static string ProgramDataFolder => Path.Combine(Path.GetDirectoryName(typeof(CurrentComponent).Assembly.Location), InstalledComponent.ProgramDataFolder);
 
         /// <summary>
         /// The main button shows the update icon when a newer build is known.

@@ -34,5 +34,9 @@ namespace Autodesk.Revit.DB
         WALL_BASE_OFFSET = -1001108,
         WALL_TOP_OFFSET = -1001109,
         WALL_USER_HEIGHT_PARAM = -1001302,
+        // Parameters the add-ins name only by their number (area rule ids stored in XML).
+        ID_1001122 = -1001122,
+        ID_1012403 = -1012403,
+        ID_1006434 = -1006434,
     }
 }
