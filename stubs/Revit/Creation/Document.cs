@@ -67,11 +67,47 @@ namespace Autodesk.Revit.Creation
             return line;
         }
 
+        /// <summary>
+        /// An area of the area plan at the point, bounded by the smallest closed loop of the plan's
+        /// area boundary lines around it (none: unbounded).
+        /// </summary>
         public Area NewArea(ViewPlan areaView, UV point)
         {
-            var area = Place(new Area(_document, areaView?.GenLevel, ToXYZ(areaView?.GenLevel, point)), areaView?.GenLevel, null);
+            var area = new Area(_document, areaView?.GenLevel, ToXYZ(areaView?.GenLevel, point));
             area.OwnerViewId = areaView?.Id ?? ElementId.InvalidElementId;
+            var lines = _document.Elements.OfType<ModelCurve>().Where(c => c.OwnerViewId == area.OwnerViewId && c.GeometryCurve is Line).Select(c => c.GeometryCurve).ToList();
+            var loop = Loops(lines).Where(l => Contains(l, ((LocationPoint)area.Location).Point))
+                .OrderBy(l => System.Math.Abs(l.Sum(c => c.GetEndPoint(0).X * c.GetEndPoint(1).Y - c.GetEndPoint(1).X * c.GetEndPoint(0).Y))).FirstOrDefault();
+            if (loop != null)
+                area.BoundaryLoops.Add(loop);
             return area;
+        }
+
+        // Closed chains of lines joined end to end (a line may be walked either way round).
+        private static System.Collections.Generic.List<System.Collections.Generic.IList<Curve>> Loops(System.Collections.Generic.List<Curve> lines)
+        {
+            var loops = new System.Collections.Generic.List<System.Collections.Generic.IList<Curve>>();
+            var unused = new System.Collections.Generic.List<Curve>(lines);
+            while (unused.Count > 0)
+            {
+                var chain = new System.Collections.Generic.List<Curve> { unused[0] };
+                unused.RemoveAt(0);
+                XYZ start = chain[0].GetEndPoint(0), end = chain[0].GetEndPoint(1);
+                while (!end.IsAlmostEqualTo(start, 1e-6))
+                {
+                    var next = unused.FirstOrDefault(c => c.GetEndPoint(0).IsAlmostEqualTo(end, 1e-6) || c.GetEndPoint(1).IsAlmostEqualTo(end, 1e-6));
+                    if (next == null)
+                        break;
+                    unused.Remove(next);
+                    if (!next.GetEndPoint(0).IsAlmostEqualTo(end, 1e-6))
+                        next = next.CreateReversed();
+                    chain.Add(next);
+                    end = next.GetEndPoint(1);
+                }
+                if (end.IsAlmostEqualTo(start, 1e-6))
+                    loops.Add(chain);
+            }
+            return loops;
         }
 
         private T Place<T>(T element, Level level, Phase phase) where T : SpatialElement

@@ -1,6 +1,7 @@
 // Stand-in for Revit's Autodesk.Revit.DB.SpatialElement: the base of rooms, spaces and areas: a
 // named, numbered element on a level, whose boundary is a set of planar loops (given by the model
 // or a test; the stand-in does not compute boundaries from walls).
+using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -96,7 +97,7 @@ namespace Autodesk.Revit.DB
                 double area = 0;
                 for (int i = 0; i < BoundaryLoops.Count; i++)
                 {
-                    double a = System.Math.Abs(PolygonArea(BoundaryLoops[i]));
+                    double a = Math.Abs(PolygonArea(BoundaryLoops[i]));
                     area += i == 0 ? a : -a;
                 }
                 return area;
@@ -105,8 +106,30 @@ namespace Autodesk.Revit.DB
 
         public double Perimeter => BoundaryLoops.SelectMany(l => l).Sum(c => c.Length);
 
+        /// <summary>
+        /// The boundary loops' curves, each with the wall whose face it lies on (a wall of the
+        /// element's level whose centre line runs parallel at half its width), if any.
+        /// </summary>
         public IList<IList<BoundarySegment>> GetBoundarySegments(SpatialElementBoundaryOptions options) =>
-            BoundaryLoops.Select(l => (IList<BoundarySegment>)l.Select(c => new BoundarySegment(c, ElementId.InvalidElementId)).ToList()).ToList();
+            BoundaryLoops.Select(l => (IList<BoundarySegment>)l.Select(c => new BoundarySegment(c, BoundingWall(c))).ToList()).ToList();
+
+        private ElementId BoundingWall(Curve curve)
+        {
+            XYZ mid = curve.Evaluate(0.5, true);
+            foreach (var wall in Document.Elements.OfType<Wall>())
+            {
+                if (!(wall.Location is LocationCurve lc) || !(lc.Curve is Line line) || !(curve is Line segment))
+                    continue;
+                bool parallel = Math.Abs(Math.Abs(line.Direction.DotProduct(segment.Direction)) - 1) < 1e-9;
+                XYZ a = line.GetEndPoint(0);
+                double along = (mid - a).DotProduct(line.Direction);
+                XYZ foot = a + line.Direction * along;
+                var offset = new XYZ(mid.X - foot.X, mid.Y - foot.Y, 0);
+                if (parallel && along >= -1e-9 && along <= line.Length + 1e-9 && Math.Abs(offset.GetLength() - wall.Width / 2) < 1e-6)
+                    return wall.Id;
+            }
+            return ElementId.InvalidElementId;
+        }
 
         /// <summary>True when the point lies inside the outer loop (in plan) and outside the inner loops.</summary>
         public bool ContainsPointInPlan(XYZ point)

@@ -43,25 +43,56 @@ namespace AlvoNo.Revit.RAS.Classes.Area
         }
 
         /// <summary>
-        /// The collected curves, each drawn once: a curve that two rooms share (same ends either
-        /// way round) is kept only once. The opening offset and data set are not needed for
-        /// straight boundaries.
+        /// Closes each room's lines into a loop: neighbouring straight lines (in the order they
+        /// were added, the room's boundary order) are extended or trimmed to meet where they cross.
+        /// A line two rooms share (same ends either way round) is returned once. The opening offset
+        /// and data set are not needed for straight boundaries.
         /// </summary>
         public List<Curve> CloseLines(double offset, ref DataSet dataSet)
         {
             List<Curve> result = new List<Curve>();
-            foreach (AgaRoomLine line in _lines)
+            foreach (IGrouping<ElementId, AgaRoomLine> room in _lines.GroupBy(l => l.Room.Id))
             {
-                XYZ a = line.Curve.GetEndPoint(0), b = line.Curve.GetEndPoint(1);
-                bool duplicate = result.Any(c =>
-                    (c.GetEndPoint(0).IsAlmostEqualTo(a, 1e-6) && c.GetEndPoint(1).IsAlmostEqualTo(b, 1e-6)) ||
-                    (c.GetEndPoint(0).IsAlmostEqualTo(b, 1e-6) && c.GetEndPoint(1).IsAlmostEqualTo(a, 1e-6)));
-                if (!duplicate)
+                List<Curve> curves = room.Select(l => l.Curve).ToList();
+                XYZ[] starts = curves.Select(c => c.GetEndPoint(0)).ToArray();
+                XYZ[] ends = curves.Select(c => c.GetEndPoint(1)).ToArray();
+                for (int i = 0; i < curves.Count; i++)
                 {
-                    result.Add(line.Curve);
+                    int j = (i + 1) % curves.Count;
+                    XYZ meet = curves[i] is Line first && curves[j] is Line second ? Crossing(first, second) : null;
+                    if (meet != null)
+                    {
+                        ends[i] = meet;
+                        starts[j] = meet;
+                    }
+                }
+                for (int i = 0; i < curves.Count; i++)
+                {
+                    Curve closed = curves[i] is Line && !starts[i].IsAlmostEqualTo(ends[i], 1e-6) ? Line.CreateBound(starts[i], ends[i]) : curves[i];
+                    bool duplicate = result.Any(c =>
+                        (c.GetEndPoint(0).IsAlmostEqualTo(closed.GetEndPoint(0), 1e-6) && c.GetEndPoint(1).IsAlmostEqualTo(closed.GetEndPoint(1), 1e-6)) ||
+                        (c.GetEndPoint(0).IsAlmostEqualTo(closed.GetEndPoint(1), 1e-6) && c.GetEndPoint(1).IsAlmostEqualTo(closed.GetEndPoint(0), 1e-6)));
+                    if (!duplicate)
+                    {
+                        result.Add(closed);
+                    }
                 }
             }
             return result;
+        }
+
+        // Where the two lines, taken as unbounded, cross in plan; null when they are parallel.
+        private static XYZ Crossing(Line first, Line second)
+        {
+            XYZ p = first.GetEndPoint(0), r = first.GetEndPoint(1) - p;
+            XYZ q = second.GetEndPoint(0), s = second.GetEndPoint(1) - q;
+            double denominator = r.X * s.Y - r.Y * s.X;
+            if (System.Math.Abs(denominator) < 1e-12)
+            {
+                return null;
+            }
+            double t = ((q.X - p.X) * s.Y - (q.Y - p.Y) * s.X) / denominator;
+            return new XYZ(p.X + r.X * t, p.Y + r.Y * t, p.Z);
         }
 
         /// <summary>
