@@ -56,6 +56,7 @@ public class DataReaderControl : UserControl
 
     public DataReaderControl()
     {
+        menuItemAdd.Click += menuItemAdd_Click;
         MenuStrip menu = new MenuStrip();
         menu.Items.AddRange(new ToolStripItem[] { menuItemAdd, menuItemSave, menuItemSaveView, menuItemOpenTemplateDirectory });
         Controls.Add(bidBrowser);
@@ -76,15 +77,33 @@ public class DataReaderControl : UserControl
     /// </summary>
     public void InitializeDataTableForInitialFile()
     {
-        if (string.IsNullOrEmpty(InitialFilePath) || !File.Exists(InitialFilePath))
+        if (!string.IsNullOrEmpty(InitialFilePath) && File.Exists(InitialFilePath))
         {
-            return;
+            OpenFile(InitialFilePath);
         }
-        dataTable = ReadTable(InitialFilePath);
-        _openFiles = new List<string>() { InitialFilePath };
+    }
+
+    /// <summary>
+    /// Reads the table file and shows it in place of the open one.
+    /// </summary>
+    public void OpenFile(string fileName)
+    {
+        dataTable = ReadTable(fileName);
+        _openFiles = new List<string>() { fileName };
         bidBrowser.DataTable = dataTable;
         bidBrowser.dataGridView.DataSource = dataTable;
         FileSourceChanged?.Invoke(this, EventArgs.Empty);
+    }
+
+    private void menuItemAdd_Click(object sender, EventArgs e)
+    {
+        using (OpenFileDialog dialog = new OpenFileDialog() { Filter = "*.txt|*.txt", InitialDirectory = InitialDirectoryPath ?? LibraryDirectory })
+        {
+            if (dialog.ShowDialog(this) == DialogResult.OK)
+            {
+                OpenFile(dialog.FileName);
+            }
+        }
     }
 
     private DataTable ReadTable(string fileName)
