@@ -16,14 +16,15 @@ namespace AlvoNo.Revit.UnitUtilities
         public static double CovertToAPI(double value, Document document, ForgeTypeId spec)
         {
             bool metric = document.DisplayUnitSystem == DisplayUnit.METRIC;
-            switch (spec?.TypeId)
-            {
-                case SpecTypeId.LengthId: return metric ? CovertToAPI(value, UnitTypeId.Millimeters) : value;
-                case SpecTypeId.AreaId: return metric ? CovertToAPI(value, UnitTypeId.SquareMeters) : value;
-                case SpecTypeId.VolumeId: return metric ? CovertToAPI(value, UnitTypeId.CubicMeters) : value;
-                case SpecTypeId.AirFlowId: return metric ? CovertToAPI(value, UnitTypeId.LitersPerSecond) : value;
-                default: throw new ArgumentException("No display unit is known for the spec " + spec);
-            }
+            if (spec == SpecTypeId.Length)
+                return metric ? CovertToAPI(value, UnitTypeId.Millimeters) : value;
+            if (spec == SpecTypeId.Area)
+                return metric ? CovertToAPI(value, UnitTypeId.SquareMeters) : value;
+            if (spec == SpecTypeId.Volume)
+                return metric ? CovertToAPI(value, UnitTypeId.CubicMeters) : value;
+            if (spec == SpecTypeId.AirFlow)
+                return metric ? CovertToAPI(value, UnitTypeId.LitersPerSecond) : value;
+            throw new ArgumentException("No display unit is known for the spec " + spec);
         }
 
         /// <summary>
@@ -31,15 +32,17 @@ namespace AlvoNo.Revit.UnitUtilities
         /// </summary>
         public static double CovertToAPI(double value, ForgeTypeId unit)
         {
-            switch (unit?.TypeId)
-            {
-                case UnitTypeId.MillimetersId: return value.DUT_MILLIMETERS_ToApi();
-                case UnitTypeId.MetersId: return (value * 1000).DUT_MILLIMETERS_ToApi();
-                case UnitTypeId.SquareMetersId: return value / 0.09290304;
-                case UnitTypeId.CubicMetersId: return value / 0.028316846592;
-                case UnitTypeId.LitersPerSecondId: return value.DUT_LITERS_PER_SECOND_ToApi();
-                default: throw new ArgumentException("The unit " + unit + " is not known.");
-            }
+            if (unit == UnitTypeId.Millimeters)
+                return value.DUT_MILLIMETERS_ToApi();
+            if (unit == UnitTypeId.Meters)
+                return (value * 1000).DUT_MILLIMETERS_ToApi();
+            if (unit == UnitTypeId.SquareMeters)
+                return value / 0.09290304;
+            if (unit == UnitTypeId.CubicMeters)
+                return value / 0.028316846592;
+            if (unit == UnitTypeId.LitersPerSecond)
+                return value.DUT_LITERS_PER_SECOND_ToApi();
+            throw new ArgumentException("The unit " + unit + " is not known.");
         }
     
         /// <summary>

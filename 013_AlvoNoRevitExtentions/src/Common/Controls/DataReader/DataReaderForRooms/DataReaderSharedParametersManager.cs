@@ -21,7 +21,7 @@ public static class DataReaderSharedParametersManager
             {
                 if (element.LookupParameter(pair.Key) == null)
                 {
-                    bool text = pair.Value.ParameterType == null || pair.Value.ParameterType.TypeId == SpecTypeId.StringTextId;
+                    bool text = pair.Value.ParameterType == null || pair.Value.ParameterType == SpecTypeId.String.Text;
                     element.AddParameter(pair.Key, text ? StorageType.String : StorageType.Double, text ? (object)"" : 0.0, BuiltInParameter.INVALID, System.Guid.NewGuid());
                 }
             }
