@@ -40,13 +40,14 @@ namespace Autodesk.Revit.DB
         FAMILY_STRUCT_MATERIAL_TYPE = -1114201,
         WALL_TOP_OFFSET = -1001109,
         WALL_USER_HEIGHT_PARAM = -1001302,
-        // Ids the add-ins' rule sets store (as numbers only): the room-boundary rules of floors and areas.
-        RULE_EXTERIOR_WALL = -1001122,
-        RULE_MAXIMUM_INTERIOR_WALL_THICKNESS = -1012403,
-        RULE_INTERIOR_WALL_CENTERLINE = -1006434,
-        RULE_EXTERIOR_WALL_CENTERLINE = -1006430,
-        RULE_MAXIMUM_EXTERIOR_WALL_THICKNESS = -1018270,
-        RULE_MASS_CALCULATION = -1001713,
-        RULE_FLOOR_OFFSET = -1001951,
+        // Parameters the add-ins name only by their number (area rule ids stored in XML).
+        ID_1001122 = -1001122,
+        ID_1012403 = -1012403,
+        ID_1006434 = -1006434,
+        // The floor rule ids (by-room floor placement) stored in XML likewise.
+        ID_1006430 = -1006430,
+        ID_1018270 = -1018270,
+        ID_1001713 = -1001713,
+        ID_1001951 = -1001951,
     }
 }
