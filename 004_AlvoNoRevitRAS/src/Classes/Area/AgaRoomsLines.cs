@@ -81,6 +81,46 @@ namespace AlvoNo.Revit.RAS.Classes.Area
             return result;
         }
 
+        /// <summary>
+        /// Closes each room's lines into a loop as CloseLines does, and keeps them room by room:
+        /// a line the room holds twice (same ends either way round) is kept once. The opening
+        /// width, data set and gravity flag are not needed for straight boundaries.
+        /// </summary>
+        public Dictionary<Element, List<Curve>> CloseLinesForRoomsAndClearDublicated(double openingWidth, ref DataSet dataSet, bool calculateGravityPosition)
+        {
+            Dictionary<Element, List<Curve>> result = new Dictionary<Element, List<Curve>>();
+            foreach (IGrouping<ElementId, AgaRoomLine> room in _lines.GroupBy(l => l.Room.Id))
+            {
+                List<Curve> curves = room.Select(l => l.Curve).ToList();
+                XYZ[] starts = curves.Select(c => c.GetEndPoint(0)).ToArray();
+                XYZ[] ends = curves.Select(c => c.GetEndPoint(1)).ToArray();
+                for (int i = 0; i < curves.Count; i++)
+                {
+                    int j = (i + 1) % curves.Count;
+                    XYZ meet = curves[i] is Line first && curves[j] is Line second ? Crossing(first, second) : null;
+                    if (meet != null)
+                    {
+                        ends[i] = meet;
+                        starts[j] = meet;
+                    }
+                }
+                List<Curve> roomCurves = new List<Curve>();
+                for (int i = 0; i < curves.Count; i++)
+                {
+                    Curve closed = curves[i] is Line && !starts[i].IsAlmostEqualTo(ends[i], 1e-6) ? Line.CreateBound(starts[i], ends[i]) : curves[i];
+                    bool duplicate = roomCurves.Any(c =>
+                        (c.GetEndPoint(0).IsAlmostEqualTo(closed.GetEndPoint(0), 1e-6) && c.GetEndPoint(1).IsAlmostEqualTo(closed.GetEndPoint(1), 1e-6)) ||
+                        (c.GetEndPoint(0).IsAlmostEqualTo(closed.GetEndPoint(1), 1e-6) && c.GetEndPoint(1).IsAlmostEqualTo(closed.GetEndPoint(0), 1e-6)));
+                    if (!duplicate)
+                    {
+                        roomCurves.Add(closed);
+                    }
+                }
+                result.Add(room.First().Room, roomCurves);
+            }
+            return result;
+        }
+
         // Where the two lines, taken as unbounded, cross in plan; null when they are parallel.
         private static XYZ Crossing(Line first, Line second)
         {
