@@ -37,7 +37,7 @@ namespace AlvoNo.Revit.SmartFloors.FloorCreationManager
         /// </summary>
         public static string FileNameForRules = "FloorRuleList.xml";
 
-        private const BuiltInParameter FloorTypeRuleId = (BuiltInParameter)(-1002050);
+        private const BuiltInParameter FloorTypeRuleId = BuiltInParameter.ELEM_TYPE_PARAM;
         private const BuiltInParameter ExteriorCenterlineRuleId = (BuiltInParameter)(-1006430);
         private const BuiltInParameter ExteriorOffsetRuleId = (BuiltInParameter)(-1018270);
         private const BuiltInParameter InteriorCenterlineRuleId = (BuiltInParameter)(-1006434);

@@ -1,5 +1,4 @@
 using System.Linq;
-using AlvoNo.Revit.SmartFloors.ExternalCommands;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Xunit;
@@ -16,8 +15,7 @@ namespace AlvoNo.Tests.SmartFloors
             model.AddWall(new XYZ(5, -2, 0), new XYZ(5, 6, 0), 1);
             model.AddWall(new XYZ(20, -2, 0), new XYZ(20, 6, 0), 1);
 
-            string message = null;
-            var result = ExternalCommandInsertOpenings.InsertOpenings(model.UiApp, ref message, null);
+            var result = model.Run("CommandInsertOpenings");
 
             Assert.Equal(Result.Succeeded, result);
             var opening = Assert.Single(new FilteredElementCollector(model.Document).OfClass(typeof(Opening)).Cast<Opening>());

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using AlvoNo.Revit.SmartFloors.Common;
-using AlvoNo.Revit.SmartFloors.ExternalCommands;
 using AlvoNo.Revit.SmartFloors.Functions;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
@@ -40,8 +39,7 @@ namespace AlvoNo.Tests.SmartFloors
                     Click(form, "buttonOk");
                 });
 
-            string message = null;
-            var result = ExternalCommandInsertUpdateFloors.InserUpdateFloorsExecute(model.UiApp, ref message, null);
+            var result = model.Run("InsertFloors");
             stop();
             stopBoxes();
             return (result, shown, endWall);
@@ -78,8 +76,7 @@ namespace AlvoNo.Tests.SmartFloors
             var shown = new List<string>();
             var stopBoxes = SmartFloorsModel.AnswerMessageBoxes(shown);
 
-            string message = null;
-            var result = ExternalCommandUpdate.EditSmartExecute(model.UiApp, ref message, null);
+            var result = model.Run("Update");
             stopBoxes();
 
             Assert.Equal(Result.Succeeded, result);
@@ -101,8 +98,7 @@ namespace AlvoNo.Tests.SmartFloors
             var shown = new List<string>();
             var stop = SmartFloorsModel.AnswerMessageBoxes(shown);
 
-            string message = null;
-            var result = ExternalCommandChangeSupport.EditSmartExecute(model.UiApp, ref message, null);
+            var result = model.Run("CommandChangeSupport");
             stop();
 
             Assert.Equal(Result.Succeeded, result);

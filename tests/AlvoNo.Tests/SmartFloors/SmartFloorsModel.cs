@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using AlvoNo.ElementUtils.ExtensibleStorageUtils;
 using AlvoNo.Revit.SmartFloors.Common;
-using AlvoNo.Utilities.AppDomainUtils;
 using AlvoNo.Utilities.SerializationUtils;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
@@ -14,16 +13,17 @@ namespace AlvoNo.Tests.SmartFloors
 {
     /// <summary>
     /// A small stand-in model for the Smart Floors jobs: one level at 0 with its floor plan open, a 0.5 ft floor type, and
-    /// the user's AppData folder of the add-in moved to a throw-away folder.
+    /// the user's AppData folder (where the Core puts the add-in's settings) moved to a throw-away folder.
     /// </summary>
     public sealed class SmartFloorsModel : IDisposable
     {
-        private readonly string _product = "AlvoNoTests_" + Guid.NewGuid().ToString("N");
+        private readonly string _appData = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "AlvoNoTests_" + Guid.NewGuid().ToString("N"));
+        private readonly string _userConfig = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
 
         public SmartFloorsModel()
         {
-            ConfigAppDomain.SetValue("ApplicationData_ProductF18", _product);
-            ConfigAppDomain.SetValue("ApplicationData_SubProductF18", "Smart Floors");
+            // Mono finds the user's AppData folder here.
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _appData);
             Document = new Document();
             UiApp = new UIApplication(new RevitApplication()) { ActiveUIDocument = new UIDocument(Document) };
             Level = new Level(Document, 0) { Name = "Level 1" };
@@ -38,11 +38,17 @@ namespace AlvoNo.Tests.SmartFloors
 
         public void Dispose()
         {
-            string root = ApplicationData.GetApplicationData();
-            if (System.IO.Directory.Exists(root))
-                System.IO.Directory.Delete(root, true);
-            ConfigAppDomain.SetValue("ApplicationData_ProductF18", null);
-            ConfigAppDomain.SetValue("ApplicationData_SubProductF18", null);
+            if (System.IO.Directory.Exists(_appData))
+                System.IO.Directory.Delete(_appData, true);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _userConfig);
+        }
+
+        /// <summary>Runs the job of the action behind the licence check, as its command would.</summary>
+        public Result Run(string action)
+        {
+            var core = new AlvoNo.Revit.SmartFloors.Core.Core { uiApp = UiApp, action = action, actionParam = "" };
+            core.StartProtected();
+            return core.Result;
         }
 
         /// <summary>A rectangular panel carrying smart floor data with the given base support line.</summary>
@@ -60,15 +66,31 @@ namespace AlvoNo.Tests.SmartFloors
             return floor;
         }
 
-        /// <summary>A straight wall of the given width, 10 ft high from 5 ft below the level.</summary>
+        /// <summary>A straight exterior wall of the given width, 10 ft high from 5 ft below the level.</summary>
         public Wall AddWall(XYZ start, XYZ end, double width)
         {
             var wallType = new WallType(Document, WallKind.Basic, width) { Name = "Concrete " + width };
             wallType.AddParameter("Width", StorageType.Double, width, BuiltInParameter.WALL_ATTR_WIDTH_PARAM, isReadOnly: true);
+            wallType.AddParameter("Function", StorageType.Integer, 1, BuiltInParameter.FUNCTION_PARAM); // exterior
             var wall = new Wall(Document, Line.CreateBound(start, end), wallType, true) { LevelId = Level.Id, Name = wallType.Name };
             wall.AddParameter("Unconnected Height", StorageType.Double, 10.0, BuiltInParameter.WALL_USER_HEIGHT_PARAM);
             wall.AddParameter("Base Offset", StorageType.Double, -5.0, BuiltInParameter.WALL_BASE_OFFSET);
             return wall;
+        }
+
+        /// <summary>
+        /// A room of the level inside four walls 1 ft thick centred on the square 0..size: its
+        /// boundary runs on the walls' inner faces.
+        /// </summary>
+        public Autodesk.Revit.DB.Architecture.Room AddRoomInWalls(double size)
+        {
+            var centres = new[] { new XYZ(0, 0, 0), new XYZ(size, 0, 0), new XYZ(size, size, 0), new XYZ(0, size, 0) };
+            var faces = new[] { new XYZ(0.5, 0.5, 0), new XYZ(size - 0.5, 0.5, 0), new XYZ(size - 0.5, size - 0.5, 0), new XYZ(0.5, size - 0.5, 0) };
+            for (int i = 0; i < 4; i++)
+                AddWall(centres[i], centres[(i + 1) % 4], 1);
+            Document.BoundaryRegions.Add(new KeyValuePair<ElementId, IList<Curve>>(Level.Id,
+                Enumerable.Range(0, 4).Select(i => (Curve)Line.CreateBound(faces[i], faces[(i + 1) % 4])).ToList()));
+            return Document.Create.NewRoom(Level, new UV(size / 2, size / 2));
         }
 
         /// <summary>Loads a void-spacing family (a placeholder family file) into the project.</summary>

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using AlvoNo.Revit.SmartFloors.ExternalCommands;
 using AlvoNo.Revit.SmartFloors.Forms;
 using AlvoNo.Revit.SmartFloors.Functions;
 using Autodesk.Revit.DB;
@@ -25,8 +24,7 @@ namespace AlvoNo.Tests.SmartFloors
                 form.buttonOk.PerformClick();
             });
 
-            string message = null;
-            var result = ExternalCommandVoidSpacingDataConfiguration.ConfigureVoidSpacingData(model.UiApp, ref message, null);
+            var result = model.Run("CommandVoidSpacingDataConfiguration");
 
             Assert.Equal(Result.Succeeded, result);
             // The extractor cuts the folder off at '\' (Windows paths), so under Mono the name keeps it.
@@ -50,8 +48,7 @@ namespace AlvoNo.Tests.SmartFloors
             var shown = new List<string>();
             var stop = SmartFloorsModel.AnswerMessageBoxes(shown);
 
-            string message = null;
-            var result = ExternalCommandInsertVoid.InsertVoidSpaicing(model.UiApp, ref message, null);
+            var result = model.Run("InsertVoid");
             stop();
 
             Assert.Equal(Result.Succeeded, result);
