@@ -19,12 +19,15 @@ namespace AlvoNo.Tests.SmartFloors
         private static double[] Xs(Floor floor) =>
             AlvoNo.ElementUtils.FloorUtils.GetFloorBoundaryCurves(floor).Select(c => System.Math.Round(c.GetEndPoint(0).X, 6)).Distinct().OrderBy(x => x).ToArray();
 
-        // The floor rules as saved by the rules dialog: the defaults with the model's floor type.
-        private static void SaveRules(SmartFloorsModel model)
+        // The floor rules as saved by the rules dialog: the defaults (floors on the walls' faces)
+        // with the model's floor type, or on the exterior walls' centre lines.
+        private static void SaveRules(SmartFloorsModel model, bool exteriorWallCentreLine = false)
         {
             FloorInsertionConfiguration.InitializeDefaultConfigurationForFloors();
             var rules = (RulesParametrsSerializationInfo)ApplicationData.DeserializeXml(typeof(RulesParametrsSerializationInfo), FloorInsertionConfiguration.FileNameForRules);
-            rules.rules.Single().rulesParameters.RuleParameters.Single(r => r.Id == BuiltInParameter.ELEM_TYPE_PARAM).ValueString = model.FloorType.Name;
+            var rule = rules.rules.Single().rulesParameters.RuleParameters;
+            rule.Single(r => r.Id == BuiltInParameter.ELEM_TYPE_PARAM).ValueString = model.FloorType.Name;
+            rule.Single(r => r.Id == (BuiltInParameter)(-1006430)).ValueString = exteriorWallCentreLine.ToString();
             ApplicationData.SerializeXml(rules, FloorInsertionConfiguration.FileNameForRules);
         }
 
@@ -83,6 +86,25 @@ namespace AlvoNo.Tests.SmartFloors
             var floor = Assert.Single(Floors(model));
             Assert.Equal(model.FloorType.Id, floor.GetTypeId());
             Assert.Equal(new[] { 0.5, 19.5 }, Xs(floor));
+        }
+    
+        [Fact]
+        public void ModifyPlacedFloors_LaysTheSelectedFloorAgainByTheCurrentRules()
+        {
+            using var model = new SmartFloorsModel();
+            model.AddRoomInWalls(20);
+            model.Run("CommandPlaceFloor");
+            SaveRules(model);
+            ClickForAllRows("buttonPlaceFloors");
+            SaveRules(model, exteriorWallCentreLine: true);
+
+            var result = model.Run("CommandModifyPlacedFloors");
+            var shown = ClickForAllRows("buttonUpdateByConfiguration");
+
+            Assert.Equal(Result.Succeeded, result);
+            Assert.Empty(shown);
+            var floor = Assert.Single(Floors(model));
+            Assert.Equal(new[] { 0.0, 20 }, Xs(floor));
         }
     }
 }

@@ -1,4 +1,6 @@
+using System.Linq;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using Autodesk.Revit.UI;
 using Xunit;
 
@@ -6,6 +8,32 @@ namespace AlvoNo.Tests.SmartFloors
 {
     public class StartUpTests
     {
+        [Fact]
+        public void Manifest_NamesCommandsThatRevitCanLoad()
+        {
+            var assembly = typeof(AlvoNo.Revit.SmartFloors.Core.Core).Assembly;
+            var manifest = XDocument.Load(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(assembly.Location), "AlvoNo.Revit.SmartFloors.addin"));
+
+            var classes = manifest.Descendants("FullClassName").Select(e => e.Value).ToList();
+
+            Assert.Equal(14, classes.Count);
+            Assert.All(classes, name => Assert.True(typeof(IExternalCommand).IsAssignableFrom(assembly.GetType(name, true)), name));
+        }
+
+        [Fact]
+        public void CoreStart_IsRefusedWithoutRunningTheAction()
+        {
+            using var model = new SmartFloorsModel();
+            model.AddPanel(0, 0, 10, 4, new Autodesk.Revit.DB.XYZ(0, 0, 0), new Autodesk.Revit.DB.XYZ(0, 4, 0));
+            model.AddWall(new Autodesk.Revit.DB.XYZ(5, -2, 0), new Autodesk.Revit.DB.XYZ(5, 6, 0), 1);
+            var core = new AlvoNo.Revit.SmartFloors.Core.Core { uiApp = model.UiApp, action = "CommandInsertOpenings", actionParam = "" };
+
+            core.Start();
+
+            Assert.Equal(Result.Failed, core.Result);
+            Assert.Empty(new Autodesk.Revit.DB.FilteredElementCollector(model.Document).OfClass(typeof(Autodesk.Revit.DB.Opening)));
+        }
+
         [Fact]
         public void About_ShowsThePackageAndSmartFloorsAsUnlicensed()
         {
