@@ -53,6 +53,14 @@ namespace AlvoNo.FloorPanelLayout.Core
             // The component's installed library, where the layout line families are loaded from.
             ConfigAppDomain.SetComponentLibaryPath(AlvoNo.Revit.Extentions.Utilities.LibraryUtilities.GetInstalledLibraryLocation(CurrentComponent.InstalledComponent?.LibraryLocation));
 
+            // By room: the floor placement rules are Smart Floors' dialog, which opens its own
+            // transaction (Revit starts no transaction inside another).
+            if (this.action == "cFloorPlacementConfiguration")
+            {
+                this.Result = AlvoNo.Revit.SmartFloors.Core.Core.InvokeFloorPlacementConfiguration(uiApp, ref message, elements);
+                return;
+            }
+
             // Every job runs in one transaction named after the command: it is committed when the
             // job succeeds and rolled back otherwise (cancelled picks, failures, exceptions).
             var docH = new DocumentContainer(uiApp, false, true);
@@ -226,6 +234,20 @@ namespace AlvoNo.FloorPanelLayout.Core
                         break;
                     case "cInserHoles":
                         this.Result = ToResult(SplitManager(docH).FloorCreator.InsertHole());
+                        break;
+
+                    // By room: the workers are Smart Floors' (the room and floor browsers, gravity points).
+                    case "cPlaceFloor":
+                        this.Result = AlvoNo.Revit.SmartFloors.Core.Core.PlacedFloorsModeless(uiApp);
+                        break;
+                    case "cModifyPlacedFloors":
+                        this.Result = AlvoNo.Revit.SmartFloors.Core.Core.ModifyPlacedFloors(uiApp);
+                        break;
+                    case "cInsertGravityPoints":
+                        this.Result = AlvoNo.Revit.SmartFloors.Core.Core.InsertGravityPoints(uiApp);
+                        break;
+                    case "cInsertOneGravityPoint":
+                        this.Result = AlvoNo.Revit.SmartFloors.Core.Core.InsertOneGravityPoint(uiApp);
                         break;
                 }
             }

@@ -13,15 +13,15 @@ namespace AlvoNo.Tests.SmartFloors
 {
     public class ByRoomTests
     {
-        private static List<Floor> Floors(SmartFloorsModel model) =>
+        internal static List<Floor> Floors(SmartFloorsModel model) =>
             new FilteredElementCollector(model.Document).OfClass(typeof(Floor)).Cast<Floor>().ToList();
 
-        private static double[] Xs(Floor floor) =>
+        internal static double[] Xs(Floor floor) =>
             AlvoNo.ElementUtils.FloorUtils.GetFloorBoundaryCurves(floor).Select(c => System.Math.Round(c.GetEndPoint(0).X, 6)).Distinct().OrderBy(x => x).ToArray();
 
         // The floor rules as saved by the rules dialog: the defaults (floors on the walls' faces)
         // with the model's floor type, or on the exterior walls' centre lines.
-        private static void SaveRules(SmartFloorsModel model, bool exteriorWallCentreLine = false)
+        internal static void SaveRules(SmartFloorsModel model, bool exteriorWallCentreLine = false)
         {
             FloorInsertionConfiguration.InitializeDefaultConfigurationForFloors();
             var rules = (RulesParametrsSerializationInfo)ApplicationData.DeserializeXml(typeof(RulesParametrsSerializationInfo), FloorInsertionConfiguration.FileNameForRules);
@@ -32,7 +32,7 @@ namespace AlvoNo.Tests.SmartFloors
         }
 
         // In the open room or floor browser: the user selects every row and clicks the button.
-        private static List<string> ClickForAllRows(string button)
+        internal static List<string> ClickForAllRows(string button)
         {
             var form = Application.OpenForms.OfType<ModifyFormModless>().Single();
             var shown = new List<string>();
