@@ -11,6 +11,7 @@ using System.Xml;
 using System.Xml.Serialization;
 using AlvoNo.Revit.Extentions.Utilities;
 using AlvoNo.Utilities;
+using AlvoNo.Utilities.FileUtils;
 using AlvoNo.ElementUtils;
 
 namespace AlvoNo.Revit.SmartFloors.Functions
@@ -140,7 +141,7 @@ namespace AlvoNo.Revit.SmartFloors.Functions
                 InstanceBinding binding = uiApp.Application.Create.NewInstanceBinding(categories);
                 // The binding is inserted into the active document, so it needs an open
                 // transaction there; if it throws, false is returned.
-                uiApp.ActiveUIDocument.Document.ParameterBindings.Insert(definition, binding as Binding);
+                uiApp.ActiveUIDocument.Document.ParameterBindings.Insert(definition, binding as Autodesk.Revit.DB.Binding);
                 return true;
             }
             catch
@@ -157,7 +158,7 @@ namespace AlvoNo.Revit.SmartFloors.Functions
         {
             string fileNamePath;
             string localPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-            string specificPath = Path.Combine(Resources.ApplicationData_ProductF18, Resources.ApplicationData_SubProductF18);
+            string specificPath = Path.Combine(Properties.Resources.ApplicationData_ProductF18, Properties.Resources.ApplicationData_SubProductF18);
             string ProductSpecificLocalApplicationDataPath = Path.Combine(localPath, specificPath);
             if (!Directory.Exists(ProductSpecificLocalApplicationDataPath))
             {

@@ -27,5 +27,6 @@ namespace Autodesk.Revit.DB
         OST_StructuralColumns = -2001330,
         OST_FloorOpening = -2000898,
         OST_CLines = -2000530,
+        OST_ProjectInformation = -2003101,
     }
 }

@@ -157,5 +157,13 @@ namespace Autodesk.Revit.DB
                 return false;
             return LoadFamilySymbol(filename, name, out symbol);
         }
+
+        private BindingMap _parameterBindings;
+
+        /// <summary>The parameters bound to categories of the document (project and shared parameters).</summary>
+        public BindingMap ParameterBindings => _parameterBindings ??= new BindingMap(this);
+
+        /// <summary>The document's project information element (made when first asked for).</summary>
+        public ProjectInfo ProjectInformation => _elements.Values.OfType<ProjectInfo>().FirstOrDefault() ?? new ProjectInfo(this);
     }
 }

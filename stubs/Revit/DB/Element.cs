@@ -21,7 +21,10 @@ namespace Autodesk.Revit.DB
         public ElementId Id { get; internal set; } = ElementId.InvalidElementId;
         public string UniqueId { get; }
         public virtual string Name { get; set; } = "";
-        public Category Category { get; set; }
+        private Category _category;
+
+        /// <summary>Setting the category gives the element the parameters bound to it.</summary>
+        public Category Category { get => _category; set { _category = value; Document?.ParameterBindings.Apply(this); } }
         public ElementId LevelId { get; set; } = ElementId.InvalidElementId;
         public ElementId TypeId { get; set; } = ElementId.InvalidElementId;
         public bool IsValidObject => Document != null && Document.GetElement(Id) == this;
@@ -31,7 +34,7 @@ namespace Autodesk.Revit.DB
         public Parameter AddParameter(string name, StorageType storageType, object value = null,
             BuiltInParameter builtInParameter = BuiltInParameter.INVALID, Guid guid = default, bool isReadOnly = false)
         {
-            var parameter = new Parameter(this, new Definition(name, builtInParameter), storageType, guid, isReadOnly, value);
+            var parameter = new Parameter(this, new Definition(name, builtInParameter) { DataType = SharedParameterDataType.SpecOf(storageType) }, storageType, guid, isReadOnly, value);
             _parameters.Add(parameter);
             return parameter;
         }
@@ -87,5 +90,26 @@ namespace Autodesk.Revit.DB
 
         /// <summary>The element's geometry; none unless the element's class builds some.</summary>
         public virtual GeometryElement get_Geometry(Options options) => null;
+
+        /// <summary>The parameter of a definition bound to the element's category (see BindingMap).</summary>
+        internal void AddBoundParameter(Definition definition)
+        {
+            if (_parameters.Any(p => BindingMap.Same(p.Definition, definition)))
+                return;
+            var guid = (definition as ExternalDefinition)?.GUID ?? Guid.Empty;
+            var parameter = new Parameter(this, definition, SharedParameterDataType.StorageOf(definition.GetDataType()), guid, false, null);
+            _parameters.Add(parameter);
+            Document?.RecordUndo(() => _parameters.Remove(parameter));
+        }
+
+        internal void RemoveBoundParameter(Definition definition)
+        {
+            var parameter = _parameters.FirstOrDefault(p => BindingMap.Same(p.Definition, definition));
+            if (parameter == null)
+                return;
+            int index = _parameters.IndexOf(parameter);
+            _parameters.Remove(parameter);
+            Document?.RecordUndo(() => _parameters.Insert(index, parameter));
+        }
     }
 }

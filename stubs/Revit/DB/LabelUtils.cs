@@ -6,5 +6,7 @@ namespace Autodesk.Revit.DB
         public static string GetLabelFor(BuiltInParameter parameter) => parameter.ToString();
 
         public static string GetLabelForGroup(ForgeTypeId groupTypeId) => groupTypeId.TypeId;
+
+        public static string GetLabelForSpec(ForgeTypeId specTypeId) => specTypeId.TypeId;
     }
 }

@@ -13,7 +13,7 @@ namespace Autodesk.Revit.UI
         public UIDocument ActiveUIDocument
         {
             get => _activeUIDocument;
-            set { _activeUIDocument = value; if (value != null) value.Application = this; }
+            set { _activeUIDocument = value; if (value != null) { value.Application = this; value.Document.Application = Application; } }
         }
 
         public event System.EventHandler<Autodesk.Revit.UI.Events.IdlingEventArgs> Idling;

@@ -43,6 +43,7 @@ namespace AlvoNo.Tests.RAS
         {
             var model = new RasModel();
             ApplicationData.SerializeXml(new RoomSpaceConfigurationMembers(0, 0.5, 10.5), "RoomPlacementConfiguration.xml");
+            model.UiApp.Application.SharedParametersFilename = "user-shared-parameters.txt";
             model.Picks.Enqueue(new XYZ(5, 5, 0));
             Result result;
             using (new DialogScript(
@@ -52,6 +53,7 @@ namespace AlvoNo.Tests.RAS
                 types => DialogScript.Click(types, "buttonOk")))
                 result = model.Run("PlaceRooms");
             File.Delete(RasModel.UserFile("RoomPlacementConfiguration.xml"));
+            File.Delete(RasModel.UserFile("T4R_SharedParameters.txt"));
 
             var rooms = model.All<Room>().OrderBy(r => r.Number).ToList();
             Assert.Equal(Result.Succeeded, result);
@@ -59,6 +61,10 @@ namespace AlvoNo.Tests.RAS
             Assert.Equal(new[] { "Office", "Meeting Room" }, rooms.Select(r => r.Name));
             Assert.All(rooms, r => Assert.Equal(0.5, r.BaseOffset, 6));
             Assert.All(rooms, r => Assert.Equal(100, r.Area, 6));
+            // The table's "HVAC ID" column is no room parameter: it is made a shared parameter bound to rooms.
+            Assert.Equal(new[] { "OF", "MR" }, rooms.Select(r => r.LookupParameter("HVAC ID").AsString()));
+            Assert.All(rooms, r => Assert.True(r.LookupParameter("HVAC ID").IsShared));
+            Assert.Equal("user-shared-parameters.txt", model.UiApp.Application.SharedParametersFilename);
         }
 
         private static void SelectRow(Form form, int index)

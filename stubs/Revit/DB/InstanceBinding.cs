@@ -1,0 +1,9 @@
+// Stand-in for Revit's Autodesk.Revit.DB.InstanceBinding: binds a parameter to the element instances
+// of its categories.
+namespace Autodesk.Revit.DB
+{
+    public class InstanceBinding : ElementBinding
+    {
+        public InstanceBinding(CategorySet categories) : base(categories) { }
+    }
+}

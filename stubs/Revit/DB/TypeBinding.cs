@@ -1,0 +1,9 @@
+// Stand-in for Revit's Autodesk.Revit.DB.TypeBinding: binds a parameter to the element types of its
+// categories.
+namespace Autodesk.Revit.DB
+{
+    public class TypeBinding : ElementBinding
+    {
+        public TypeBinding(CategorySet categories) : base(categories) { }
+    }
+}
