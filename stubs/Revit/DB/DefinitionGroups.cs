@@ -14,8 +14,6 @@ namespace Autodesk.Revit.DB
 
         internal DefinitionGroups(DefinitionFile file) { _file = file; }
 
-        public int Size => _groups.Count;
-
         /// <summary>The group of the name, or null.</summary>
         public DefinitionGroup get_Item(string name) => _groups.FirstOrDefault(g => g.Name == name);
 

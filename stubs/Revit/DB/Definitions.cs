@@ -14,8 +14,6 @@ namespace Autodesk.Revit.DB
 
         internal Definitions(DefinitionGroup group) { _group = group; }
 
-        public int Size => _definitions.Count;
-
         /// <summary>The definition of the name, or null.</summary>
         public Definition get_Item(string name) => _definitions.FirstOrDefault(d => d.Name == name);
 
@@ -30,7 +28,7 @@ namespace Autodesk.Revit.DB
 
         internal ExternalDefinition Add(string name, Guid guid, ForgeTypeId dataType, bool visible)
         {
-            var definition = new ExternalDefinition(name, guid, dataType, _group, visible);
+            var definition = new ExternalDefinition(name, guid, dataType, visible);
             _definitions.Add(definition);
             return definition;
         }
