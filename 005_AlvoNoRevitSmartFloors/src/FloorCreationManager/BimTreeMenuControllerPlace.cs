@@ -1,6 +1,4 @@
 using Ac.AppApi;
-using Ac.Common.Utilities;
-using Ac.Gui.Forms;
 using Ac.Mui;
 using Ac.Products;
 using Ac.Products.Licence;
@@ -9,21 +7,14 @@ using Autodesk.Revit.DB.Architecture;
 using AlvoNo.Common.Excecutors.AppDomainBasedStatic;
 using AlvoNo.ElementExtentions;
 using AlvoNo.ElementUtils;
-using AlvoNo.Extentions;
-using AlvoNo.Geometry.CS.Validators;
-using AlvoNo.Licensing.Common;
-using AlvoNo.Licensing.Common.Interfaces;
 using AlvoNo.ProgressBar;
 using AlvoNo.Revit.Extentions;
 using AlvoNo.Revit.Extentions.Common.Controls;
 using AlvoNo.Revit.Extentions.Common.Controls.Modify2.Controllers;
-using AlvoNo.Revit.Extentions.Formulas;
-using AlvoNo.Revit.Extentions.Formulas.Datas;
 using AlvoNo.Revit.Extentions.Utilities;
 using AlvoNo.Revit.RAS.Classes.Area;
 using AlvoNo.Revit.RAS.Forms;
 using AlvoNo.Revit.SmartFloors.Persistance;
-using AlvoNo.Revit.UnitUtilities.Revit18;
 using AlvoNo.Utilities.AppDomainUtils;
 using System;
 using System.Collections.Generic;
@@ -38,7 +29,7 @@ using AlvoNo.Utilities;
 using AlvoNo.Common;
 using System.Numerics;
 using AlvoNo.Wpf.Controls;
-using AlvoNo.Wpf.Styles.Common;
+using AppDomainUtils = AlvoNo.Utilities.AppDomainUtils;
 
 namespace AlvoNo.Revit.SmartFloors.FloorCreationManager
 {

@@ -5,16 +5,14 @@ using AlvoNo.Revit.Extentions.Common.Controls.Modify2.Controllers;
 using AlvoNo.Revit.Extentions.Utilities;
 using AlvoNo.Revit.RAS;
 using AlvoNo.Revit.RAS.Classes.Area;
-using AlvoNo.Revit.RAS.Classes.ExtendedRules;
 using AlvoNo.Revit.RAS.Forms;
-using AlvoNo.Revit.RAS.Forms.PlotState;
 using AlvoNo.Revit.SmartFloors.Persistance;
-using AlvoNo.Survey.Extentions;
 using AlvoNo.Utilities;
 using Autodesk.Revit.DB;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using AppDomainUtils = AlvoNo.Utilities.AppDomainUtils;
 
 namespace AlvoNo.Revit.SmartFloors.FloorCreationManager
 {

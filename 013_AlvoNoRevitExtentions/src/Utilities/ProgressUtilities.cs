@@ -117,4 +117,17 @@ public static class ProgressUtilities
             Visible = true;
         }
     }
+
+    /// <summary>
+    /// Hides the progress; the flag says whether its status and comment are cleared too.
+    /// </summary>
+    public static void Hide(bool reset)
+    {
+        Hide();
+        if (reset)
+        {
+            Status = "";
+            Comment = "";
+        }
+    }
 }

@@ -49,5 +49,6 @@ namespace Autodesk.Revit.DB
         ID_1018270 = -1018270,
         ID_1001713 = -1001713,
         ID_1001951 = -1001951,
+        ROOM_FINISH_FLOOR = -1006919,
     }
 }
