@@ -31,6 +31,11 @@ namespace AlvoNo.Tests.SmartFloors
             ApplicationData.SerializeXml(rules, FloorInsertionConfiguration.FileNameForRules);
         }
 
+        // The elements the open room or floor browser lists.
+        private static List<Element> Listed() =>
+            Application.OpenForms.OfType<ModifyFormModless>().Single().elementBrowser.bidBrowser.dataGridView.Rows.Cast<DataGridViewRow>()
+                .Select(r => ((AlvoNo.ElementExtentions.ElementInfoCS)((System.Data.DataRowView)r.DataBoundItem).Row["AGAElementHid"]).Element).ToList();
+
         // In the open room or floor browser: the user selects every row and clicks the button.
         internal static List<string> ClickForAllRows(string button)
         {
@@ -98,10 +103,14 @@ namespace AlvoNo.Tests.SmartFloors
             ClickForAllRows("buttonPlaceFloors");
             SaveRules(model, exteriorWallCentreLine: true);
 
+            var placed = Assert.Single(Floors(model));
+
             var result = model.Run("CommandModifyPlacedFloors");
+            var listed = Listed();
             var shown = ClickForAllRows("buttonUpdateByConfiguration");
 
             Assert.Equal(Result.Succeeded, result);
+            Assert.Same(placed, Assert.Single(listed));
             Assert.Empty(shown);
             var floor = Assert.Single(Floors(model));
             Assert.Equal(new[] { 0.0, 20 }, Xs(floor));
