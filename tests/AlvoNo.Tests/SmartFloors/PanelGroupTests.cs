@@ -15,7 +15,7 @@ namespace AlvoNo.Tests.SmartFloors
 
         // A room 4800 mm wide between its side walls and 20 ft between its bearing walls; its
         // four walls picked in the Smart Floors dialog and a group of 1200 mm panels inserted.
-        private static (Result Result, List<string> Messages, Wall EndWall) InsertGroup(SmartFloorsModel model)
+        internal static (Result Result, List<string> Messages, Wall EndWall) InsertGroup(SmartFloorsModel model)
         {
             double width = 4800 / 304.8;
             var baseWall = model.AddWall(new XYZ(-0.5, -0.5, 0), new XYZ(width + 0.5, -0.5, 0), 1);
