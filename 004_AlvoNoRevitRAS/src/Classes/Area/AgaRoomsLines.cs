@@ -53,30 +53,7 @@ namespace AlvoNo.Revit.RAS.Classes.Area
             List<Curve> result = new List<Curve>();
             foreach (IGrouping<ElementId, AgaRoomLine> room in _lines.GroupBy(l => l.Room.Id))
             {
-                List<Curve> curves = room.Select(l => l.Curve).ToList();
-                XYZ[] starts = curves.Select(c => c.GetEndPoint(0)).ToArray();
-                XYZ[] ends = curves.Select(c => c.GetEndPoint(1)).ToArray();
-                for (int i = 0; i < curves.Count; i++)
-                {
-                    int j = (i + 1) % curves.Count;
-                    XYZ meet = curves[i] is Line first && curves[j] is Line second ? Crossing(first, second) : null;
-                    if (meet != null)
-                    {
-                        ends[i] = meet;
-                        starts[j] = meet;
-                    }
-                }
-                for (int i = 0; i < curves.Count; i++)
-                {
-                    Curve closed = curves[i] is Line && !starts[i].IsAlmostEqualTo(ends[i], 1e-6) ? Line.CreateBound(starts[i], ends[i]) : curves[i];
-                    bool duplicate = result.Any(c =>
-                        (c.GetEndPoint(0).IsAlmostEqualTo(closed.GetEndPoint(0), 1e-6) && c.GetEndPoint(1).IsAlmostEqualTo(closed.GetEndPoint(1), 1e-6)) ||
-                        (c.GetEndPoint(0).IsAlmostEqualTo(closed.GetEndPoint(1), 1e-6) && c.GetEndPoint(1).IsAlmostEqualTo(closed.GetEndPoint(0), 1e-6)));
-                    if (!duplicate)
-                    {
-                        result.Add(closed);
-                    }
-                }
+                AddOnce(result, CloseRoom(room));
             }
             return result;
         }
@@ -91,34 +68,48 @@ namespace AlvoNo.Revit.RAS.Classes.Area
             Dictionary<Element, List<Curve>> result = new Dictionary<Element, List<Curve>>();
             foreach (IGrouping<ElementId, AgaRoomLine> room in _lines.GroupBy(l => l.Room.Id))
             {
-                List<Curve> curves = room.Select(l => l.Curve).ToList();
-                XYZ[] starts = curves.Select(c => c.GetEndPoint(0)).ToArray();
-                XYZ[] ends = curves.Select(c => c.GetEndPoint(1)).ToArray();
-                for (int i = 0; i < curves.Count; i++)
-                {
-                    int j = (i + 1) % curves.Count;
-                    XYZ meet = curves[i] is Line first && curves[j] is Line second ? Crossing(first, second) : null;
-                    if (meet != null)
-                    {
-                        ends[i] = meet;
-                        starts[j] = meet;
-                    }
-                }
                 List<Curve> roomCurves = new List<Curve>();
-                for (int i = 0; i < curves.Count; i++)
-                {
-                    Curve closed = curves[i] is Line && !starts[i].IsAlmostEqualTo(ends[i], 1e-6) ? Line.CreateBound(starts[i], ends[i]) : curves[i];
-                    bool duplicate = roomCurves.Any(c =>
-                        (c.GetEndPoint(0).IsAlmostEqualTo(closed.GetEndPoint(0), 1e-6) && c.GetEndPoint(1).IsAlmostEqualTo(closed.GetEndPoint(1), 1e-6)) ||
-                        (c.GetEndPoint(0).IsAlmostEqualTo(closed.GetEndPoint(1), 1e-6) && c.GetEndPoint(1).IsAlmostEqualTo(closed.GetEndPoint(0), 1e-6)));
-                    if (!duplicate)
-                    {
-                        roomCurves.Add(closed);
-                    }
-                }
+                AddOnce(roomCurves, CloseRoom(room));
                 result.Add(room.First().Room, roomCurves);
             }
             return result;
+        }
+
+        // The room's lines with neighbouring straight lines extended or trimmed to meet.
+        private static IEnumerable<Curve> CloseRoom(IEnumerable<AgaRoomLine> room)
+        {
+            List<Curve> curves = room.Select(l => l.Curve).ToList();
+            XYZ[] starts = curves.Select(c => c.GetEndPoint(0)).ToArray();
+            XYZ[] ends = curves.Select(c => c.GetEndPoint(1)).ToArray();
+            for (int i = 0; i < curves.Count; i++)
+            {
+                int j = (i + 1) % curves.Count;
+                XYZ meet = curves[i] is Line first && curves[j] is Line second ? Crossing(first, second) : null;
+                if (meet != null)
+                {
+                    ends[i] = meet;
+                    starts[j] = meet;
+                }
+            }
+            for (int i = 0; i < curves.Count; i++)
+            {
+                yield return curves[i] is Line && !starts[i].IsAlmostEqualTo(ends[i], 1e-6) ? Line.CreateBound(starts[i], ends[i]) : curves[i];
+            }
+        }
+
+        // Adds each curve unless the list holds one with the same ends either way round.
+        private static void AddOnce(List<Curve> list, IEnumerable<Curve> curves)
+        {
+            foreach (Curve closed in curves)
+            {
+                bool duplicate = list.Any(c =>
+                    (c.GetEndPoint(0).IsAlmostEqualTo(closed.GetEndPoint(0), 1e-6) && c.GetEndPoint(1).IsAlmostEqualTo(closed.GetEndPoint(1), 1e-6)) ||
+                    (c.GetEndPoint(0).IsAlmostEqualTo(closed.GetEndPoint(1), 1e-6) && c.GetEndPoint(1).IsAlmostEqualTo(closed.GetEndPoint(0), 1e-6)));
+                if (!duplicate)
+                {
+                    list.Add(closed);
+                }
+            }
         }
 
         // Where the two lines, taken as unbounded, cross in plan; null when they are parallel.
