@@ -1297,9 +1297,7 @@ namespace AlvoNo.FloorPanelLayout.Split
 
                                     if (updateWholeHost)
                                     {
-                                        // Here hss is the live HostSides list; in the other branch
-                                        // it is a filtered copy.
-                                        hss = floorM.HostInfoPersistance.HostSides;
+                                        hss = floorM.HostInfoPersistance.HostSides.ToList();
                                     }
                                     else
                                     {

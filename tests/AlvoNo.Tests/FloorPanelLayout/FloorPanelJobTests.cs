@@ -130,6 +130,23 @@ namespace AlvoNo.Tests.FloorPanelLayout
         }
 
         [Fact]
+        public void UpdateSideCreatedPanelsForWholeFloor_RebuildsEverySideOfTheSlab()
+        {
+            var model = SupportedSlab();
+            using (new PanelSettingsScope(4))
+            {
+                model.Run("cSplitSide", TopFace(model));
+                model.Run("cSplitSide", new Reference(model.Floor, new XYZ(1, 1, -0.2 * M)));
+            }
+            model.Run("cCreateAllFloorPanels", model.Floor);
+            model.Floor.Profile = SupportModel.Rectangle(10 * M, 6 * M);
+
+            Assert.Equal(Result.Succeeded, model.Run("cUpdateSideCreatedPanelsForWholeFloor", Panels(model)[0]));
+
+            Assert.Equal(new[] { 2.0, 2.0, 4.0, 4.0, 4.0, 4.0 }, Panels(model).Select(p => System.Math.Round(Width(p), 3)).OrderBy(w => w).ToArray());
+        }
+
+        [Fact]
         public void JoinSplitedPanels_JoinsThePickedPanelWithItsNeighbourOverTheInnerSupport()
         {
             var model = SupportedSlab();
