@@ -67,6 +67,30 @@ namespace AlvoNo.Tests.SmartFloors
         }
 
         [Fact]
+        public void InsertFloors_PickingANonSupportOrATimberBeamGetsTheCodesMessage()
+        {
+            using var model = new SmartFloorsModel();
+            var box = new FamilyInstance(model.Document, BuiltInCategory.OST_GenericModel, new XYZ(1, 1, 0));
+            var timberBeam = new FamilyInstance(model.Document, null, Line.CreateBound(new XYZ(0, 0, 0), new XYZ(9, 0, 0)), BuiltInCategory.OST_StructuralFraming)
+                { StructuralMaterialType = Autodesk.Revit.DB.Structure.StructuralMaterialType.Wood };
+            model.UiApp.ActiveUIDocument.Selection.Picks.Enqueue(box);
+            model.UiApp.ActiveUIDocument.Selection.Picks.Enqueue(timberBeam);
+            var shown = new List<string>();
+            var stopBoxes = SmartFloorsModel.AnswerMessageBoxes(shown);
+            var stop = SmartFloorsModel.DriveEachShowing<AlvoNo.Revit.SmartFloors.Forms.InsertSmartFloorsForm>(
+                form => Click(form, "buttonBaseSupport"),
+                form => form.Close());
+
+            model.Run("InsertFloors");
+            stop();
+            stopBoxes();
+
+            // The add-in's own texts of messageLocationLineNoRetireved and messageBeamInfo.
+            Assert.Equal(new[] { "Grid line no location fond", "Long beam {0} s {1}" }, shown);
+            Assert.Empty(new FilteredElementCollector(model.Document).OfClass(typeof(Floor)));
+        }
+
+        [Fact]
         public void Update_RelaysTheGroupWhenItsEndSupportMoved()
         {
             using var model = new SmartFloorsModel();
