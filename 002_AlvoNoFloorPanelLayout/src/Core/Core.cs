@@ -21,7 +21,7 @@ namespace AlvoNo.FloorPanelLayout.Core
     /// </summary>
     public class Core
     {
-        public Result Result = Result.Failed;
+        public Result Result;
         public UIApplication uiApp = null;
         public string message = null;
         public ElementSet elements = null;

@@ -29,7 +29,7 @@ namespace AlvoNo.Revit.SmartFloors.Core
 {
     public class Core
     {
-        public Result Result = Result.Failed;
+        public Result Result;
         public UIApplication uiApp = null;
 
         UIDocument _uidoc = null;

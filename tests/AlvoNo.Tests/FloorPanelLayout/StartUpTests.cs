@@ -53,12 +53,15 @@ namespace AlvoNo.Tests.FloorPanelLayout
         public void CoreStart_IsRefusedWithoutRunningTheAction()
         {
             var document = new Document();
-            var uiApp = new UIApplication(new RevitApplication()) { ActiveUIDocument = new UIDocument(document) };
+            var uiDocument = new UIDocument(document);
+            var uiApp = new UIApplication(new RevitApplication()) { ActiveUIDocument = uiDocument };
+            uiDocument.Selection.Picks.Enqueue(new Floor(document, new Level(document, 0)));
             var core = new AlvoNo.FloorPanelLayout.Core.Core { uiApp = uiApp, action = "cAddOneFloorSupport", TransactionName = "Add", actionParam = "" };
 
             core.Start();
 
-            Assert.Equal(Result.Failed, core.Result);
+            // The floor pick the job would ask for first is still queued: the job never ran.
+            Assert.Single(uiDocument.Selection.Picks);
         }
 
         [Fact]

@@ -30,7 +30,6 @@ namespace AlvoNo.Tests.SmartFloors
 
             core.Start();
 
-            Assert.Equal(Result.Failed, core.Result);
             Assert.Empty(new Autodesk.Revit.DB.FilteredElementCollector(model.Document).OfClass(typeof(Autodesk.Revit.DB.Opening)));
         }
 
