@@ -8,8 +8,6 @@ namespace Autodesk.Revit.ApplicationServices
     {
         private IDictionary<string, string> _libraryPaths = new Dictionary<string, string>();
 
-        public string VersionNumber { get; set; } = "2024";
-        public string VersionName { get; set; } = "Autodesk Revit 2024";
         public string Language { get; set; } = "English_USA";
 
         public IDictionary<string, string> GetLibraryPaths() => new Dictionary<string, string>(_libraryPaths);

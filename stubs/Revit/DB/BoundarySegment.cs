@@ -13,7 +13,6 @@ namespace Autodesk.Revit.DB
         }
 
         public ElementId ElementId { get; }
-        public ElementId LinkElementId => ElementId.InvalidElementId;
 
         public Curve GetCurve() => _curve;
     }

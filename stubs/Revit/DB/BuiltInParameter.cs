@@ -9,7 +9,6 @@ namespace Autodesk.Revit.DB
         FLOOR_PARAM_SPAN_DIRECTION = -1001533,
         ROOM_NAME = -1006920,
         ROOM_NUMBER = -1006921,
-        ROOM_PHASE = -1006925,
         ROOM_PHASE_ID = -1006926,
         ROOM_UPPER_LEVEL = -1006912,
         ROOM_LOWER_OFFSET = -1006910,

@@ -6,6 +6,5 @@ namespace Autodesk.Revit.DB
         public CompoundStructureLayer(double width) { Width = width; }
 
         public double Width { get; set; }
-        public ElementId MaterialId { get; set; } = ElementId.InvalidElementId;
     }
 }

@@ -31,14 +31,6 @@ namespace Autodesk.Revit.DB
 
         internal bool Unbounded => Unbound;
 
-        public void MakeBound(double startParameter, double endParameter)
-        {
-            var start = Evaluate(startParameter, false);
-            var end = Evaluate(endParameter, false);
-            Ends = new[] { start, end };
-            Unbound = false;
-        }
-
         /// <summary>
         /// The closest point of the curve to the point (its ends clamp it unless unbound).
         /// </summary>

@@ -16,11 +16,9 @@ namespace Autodesk.Revit.DB
         public string Title { get; set; } = "Project1";
         public string PathName { get; set; } = "";
         public bool IsFamilyDocument { get; set; }
-        public bool IsLinked { get; set; }
         public View ActiveView { get; set; }
 
         /// <summary>True while a transaction, sub-transaction or group is open.</summary>
-        public bool IsModifiable => _marks.Count > 0;
 
         internal void Add(Element element)
         {

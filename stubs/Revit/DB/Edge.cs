@@ -7,6 +7,5 @@ namespace Autodesk.Revit.DB
 
         internal Curve Curve { get; }
 
-        public Curve AsCurve() => Curve;
     }
 }

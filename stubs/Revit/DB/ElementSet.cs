@@ -7,6 +7,5 @@ namespace Autodesk.Revit.DB
     {
         public void Insert(Element element) => Add(element);
         public int Size => Count;
-        public bool IsEmpty => Count == 0;
     }
 }

@@ -14,15 +14,11 @@ namespace Autodesk.Revit.DB
     {
         Continue = 0,
         ProceedWithRollBack = 1,
-        ProceedWithCommit = 2,
-        WaitForUserInput = 3,
     }
 
     public enum FailureResolutionType
     {
-        Invalid = 0,
         Default = 1,
-        DeleteElements = 2,
     }
 
     public enum FailureSeverity

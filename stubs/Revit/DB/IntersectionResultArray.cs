@@ -9,7 +9,6 @@ namespace Autodesk.Revit.DB
         private readonly List<IntersectionResult> _items = new List<IntersectionResult>();
 
         public int Size => _items.Count;
-        public bool IsEmpty => _items.Count == 0;
         [System.Runtime.CompilerServices.IndexerName("ItemAt")]
         public IntersectionResult this[int index] => _items[index];
         public IntersectionResult get_Item(int index) => _items[index];

@@ -50,15 +50,6 @@ namespace Autodesk.Revit.DB
         public bool Set(string value) => Store(StorageType.String, value);
         public bool Set(ElementId value) => Store(StorageType.ElementId, value);
 
-        public bool SetValueString(string text)
-        {
-            if (StorageType == StorageType.Double && double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out var d))
-                return Set(d);
-            if (StorageType == StorageType.Integer && int.TryParse(text, out var i))
-                return Set(i);
-            return false;
-        }
-
         private bool Store(StorageType type, object value)
         {
             if (IsReadOnly)

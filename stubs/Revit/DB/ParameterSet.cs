@@ -7,6 +7,5 @@ namespace Autodesk.Revit.DB
     {
         public ParameterSet(IEnumerable<Parameter> parameters) : base(parameters) { }
         public int Size => Count;
-        public bool IsEmpty => Count == 0;
     }
 }

@@ -11,7 +11,6 @@ namespace Autodesk.Revit.DB
         public PhaseArray(IEnumerable<Phase> phases) { _phases = new List<Phase>(phases); }
 
         public int Size => _phases.Count;
-        public bool IsEmpty => _phases.Count == 0;
         public Phase get_Item(int index) => _phases[index];
 
         [System.Runtime.CompilerServices.IndexerName("ItemAt")]

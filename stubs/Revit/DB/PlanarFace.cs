@@ -28,8 +28,6 @@ namespace Autodesk.Revit.DB
 
         public XYZ FaceNormal => _plane.Normal;
         public XYZ Origin => _plane.Origin;
-        public XYZ XVector => _plane.XVec;
-        public XYZ YVector => _plane.YVec;
 
         public override double Area
         {

@@ -12,7 +12,6 @@ namespace Autodesk.Revit.DB
         }
 
         public ElementId ElementId { get; }
-        public ElementId LinkedElementId { get; set; } = ElementId.InvalidElementId;
         public XYZ GlobalPoint { get; }
     }
 }

@@ -8,7 +8,6 @@ namespace Autodesk.Revit.DB
         public RevitLinkInstance(Document host, Document linkDocument) : base(host)
         {
             _linkDocument = linkDocument;
-            linkDocument.IsLinked = true;
         }
 
         public Document GetLinkDocument() => _linkDocument;

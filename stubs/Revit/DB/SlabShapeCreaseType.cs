@@ -3,7 +3,6 @@ namespace Autodesk.Revit.DB
 {
     public enum SlabShapeCreaseType
     {
-        Invalid = -1,
         Boundary = 0,
         ShapeCrease = 1
     }

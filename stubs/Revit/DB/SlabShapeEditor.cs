@@ -14,7 +14,6 @@ namespace Autodesk.Revit.DB
         internal SlabShapeEditor(Element host) { _host = host; }
 
         public bool IsEnabled => _enabled;
-        public IEnumerable<SlabShapeVertex> SlabShapeVertices => _vertices.ToArray();
         public IEnumerable<SlabShapeCrease> SlabShapeCreases => _creases.ToArray();
 
         public void Enable() => Change(() => _enabled = true);

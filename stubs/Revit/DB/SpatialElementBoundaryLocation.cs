@@ -5,7 +5,5 @@ namespace Autodesk.Revit.DB
     {
         Finish = 0,
         Center = 1,
-        CoreBoundary = 2,
-        CoreCenter = 3,
     }
 }

@@ -4,7 +4,6 @@ namespace Autodesk.Revit.DB
     public enum TemporaryViewMode
     {
         None = 0,
-        RevealHiddenElements = 1,
         TemporaryHideIsolate = 2
     }
 }

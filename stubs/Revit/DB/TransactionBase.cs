@@ -12,8 +12,6 @@ namespace Autodesk.Revit.DB
         protected TransactionStatus Status = TransactionStatus.Uninitialized;
 
         public TransactionStatus GetStatus() => Status;
-        public bool HasStarted() => Status != TransactionStatus.Uninitialized;
-        public bool HasEnded() => Status == TransactionStatus.Committed || Status == TransactionStatus.RolledBack;
 
         protected TransactionStatus Begin()
         {

@@ -30,7 +30,6 @@ namespace Autodesk.Revit.DB
 
         private readonly System.Collections.Generic.HashSet<ElementId> _hiddenCategories = new System.Collections.Generic.HashSet<ElementId>();
 
-        public bool GetCategoryHidden(ElementId categoryId) => _hiddenCategories.Contains(categoryId);
 
         public void SetCategoryHidden(ElementId categoryId, bool hide)
         {

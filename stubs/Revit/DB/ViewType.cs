@@ -5,12 +5,8 @@ namespace Autodesk.Revit.DB
     {
         Undefined = 0,
         FloorPlan = 1,
-        EngineeringPlan = 2,
         AreaPlan = 116,
-        CeilingPlan = 3,
         Elevation = 4,
         Section = 117,
-        ThreeD = 4 + 100,
-        DrawingSheet = 6,
     }
 }

@@ -6,6 +6,5 @@ namespace Autodesk.Revit.DB
         Unknown = -1,
         Basic = 0,
         Curtain = 1,
-        Stacked = 2,
     }
 }

@@ -26,12 +26,9 @@ namespace Autodesk.Revit.DB
         public double DotProduct(XYZ p) => X * p.X + Y * p.Y + Z * p.Z;
         public XYZ CrossProduct(XYZ p) => new XYZ(Y * p.Z - Z * p.Y, Z * p.X - X * p.Z, X * p.Y - Y * p.X);
         public XYZ Add(XYZ p) => this + p;
-        public XYZ Subtract(XYZ p) => this - p;
-        public XYZ Multiply(double f) => this * f;
         public XYZ Divide(double f) => this / f;
         public XYZ Negate() => -this;
         public bool IsZeroLength() => GetLength() < 1e-9;
-        public bool IsUnitLength() => Math.Abs(GetLength() - 1) < 1e-9;
         public bool IsAlmostEqualTo(XYZ p) => IsAlmostEqualTo(p, 1e-9);
         public bool IsAlmostEqualTo(XYZ p, double tolerance) => DistanceTo(p) <= tolerance;
         public double AngleTo(XYZ p)

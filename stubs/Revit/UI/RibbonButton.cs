@@ -20,6 +20,5 @@ namespace Autodesk.Revit.UI
         public ImageSource ToolTipImage { get => (ImageSource)_toolTipImage; set => _toolTipImage = value; }
 
         /// <summary>Whether a large image was set (readable where WPF is missing).</summary>
-        public bool HasLargeImage => _largeImage != null;
     }
 }

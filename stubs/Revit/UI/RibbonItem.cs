@@ -21,6 +21,5 @@ namespace Autodesk.Revit.UI
         public ContextualHelp ContextualHelp { get; private set; }
 
         public void SetContextualHelp(ContextualHelp help) => ContextualHelp = help;
-        public ContextualHelp GetContextualHelp() => ContextualHelp;
     }
 }

@@ -20,7 +20,6 @@ namespace Autodesk.Revit.UI
         public ImageSource ToolTipImage { get => (ImageSource)ToolTipImageObject; set => ToolTipImageObject = value; }
 
         public void SetContextualHelp(ContextualHelp help) => ContextualHelp = help;
-        public ContextualHelp GetContextualHelp() => ContextualHelp;
 
         internal abstract RibbonItem Create();
     }

@@ -4,7 +4,6 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
     public enum AccessLevel
     {
         Public = 1,
-        Vendor = 2,
         Application = 3
     }
 }

@@ -16,7 +16,6 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
         public Entity(Schema schema) { Schema = schema; }
 
         public Schema Schema { get; }
-        public Guid SchemaGUID => Schema?.GUID ?? Guid.Empty;
 
         public bool IsValid() => Schema != null;
 

@@ -33,7 +33,6 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
         }
 
         public Field GetField(string name) => _fields.FirstOrDefault(f => f.FieldName == name);
-        public IList<Field> ListFields() => _fields.ToList();
 
         internal void SetFields(IEnumerable<Field> fields) => _fields = fields.ToList();
 

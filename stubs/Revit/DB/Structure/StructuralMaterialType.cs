@@ -10,6 +10,5 @@ namespace Autodesk.Revit.DB.Structure
         Other = 4,
         PrecastConcrete = 5,
         Generic = 6,
-        Aluminum = 7,
     }
 }

@@ -5,9 +5,6 @@ namespace Autodesk.Revit.UI.Selection
     public enum ObjectSnapTypes
     {
         None = 0,
-        Endpoints = 1,
-        Midpoints = 2,
-        Nearest = 4,
         Intersections = 32,
     }
 }

@@ -8,7 +8,5 @@ namespace Autodesk.Revit.UI.Selection
         PointOnElement = 2,
         Edge = 3,
         Face = 4,
-        LinkedElement = 5,
-        Subelement = 6,
     }
 }
