@@ -12,14 +12,14 @@ namespace Microsoft.Xaml.Behaviors
             "ShadowTriggers", typeof(TriggerCollection), typeof(Interaction), new PropertyMetadata(null));
 
         /// <summary>
-        /// The element's triggers, created on first use; each trigger added is attached to the element.
+        /// The element's triggers, created on first use.
         /// </summary>
         public static TriggerCollection GetTriggers(DependencyObject obj)
         {
             var triggers = (TriggerCollection)obj.GetValue(TriggersProperty);
             if (triggers == null)
             {
-                triggers = new TriggerCollection(obj);
+                triggers = new TriggerCollection();
                 obj.SetValue(TriggersProperty, triggers);
             }
             return triggers;

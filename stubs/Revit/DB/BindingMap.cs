@@ -37,8 +37,6 @@ namespace Autodesk.Revit.DB
         }
 
         /// <summary>Binds the definition anew: elements no longer covered lose the parameter.</summary>
-        public bool ReInsert(Definition definition, Binding binding) => ReInsert(definition, binding, null);
-
         public bool ReInsert(Definition definition, Binding binding, ForgeTypeId groupTypeId)
         {
             if (definition == null || !(binding is ElementBinding))

@@ -5,6 +5,5 @@ namespace Autodesk.Revit.DB
     {
         public XYZ Min { get; set; } = XYZ.Zero;
         public XYZ Max { get; set; } = XYZ.Zero;
-        public bool Enabled { get; set; } = true;
     }
 }

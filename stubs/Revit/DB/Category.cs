@@ -20,13 +20,11 @@ namespace Autodesk.Revit.DB
         /// <summary>A subcategory of the parent (what Categories.NewSubcategory makes).</summary>
         internal Category(Category parent, string name, ElementId id)
         {
-            Parent = parent;
             Name = name;
             Id = id;
             BuiltInCategory = BuiltInCategory.INVALID;
         }
 
-        public Category Parent { get; }
         public CategoryNameMap SubCategories => _subCategories;
 
         public GraphicsStyle GetGraphicsStyle(GraphicsStyleType styleType) => _projectionStyle;

@@ -8,7 +8,6 @@ namespace Autodesk.Revit.DB
     {
         private readonly Dictionary<string, Category> _map = new Dictionary<string, Category>();
 
-        public int Size => _map.Count;
         public bool Contains(string name) => _map.ContainsKey(name);
         public Category get_Item(string name) => _map.TryGetValue(name, out var c) ? c : null;
         public bool Insert(string name, Category category) { _map[name] = category; return true; }

@@ -10,7 +10,6 @@ namespace Autodesk.Revit.DB
 
         public int Size => _curves.Count;
         public void Append(Curve curve) => _curves.Add(curve);
-        public Curve get_Item(int index) => _curves[index];
 
         public IEnumerator<Curve> GetEnumerator() => _curves.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();

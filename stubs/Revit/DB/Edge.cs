@@ -3,9 +3,6 @@ namespace Autodesk.Revit.DB
 {
     public class Edge : GeometryObject
     {
-        internal Edge(Curve curve) { Curve = curve; }
-
-        internal Curve Curve { get; }
-
+        internal Edge() { }
     }
 }

@@ -52,7 +52,6 @@ namespace Autodesk.Revit.DB
 
         public Parameter get_Parameter(Guid guid) => _parameters.FirstOrDefault(p => p.GUID == guid && guid != Guid.Empty);
 
-        public Parameter get_Parameter(Definition definition) => _parameters.FirstOrDefault(p => p.Definition == definition);
 
         public Location Location { get; set; }
 

@@ -8,7 +8,6 @@ namespace Autodesk.Revit.DB
         public ElementId(int id) { IntegerValue = id; }
         public ElementId(long id) { IntegerValue = (int)id; }
         public ElementId(BuiltInCategory category) { IntegerValue = (int)category; }
-        public ElementId(BuiltInParameter parameter) { IntegerValue = (int)parameter; }
 
         public int IntegerValue { get; }
         public long Value => IntegerValue;

@@ -11,7 +11,6 @@ namespace Autodesk.Revit.DB
         public FaceArray(IEnumerable<Face> faces) { _faces = new List<Face>(faces); }
 
         public int Size => _faces.Count;
-        public Face get_Item(int index) => _faces[index];
         public IEnumerator<Face> GetEnumerator() => _faces.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }

@@ -5,11 +5,8 @@ namespace Autodesk.Revit.DB
     {
         internal GraphicsStyle(Document document, Category category) : base(document)
         {
-            GraphicsStyleCategory = category;
             Name = category.Name;
         }
 
-        public Category GraphicsStyleCategory { get; }
-        public GraphicsStyleType GraphicsStyleType => GraphicsStyleType.Projection;
     }
 }

@@ -9,8 +9,6 @@ namespace Autodesk.Revit.DB
             Curve = line;
         }
 
-        public static Grid Create(Document document, Line line) => new Grid(document, line);
-
         public Curve Curve { get; }
         public bool IsCurved => !(Curve is Line);
     }

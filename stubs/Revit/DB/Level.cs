@@ -9,7 +9,6 @@ namespace Autodesk.Revit.DB
             Category = new Category(BuiltInCategory.OST_Levels);
         }
 
-        public static Level Create(Document document, double elevation) => new Level(document, elevation);
 
         public double Elevation { get; set; }
         public double ProjectElevation => Elevation;

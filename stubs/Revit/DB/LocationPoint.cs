@@ -6,6 +6,5 @@ namespace Autodesk.Revit.DB
         public LocationPoint(XYZ point) { Point = point; }
 
         public XYZ Point { get; set; }
-        public double Rotation { get; set; }
     }
 }

@@ -10,7 +10,6 @@ namespace Autodesk.Revit.DB
 
         public LogicalOrFilter(IList<ElementFilter> filters) { _filters = filters.ToList(); }
 
-        public LogicalOrFilter(ElementFilter first, ElementFilter second) { _filters = new List<ElementFilter> { first, second }; }
 
         public override bool PassesFilter(Element element) => _filters.Any(f => f.PassesFilter(element));
     }

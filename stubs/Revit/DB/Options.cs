@@ -4,6 +4,5 @@ namespace Autodesk.Revit.DB
     public class Options
     {
         public bool ComputeReferences { get; set; }
-        public View View { get; set; }
     }
 }

@@ -27,7 +27,6 @@ namespace Autodesk.Revit.DB
         public bool IsShared { get; }
         public bool IsReadOnly { get; set; }
         public bool HasValue => _value != null;
-        public ElementId Id => new ElementId((int)Definition.BuiltInParameter);
 
         public double AsDouble() => _value is double d ? d : _value is int i ? i : 0;
         public int AsInteger() => _value is int i ? i : 0;

@@ -10,8 +10,6 @@ namespace Autodesk.Revit.DB
 
         public PhaseArray(IEnumerable<Phase> phases) { _phases = new List<Phase>(phases); }
 
-        public int Size => _phases.Count;
-        public Phase get_Item(int index) => _phases[index];
 
         [System.Runtime.CompilerServices.IndexerName("ItemAt")]
         public Phase this[int index] => _phases[index];

@@ -10,7 +10,6 @@ namespace Autodesk.Revit.DB
 
         public int Size => _items.Count;
 
-        public Reference get_Item(int index) => _items[index];
 
         public void Append(Reference reference) => _items.Add(reference);
 

@@ -3,12 +3,8 @@ namespace Autodesk.Revit.DB
 {
     public class SketchPlane : Element
     {
-        private SketchPlane(Document document, Plane plane) : base(document) { Plane = plane; }
+        private SketchPlane(Document document) : base(document) { }
 
-        public static SketchPlane Create(Document document, Plane plane) => new SketchPlane(document, plane);
-
-        public Plane Plane { get; }
-
-        public Plane GetPlane() => Plane;
+        public static SketchPlane Create(Document document, Plane plane) => new SketchPlane(document);
     }
 }

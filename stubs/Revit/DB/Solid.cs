@@ -41,7 +41,7 @@ namespace Autodesk.Revit.DB
                             if (seen.Exists(e => (e.Item1.IsAlmostEqualTo(a) && e.Item2.IsAlmostEqualTo(b)) || (e.Item1.IsAlmostEqualTo(b) && e.Item2.IsAlmostEqualTo(a))))
                                 continue;
                             seen.Add((a, b));
-                            edges.Append(new Edge(curve));
+                            edges.Append(new Edge());
                         }
                     }
                 }

@@ -66,7 +66,6 @@ namespace Autodesk.Revit.DB
 
         public double TopElevation => LevelElevation(UpperLimit ?? Document.GetElement(LevelId)) + LimitOffset;
 
-        public double Volume => Area * UnboundedHeight;
 
         /// <summary>True when the point lies inside in plan and between bottom and top.</summary>
         protected bool ContainsPoint(XYZ point) =>
@@ -104,7 +103,6 @@ namespace Autodesk.Revit.DB
             }
         }
 
-        public double Perimeter => BoundaryLoops.SelectMany(l => l).Sum(c => c.Length);
 
         /// <summary>
         /// The boundary loops' curves, each with the wall whose face it lies on (a wall of the

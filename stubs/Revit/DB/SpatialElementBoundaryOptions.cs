@@ -3,6 +3,5 @@ namespace Autodesk.Revit.DB
 {
     public class SpatialElementBoundaryOptions
     {
-        public SpatialElementBoundaryLocation SpatialElementBoundaryLocation { get; set; } = SpatialElementBoundaryLocation.Finish;
     }
 }

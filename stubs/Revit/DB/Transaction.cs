@@ -10,7 +10,6 @@ namespace Autodesk.Revit.DB
         public Transaction(Document document, string name) : base(document) { _name = name; }
 
         public string GetName() => _name;
-        public void SetName(string name) => _name = name;
 
         public TransactionStatus Start() => Begin();
 

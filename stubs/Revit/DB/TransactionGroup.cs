@@ -6,12 +6,9 @@ namespace Autodesk.Revit.DB
         private string _name;
 
         public TransactionGroup(Document document) : base(document) { }
-        public TransactionGroup(Document document, string name) : base(document) { _name = name; }
 
-        public string GetName() => _name;
         public void SetName(string name) => _name = name;
 
-        public TransactionStatus Start() => Begin();
 
         public TransactionStatus Start(string name)
         {

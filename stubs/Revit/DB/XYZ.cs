@@ -25,8 +25,6 @@ namespace Autodesk.Revit.DB
         public double DistanceTo(XYZ p) => (this - p).GetLength();
         public double DotProduct(XYZ p) => X * p.X + Y * p.Y + Z * p.Z;
         public XYZ CrossProduct(XYZ p) => new XYZ(Y * p.Z - Z * p.Y, Z * p.X - X * p.Z, X * p.Y - Y * p.X);
-        public XYZ Add(XYZ p) => this + p;
-        public XYZ Divide(double f) => this / f;
         public XYZ Negate() => -this;
         public bool IsZeroLength() => GetLength() < 1e-9;
         public bool IsAlmostEqualTo(XYZ p) => IsAlmostEqualTo(p, 1e-9);

@@ -5,8 +5,6 @@ namespace Autodesk.Revit.UI
 
     public class ContextualHelp
     {
-        public ContextualHelp(ContextualHelpType type, string path) { HelpType = type; HelpPath = path; }
-        public ContextualHelpType HelpType { get; }
-        public string HelpPath { get; set; }
+        public ContextualHelp(ContextualHelpType type, string path) { }
     }
 }

@@ -18,8 +18,6 @@ namespace Autodesk.Revit.UI
         public string TabName { get; }
         public string Name { get; set; }
         public string Title { get; set; }
-        public bool Visible { get; set; } = true;
-        public bool Enabled { get; set; } = true;
 
         /// <summary>Number of separators added (the stand-in keeps no other trace of them).</summary>
         public int SeparatorCount { get; private set; }
@@ -33,9 +31,6 @@ namespace Autodesk.Revit.UI
             _items.Add(item);
             return item;
         }
-
-        public IList<RibbonItem> AddStackedItems(RibbonItemData first, RibbonItemData second) =>
-            new[] { first, second }.Select(AddItem).ToList();
 
         public IList<RibbonItem> AddStackedItems(RibbonItemData first, RibbonItemData second, RibbonItemData third) =>
             new[] { first, second, third }.Select(AddItem).ToList();

@@ -26,8 +26,6 @@ namespace Autodesk.Revit.UI
             _tabs.Add(tabName);
         }
 
-        public RibbonPanel CreateRibbonPanel(string panelName) => CreateRibbonPanel(AddInsTab, panelName);
-
         public RibbonPanel CreateRibbonPanel(string tabName, string panelName)
         {
             if (!_tabs.Contains(tabName))
@@ -38,10 +36,6 @@ namespace Autodesk.Revit.UI
             _panels.Add(panel);
             return panel;
         }
-
-        public List<RibbonPanel> GetRibbonPanels() => GetRibbonPanels(AddInsTab);
-
-        public List<RibbonPanel> GetRibbonPanels(string tabName) => _panels.Where(p => p.TabName == tabName).ToList();
 
         /// <summary>Every panel of every tab, in the order the add-ins created them.</summary>
         public IList<RibbonPanel> AllPanels => _panels.ToList();

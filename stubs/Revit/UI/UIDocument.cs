@@ -26,14 +26,8 @@ namespace Autodesk.Revit.UI
             internal set => _application = value;
         }
 
-        /// <summary>The elements Revit last zoomed the view to.</summary>
-        public ElementSet ShownElements { get; private set; }
+        public void ShowElements(ElementSet elements) { }
 
-        public void ShowElements(ElementSet elements) => ShownElements = elements;
-
-        /// <summary>The ids of the elements Revit last zoomed the view to.</summary>
-        public System.Collections.Generic.ICollection<ElementId> ShownElementIds { get; private set; }
-
-        public void ShowElements(System.Collections.Generic.ICollection<ElementId> elementIds) => ShownElementIds = elementIds;
+        public void ShowElements(System.Collections.Generic.ICollection<ElementId> elementIds) { }
     }
 }

@@ -15,10 +15,6 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
 
         public Guid GUID { get; }
         public string SchemaName { get; internal set; }
-        public string VendorId { get; internal set; }
-        public string Documentation { get; internal set; }
-        public AccessLevel ReadAccessLevel { get; internal set; }
-        public AccessLevel WriteAccessLevel { get; internal set; }
 
         public static Schema Lookup(Guid guid)
         {

@@ -11,15 +11,15 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
 
         public SchemaBuilder(Guid guid) { _schema = new Schema(guid); }
 
-        public SchemaBuilder SetReadAccessLevel(AccessLevel level) { _schema.ReadAccessLevel = level; return this; }
-        public SchemaBuilder SetWriteAccessLevel(AccessLevel level) { _schema.WriteAccessLevel = level; return this; }
-        public SchemaBuilder SetVendorId(string vendorId) { _schema.VendorId = vendorId; return this; }
+        public SchemaBuilder SetReadAccessLevel(AccessLevel level) => this;
+        public SchemaBuilder SetWriteAccessLevel(AccessLevel level) => this;
+        public SchemaBuilder SetVendorId(string vendorId) => this;
         public SchemaBuilder SetSchemaName(string name) { _schema.SchemaName = name; return this; }
-        public SchemaBuilder SetDocumentation(string documentation) { _schema.Documentation = documentation; return this; }
+        public SchemaBuilder SetDocumentation(string documentation) => this;
 
-        public FieldBuilder AddSimpleField(string name, Type type) => Add(new Field(_schema, name, type, null, false));
-        public FieldBuilder AddArrayField(string name, Type type) => Add(new Field(_schema, name, type, null, true));
-        public FieldBuilder AddMapField(string name, Type keyType, Type valueType) => Add(new Field(_schema, name, valueType, keyType, false));
+        public FieldBuilder AddSimpleField(string name, Type type) => Add(new Field(name, type, null, false));
+        public FieldBuilder AddArrayField(string name, Type type) => Add(new Field(name, type, null, true));
+        public FieldBuilder AddMapField(string name, Type keyType, Type valueType) => Add(new Field(name, valueType, keyType, false));
 
         public Schema Finish()
         {

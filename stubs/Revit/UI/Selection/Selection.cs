@@ -23,17 +23,12 @@ namespace Autodesk.Revit.UI.Selection
         public void SetElementIds(ICollection<ElementId> ids) => _selected = ids.ToList();
 
         public Reference PickObject(ObjectType objectType) => PickObject(objectType, null, null);
-        public Reference PickObject(ObjectType objectType, string statusPrompt) => PickObject(objectType, null, statusPrompt);
         public Reference PickObject(ObjectType objectType, ISelectionFilter filter) => PickObject(objectType, filter, null);
 
         public Reference PickObject(ObjectType objectType, ISelectionFilter filter, string statusPrompt)
         {
             return ToReference(Next(), filter);
         }
-
-        public IList<Reference> PickObjects(ObjectType objectType) => PickObjects(objectType, null, null);
-        public IList<Reference> PickObjects(ObjectType objectType, string statusPrompt) => PickObjects(objectType, null, statusPrompt);
-        public IList<Reference> PickObjects(ObjectType objectType, ISelectionFilter filter) => PickObjects(objectType, filter, null);
 
         public IList<Reference> PickObjects(ObjectType objectType, ISelectionFilter filter, string statusPrompt)
         {
@@ -42,15 +37,6 @@ namespace Autodesk.Revit.UI.Selection
             return items.Select(i => ToReference(i, filter)).ToList();
         }
 
-        public IList<Element> PickElementsByRectangle() => PickElementsByRectangle(null, null);
-        public IList<Element> PickElementsByRectangle(string statusPrompt) => PickElementsByRectangle(null, statusPrompt);
-        public IList<Element> PickElementsByRectangle(ISelectionFilter filter) => PickElementsByRectangle(filter, null);
-
-        public IList<Element> PickElementsByRectangle(ISelectionFilter filter, string statusPrompt) =>
-            PickObjects(ObjectType.Element, filter, statusPrompt).Select(r => _uiDocument.Document.GetElement(r)).ToList();
-
-        public XYZ PickPoint() => PickPoint(ObjectSnapTypes.None, null);
-        public XYZ PickPoint(string statusPrompt) => PickPoint(ObjectSnapTypes.None, statusPrompt);
         public XYZ PickPoint(ObjectSnapTypes snapSettings) => PickPoint(snapSettings, null);
 
         public XYZ PickPoint(ObjectSnapTypes snapSettings, string statusPrompt)
