@@ -3,8 +3,8 @@ using System;
 
 namespace Autodesk.Revit.Attributes
 {
-    public enum TransactionMode { Automatic = 0, Manual = 1, ReadOnly = 2 }
-    public enum RegenerationOption { Automatic = 0, Manual = 1 }
+    public enum TransactionMode { Manual = 1, ReadOnly = 2 }
+    public enum RegenerationOption { Manual = 1 }
     public enum JournalingMode { UsingCommandData = 0, NoCommandData = 1 }
 
     [AttributeUsage(AttributeTargets.Class)]

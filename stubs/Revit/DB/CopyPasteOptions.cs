@@ -3,8 +3,7 @@ namespace Autodesk.Revit.DB
 {
     public class CopyPasteOptions
     {
-        internal IDuplicateTypeNamesHandler Handler { get; private set; }
 
-        public void SetDuplicateTypeNamesHandler(IDuplicateTypeNamesHandler handler) => Handler = handler;
+        public void SetDuplicateTypeNamesHandler(IDuplicateTypeNamesHandler handler) { }
     }
 }

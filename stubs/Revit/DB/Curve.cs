@@ -38,7 +38,7 @@ namespace Autodesk.Revit.DB
         {
             var t = ClosestParameter(point);
             var p = Evaluate(t, true);
-            return new IntersectionResult(p, p.DistanceTo(point), t * Length);
+            return new IntersectionResult(p, p.DistanceTo(point));
         }
 
         public double Distance(XYZ point) => Project(point).Distance;
@@ -97,7 +97,7 @@ namespace Autodesk.Revit.DB
             if (!other.Unbound && (uc < -pt / ls || uc > 1 + pt / ls))
                 return SetComparisonResult.Disjoint;
             results = new IntersectionResultArray();
-            results.Append(new IntersectionResult(pc, 0, tc));
+            results.Append(new IntersectionResult(pc, 0));
             return SetComparisonResult.Overlap;
         }
     }

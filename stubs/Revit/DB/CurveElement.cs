@@ -15,11 +15,9 @@ namespace Autodesk.Revit.DB
 
         protected CurveElement(Document document, Curve curve, SketchPlane sketchPlane) : this(document, curve, BuiltInCategory.OST_Lines)
         {
-            SketchPlane = sketchPlane;
         }
 
         public Curve GeometryCurve { get; set; }
-        public SketchPlane SketchPlane { get; }
 
         /// <summary>The line style (a GraphicsStyle); changing it is undone with the transaction.</summary>
         public Element LineStyle

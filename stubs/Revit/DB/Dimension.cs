@@ -7,12 +7,10 @@ namespace Autodesk.Revit.DB
         internal Dimension(Document document, View view, Line line, ReferenceArray references) : base(document)
         {
             View = view;
-            Curve = line;
             References = references;
         }
 
         public View View { get; }
-        public Curve Curve { get; }
         public ReferenceArray References { get; }
         public DimensionType DimensionType { get; set; }
     }

@@ -13,9 +13,9 @@ namespace Autodesk.Revit.DB
         private readonly Stack<int> _marks = new Stack<int>();
         private int _nextId = 100000;
 
-        public string Title { get; set; } = "Project1";
-        public string PathName { get; set; } = "";
-        public bool IsFamilyDocument { get; set; }
+        public string Title { get; } = "Project1";
+        public string PathName { get; } = "";
+        public bool IsFamilyDocument { get; }
         public View ActiveView { get; set; }
 
         /// <summary>True while a transaction, sub-transaction or group is open.</summary>
@@ -116,7 +116,7 @@ namespace Autodesk.Revit.DB
         /// <summary>Factory of new elements (rooms, spaces, area boundary lines).</summary>
         public Creation.Document Create => _create ??= new Creation.Document(this);
 
-        public DisplayUnit DisplayUnitSystem { get; set; } = DisplayUnit.METRIC;
+        public DisplayUnit DisplayUnitSystem { get; } = DisplayUnit.METRIC;
 
 
         /// <summary>The document's phases in the order they were created.</summary>
@@ -140,7 +140,7 @@ namespace Autodesk.Revit.DB
             _elements.Values.OfType<Mechanical.Space>().FirstOrDefault(s => (phase == null || s.PhaseId == phase.Id) && s.IsPointInSpace(point));
 
         /// <summary>Where room, space and area boundaries are taken (area and volume settings).</summary>
-        public SpatialElementBoundaryLocation SpatialElementBoundaryLocation { get; set; } = SpatialElementBoundaryLocation.Finish;
+        public SpatialElementBoundaryLocation SpatialElementBoundaryLocation { get; } = SpatialElementBoundaryLocation.Finish;
 
         /// <summary>
         /// Loads the type from a family file; a family of that name already in the project is

@@ -80,7 +80,7 @@ namespace Autodesk.Revit.DB
 
         public IList<Guid> GetEntitySchemaGuids() => _entities.Keys.ToList();
         /// <summary>The element's box; a test sets it for elements whose shape the stand-in does not know.</summary>
-        public BoundingBoxXYZ BoundingBox { get; set; }
+        public BoundingBoxXYZ BoundingBox { get; }
 
         public virtual BoundingBoxXYZ get_BoundingBox(View view) => BoundingBox;
 

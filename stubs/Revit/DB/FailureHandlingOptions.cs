@@ -3,13 +3,7 @@ namespace Autodesk.Revit.DB
 {
     public class FailureHandlingOptions
     {
-        public IFailuresPreprocessor FailuresPreprocessor { get; private set; }
-
-        public FailureHandlingOptions SetFailuresPreprocessor(IFailuresPreprocessor preprocessor)
-        {
-            FailuresPreprocessor = preprocessor;
-            return this;
-        }
+        public FailureHandlingOptions SetFailuresPreprocessor(IFailuresPreprocessor preprocessor) => this;
 
         public FailureHandlingOptions SetClearAfterRollback(bool clear) => this;
     }

@@ -20,10 +20,10 @@ namespace Autodesk.Revit.DB
 
         public Element Host { get; set; }
 
-        public XYZ FacingOrientation { get; set; } = XYZ.BasisY;
+        public XYZ FacingOrientation { get; } = XYZ.BasisY;
 
         public FamilySymbol Symbol { get; }
-        public ElementId StructuralMaterialId { get; set; } = ElementId.InvalidElementId;
+        public ElementId StructuralMaterialId { get; } = ElementId.InvalidElementId;
         public XYZ HandOrientation { get; set; }
 
         /// <summary>The room on each side of a door or window, and the room around other instances.</summary>

@@ -11,7 +11,7 @@ namespace Autodesk.Revit.DB
         }
 
         public double Thickness { get; }
-        public bool IsFoundationSlab { get; set; }
+        public bool IsFoundationSlab { get; }
 
         public CompoundStructure GetCompoundStructure() => new CompoundStructure(new[] { new CompoundStructureLayer(Thickness) });
     }

@@ -6,7 +6,7 @@ namespace Autodesk.Revit.DB
         public Instance(Document document) : base(document) { }
 
         /// <summary>Where the instance is placed (identity unless a test sets it).</summary>
-        public Transform Transform { get; set; } = Transform.Identity;
+        public Transform Transform { get; } = Transform.Identity;
 
         public Transform GetTransform() => Transform;
     }

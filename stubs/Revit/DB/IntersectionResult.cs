@@ -3,16 +3,13 @@ namespace Autodesk.Revit.DB
 {
     public class IntersectionResult
     {
-        public IntersectionResult(XYZ point, double distance, double parameter)
+        public IntersectionResult(XYZ point, double distance)
         {
             XYZPoint = point;
             Distance = distance;
-            Parameter = parameter;
         }
 
         public XYZ XYZPoint { get; }
         public double Distance { get; }
-        public double Parameter { get; }
-        public UV UVPoint { get; internal set; }
     }
 }

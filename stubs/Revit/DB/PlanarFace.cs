@@ -69,7 +69,7 @@ namespace Autodesk.Revit.DB
             if (!IsInside(uv))
                 return null;
             var projected = _plane.Origin + _plane.XVec * uv.U + _plane.YVec * uv.V;
-            return new IntersectionResult(projected, projected.DistanceTo(point), 0) { UVPoint = uv };
+            return new IntersectionResult(projected, projected.DistanceTo(point));
         }
 
         public override SetComparisonResult Intersect(Curve curve, out IntersectionResultArray results)
@@ -87,7 +87,7 @@ namespace Autodesk.Revit.DB
             if (!IsInside(ToUV(hit)))
                 return SetComparisonResult.Disjoint;
             results = new IntersectionResultArray();
-            results.Append(new IntersectionResult(hit, 0, t) { UVPoint = ToUV(hit) });
+            results.Append(new IntersectionResult(hit, 0));
             return SetComparisonResult.Overlap;
         }
 

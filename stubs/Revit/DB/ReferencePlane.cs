@@ -10,7 +10,7 @@ namespace Autodesk.Revit.DB
             Category = new Category(BuiltInCategory.OST_CLines);
         }
 
-        public XYZ FreeEnd { get; set; }
-        public XYZ BubbleEnd { get; set; }
+        public XYZ FreeEnd { get; }
+        public XYZ BubbleEnd { get; }
     }
 }

@@ -13,7 +13,7 @@ namespace Autodesk.Revit.DB
 
         public ViewType ViewType { get; }
         public Level GenLevel { get; set; }
-        public bool IsTemplate { get; set; }
+        public bool IsTemplate { get; }
 
         // Nothing in the stand-in hides or isolates elements yet, so a view leaves None only when
         // the host does so.

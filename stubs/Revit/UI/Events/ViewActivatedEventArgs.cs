@@ -5,7 +5,7 @@ namespace Autodesk.Revit.UI.Events
 {
     public class ViewActivatedEventArgs : System.EventArgs
     {
-        public View CurrentActiveView { get; set; }
-        public View PreviousActiveView { get; set; }
+        public View CurrentActiveView { get; }
+        public View PreviousActiveView { get; }
     }
 }

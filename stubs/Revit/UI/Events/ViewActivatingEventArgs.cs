@@ -5,7 +5,7 @@ namespace Autodesk.Revit.UI.Events
 {
     public class ViewActivatingEventArgs : System.EventArgs
     {
-        public View CurrentActiveView { get; set; }
-        public View NewActiveView { get; set; }
+        public View CurrentActiveView { get; }
+        public View NewActiveView { get; }
     }
 }
