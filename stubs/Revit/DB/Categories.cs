@@ -10,8 +10,6 @@ namespace Autodesk.Revit.DB
         private readonly Dictionary<BuiltInCategory, Category> _categories = new Dictionary<BuiltInCategory, Category>();
         private int _nextSubcategoryId = -900000;
 
-        public Categories() : this(null) { }
-
         internal Categories(Document document) { _document = document; }
 
         public Category get_Item(BuiltInCategory category)

@@ -23,9 +23,7 @@ namespace Autodesk.Revit.DB
 
     public enum FailureSeverity
     {
-        None = 0,
         Warning = 1,
-        Error = 2,
     }
 
     public class FailureDefinitionId

@@ -4,6 +4,5 @@ namespace Autodesk.Revit.DB
     public enum FamilySource
     {
         Project = 0,
-        Family = 1,
     }
 }

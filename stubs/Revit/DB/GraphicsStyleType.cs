@@ -1,9 +1,8 @@
-// Stand-in for Revit's Autodesk.Revit.DB.GraphicsStyleType: projection or cut style.
+// Stand-in for Revit's Autodesk.Revit.DB.GraphicsStyleType: the projection style.
 namespace Autodesk.Revit.DB
 {
     public enum GraphicsStyleType
     {
         Projection = 1,
-        Cut = 2
     }
 }

@@ -3,8 +3,6 @@ namespace Autodesk.Revit.DB
 {
     public class Settings
     {
-        public Settings() : this(null) { }
-
         internal Settings(Document document) { Categories = new Categories(document); }
 
         public Categories Categories { get; }

@@ -4,6 +4,5 @@ namespace Autodesk.Revit.DB
     public enum SpatialElementBoundaryLocation
     {
         Finish = 0,
-        Center = 1,
     }
 }

@@ -4,7 +4,5 @@ namespace Autodesk.Revit.DB
     public enum SpatialElementType
     {
         Room = 0,
-        Area = 1,
-        Space = 2,
     }
 }

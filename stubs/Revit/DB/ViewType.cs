@@ -6,7 +6,5 @@ namespace Autodesk.Revit.DB
         Undefined = 0,
         FloorPlan = 1,
         AreaPlan = 116,
-        Elevation = 4,
-        Section = 117,
     }
 }

@@ -9,7 +9,6 @@ namespace Autodesk.Revit.UI
             ItemText = data.Text;
             ToolTip = data.ToolTip;
             LongDescription = data.LongDescription;
-            ContextualHelp = data.ContextualHelp;
         }
 
         public string Name { get; }
@@ -18,8 +17,7 @@ namespace Autodesk.Revit.UI
         public string LongDescription { get; set; }
         public bool Visible { get; set; } = true;
         public bool Enabled { get; set; } = true;
-        public ContextualHelp ContextualHelp { get; private set; }
 
-        public void SetContextualHelp(ContextualHelp help) => ContextualHelp = help;
+        public void SetContextualHelp(ContextualHelp help) { }
     }
 }

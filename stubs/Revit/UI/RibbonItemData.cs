@@ -12,14 +12,13 @@ namespace Autodesk.Revit.UI
         public string Text { get; set; }
         public string ToolTip { get; set; }
         public string LongDescription { get; set; }
-        public ContextualHelp ContextualHelp { get; private set; }
 
         internal object ImageObject, LargeImageObject, ToolTipImageObject;
         public ImageSource Image { get => (ImageSource)ImageObject; set => ImageObject = value; }
         public ImageSource LargeImage { get => (ImageSource)LargeImageObject; set => LargeImageObject = value; }
         public ImageSource ToolTipImage { get => (ImageSource)ToolTipImageObject; set => ToolTipImageObject = value; }
 
-        public void SetContextualHelp(ContextualHelp help) => ContextualHelp = help;
+        public void SetContextualHelp(ContextualHelp help) { }
 
         internal abstract RibbonItem Create();
     }

@@ -4,6 +4,5 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
     public enum AccessLevel
     {
         Public = 1,
-        Application = 3
     }
 }

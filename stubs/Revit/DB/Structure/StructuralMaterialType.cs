@@ -9,6 +9,5 @@ namespace Autodesk.Revit.DB.Structure
         Wood = 3,
         Other = 4,
         PrecastConcrete = 5,
-        Generic = 6,
     }
 }

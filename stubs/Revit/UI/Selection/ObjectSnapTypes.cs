@@ -5,6 +5,5 @@ namespace Autodesk.Revit.UI.Selection
     public enum ObjectSnapTypes
     {
         None = 0,
-        Intersections = 32,
     }
 }

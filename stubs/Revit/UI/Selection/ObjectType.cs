@@ -3,10 +3,7 @@ namespace Autodesk.Revit.UI.Selection
 {
     public enum ObjectType
     {
-        Nothing = 0,
         Element = 1,
         PointOnElement = 2,
-        Edge = 3,
-        Face = 4,
     }
 }
