@@ -8,7 +8,6 @@ namespace Autodesk.Revit.ApplicationServices
     {
         private IDictionary<string, string> _libraryPaths = new Dictionary<string, string>();
 
-
         public IDictionary<string, string> GetLibraryPaths() => new Dictionary<string, string>(_libraryPaths);
         public void SetLibraryPaths(IDictionary<string, string> paths) => _libraryPaths = new Dictionary<string, string>(paths);
         public ProductType Product { get; set; } = ProductType.Architecture;

@@ -3,7 +3,6 @@ namespace Autodesk.Revit.DB
 {
     public class CopyPasteOptions
     {
-
         public void SetDuplicateTypeNamesHandler(IDuplicateTypeNamesHandler handler) { }
     }
 }

@@ -18,8 +18,6 @@ namespace Autodesk.Revit.DB
         public bool IsFamilyDocument { get; }
         public View ActiveView { get; set; }
 
-        /// <summary>True while a transaction, sub-transaction or group is open.</summary>
-
         internal void Add(Element element)
         {
             element.Id = new ElementId(_nextId++);

@@ -52,7 +52,6 @@ namespace Autodesk.Revit.DB
 
         public Parameter get_Parameter(Guid guid) => _parameters.FirstOrDefault(p => p.GUID == guid && guid != Guid.Empty);
 
-
         public Location Location { get; set; }
 
         // Extensible storage: one entity per schema, undone when the transaction rolls back.

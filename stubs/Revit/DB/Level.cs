@@ -9,7 +9,6 @@ namespace Autodesk.Revit.DB
             Category = new Category(BuiltInCategory.OST_Levels);
         }
 
-
         public double Elevation { get; set; }
         public double ProjectElevation => Elevation;
     }

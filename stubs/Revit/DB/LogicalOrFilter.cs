@@ -10,7 +10,6 @@ namespace Autodesk.Revit.DB
 
         public LogicalOrFilter(IList<ElementFilter> filters) { _filters = filters.ToList(); }
 
-
         public override bool PassesFilter(Element element) => _filters.Any(f => f.PassesFilter(element));
     }
 }

@@ -10,7 +10,6 @@ namespace Autodesk.Revit.DB
 
         public PhaseArray(IEnumerable<Phase> phases) { _phases = new List<Phase>(phases); }
 
-
         [System.Runtime.CompilerServices.IndexerName("ItemAt")]
         public Phase this[int index] => _phases[index];
 

@@ -10,7 +10,6 @@ namespace Autodesk.Revit.DB
 
         public int Size => _items.Count;
 
-
         public void Append(Reference reference) => _items.Add(reference);
 
         public IEnumerator GetEnumerator() => _items.GetEnumerator();

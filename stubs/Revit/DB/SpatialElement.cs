@@ -66,7 +66,6 @@ namespace Autodesk.Revit.DB
 
         public double TopElevation => LevelElevation(UpperLimit ?? Document.GetElement(LevelId)) + LimitOffset;
 
-
         /// <summary>True when the point lies inside in plan and between bottom and top.</summary>
         protected bool ContainsPoint(XYZ point) =>
             ContainsPointInPlan(point) && point.Z >= BottomElevation - 1e-9 && point.Z <= TopElevation + 1e-9;
@@ -102,7 +101,6 @@ namespace Autodesk.Revit.DB
                 return area;
             }
         }
-
 
         /// <summary>
         /// The boundary loops' curves, each with the wall whose face it lies on (a wall of the

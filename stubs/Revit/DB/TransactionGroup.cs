@@ -9,7 +9,6 @@ namespace Autodesk.Revit.DB
 
         public void SetName(string name) => _name = name;
 
-
         public TransactionStatus Start(string name)
         {
             _name = name;

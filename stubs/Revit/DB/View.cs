@@ -29,7 +29,6 @@ namespace Autodesk.Revit.DB
 
         private readonly System.Collections.Generic.HashSet<ElementId> _hiddenCategories = new System.Collections.Generic.HashSet<ElementId>();
 
-
         public void SetCategoryHidden(ElementId categoryId, bool hide)
         {
             if (hide) _hiddenCategories.Add(categoryId); else _hiddenCategories.Remove(categoryId);

@@ -18,7 +18,5 @@ namespace Autodesk.Revit.UI
         public ImageSource Image { get => (ImageSource)_image; set => _image = value; }
         public ImageSource LargeImage { get => (ImageSource)_largeImage; set => _largeImage = value; }
         public ImageSource ToolTipImage { get => (ImageSource)_toolTipImage; set => _toolTipImage = value; }
-
-        /// <summary>Whether a large image was set (readable where WPF is missing).</summary>
     }
 }

@@ -9,10 +9,7 @@ namespace Autodesk.Revit.UI
 {
     public class UIControlledApplication
     {
-        /// <summary>The tab of panels created without a tab name.</summary>
-        public const string AddInsTab = "Add-Ins";
-
-        private readonly List<string> _tabs = new List<string> { AddInsTab };
+        private readonly List<string> _tabs = new List<string> { "Add-Ins" };
         private readonly List<RibbonPanel> _panels = new List<RibbonPanel>();
 
         public ControlledApplication ControlledApplication { get; } = new ControlledApplication();
