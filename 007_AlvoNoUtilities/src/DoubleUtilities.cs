@@ -6,7 +6,7 @@ public static class DoubleUtilities
 {
     private const double Tolerance = 1e-9;
 
-    public static bool IsDoublesEqual(double value1, double value2)
+    public static bool IsDoublesEqual(this double value1, double value2)
     {
         return Math.Abs(value1 - value2) < Tolerance;
     }

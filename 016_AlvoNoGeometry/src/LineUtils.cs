@@ -36,14 +36,6 @@ namespace AlvoNo.Geometry
             return line.GetEndPoint(index);
         }
 
-        /// <summary>
-        /// Whether the two lines join the same points, in either direction.
-        /// </summary>
-        public static bool AreEqualInAnyDirection(this Line line, Line other, double tolerance)
-        {
-            return line.IsCurvesEqual(other, tolerance);
-        }
-
         public static Line ReverseLine(this Line line)
         {
             return Line.CreateBound(line.GetEndPoint(1), line.GetEndPoint(0));

@@ -29,14 +29,9 @@ namespace AlvoNo.Geometry
         /// </summary>
         public static Curve CurveProjectionOnPlane(this Curve curve, Plane plane)
         {
-            var start = GetPointProjectedOnPlane(plane, curve.GetEndPoint(0));
-            var end = GetPointProjectedOnPlane(plane, curve.GetEndPoint(1));
+            var start = plane.PointProjectionOnPlane(curve.GetEndPoint(0));
+            var end = plane.PointProjectionOnPlane(curve.GetEndPoint(1));
             return start.EqualsXYZ(end) ? null : LineUtils.NewLineBound(start, end);
-        }
-
-        private static XYZ GetPointProjectedOnPlane(Plane plane, XYZ point)
-        {
-            return point - plane.Normal * (point - plane.Origin).DotProduct(plane.Normal);
         }
 
         /// <summary>

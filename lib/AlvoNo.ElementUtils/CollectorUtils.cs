@@ -26,7 +26,7 @@ namespace AlvoNo.ElementUtils
         /// <summary>
         /// The elements of the class that are of type T; with placedOnly only those with a location.
         /// </summary>
-        public static List<Element> GetElementsFromDocument<T>(Document doc, Type type, bool placedOnly = false) where T : Element
+        public static List<Element> GetElementsFromDocument<T>(this Document doc, Type type, bool placedOnly = false) where T : Element
         {
             return new FilteredElementCollector(doc).OfClass(type).OfType<T>().Where(e => !placedOnly || e.Location != null).Cast<Element>().ToList();
         }

@@ -19,7 +19,7 @@ namespace AlvoNo.ElementUtils
             return result;
         }
 
-        public static List<Document> GetLinkedDocuments(Document document)
+        public static List<Document> GetLinkedDocuments(this Document document)
         {
             return GetLinkedDocumentsFromLinkElements(GetLinkedDocumentsInstances(document), document);
         }
@@ -40,12 +40,12 @@ namespace AlvoNo.ElementUtils
         /// <summary>
         /// True when the document is another document than the host.
         /// </summary>
-        public static bool IsDocumentLinked(Document document, Document hostDocument)
+        public static bool IsDocumentLinked(this Document document, Document hostDocument)
         {
             return document != hostDocument;
         }
 
-        public static bool IsElementLinked(Element element, Document hostDocument)
+        public static bool IsElementLinked(this Element element, Document hostDocument)
         {
             return element.Document != hostDocument;
         }
@@ -64,11 +64,6 @@ namespace AlvoNo.ElementUtils
         public static void DeleteElement(this Document doc, string uniqueId)
         {
             doc.DeleteElement(CollectorUtils.GetElement(doc, uniqueId));
-        }
-
-        public static void Move(this Document doc, Element element, XYZ translation)
-        {
-            TransformationUtils.Move(doc, element, translation);
         }
 
         public static void DeleteElement(this Document document, ElementId id)

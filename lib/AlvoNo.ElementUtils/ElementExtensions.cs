@@ -48,14 +48,6 @@ namespace AlvoNo.ElementUtils
         }
 
         /// <summary>
-        /// Whether the element comes from a document linked into the given one.
-        /// </summary>
-        public static bool IsElementLinked(this Element element, Document doc)
-        {
-            return element.Document != doc;
-        }
-
-        /// <summary>
         /// The first parameter found of the names separated by ';' (the same parameter in other languages).
         /// </summary>
         public static Parameter GetMultiLanguageParameter(this Element element, string names)

@@ -8,9 +8,9 @@ namespace AlvoNo.ElementUtils
     public static class ElementInfoUtils
     {
         /// <summary>
-        /// The element's type element, looked up in the given document (else the element's own).
+        /// The element's type element, looked up in the given document (else, or without one, the element's own).
         /// </summary>
-        public static Element GetObjectTypeAsElement(Element element, Document document)
+        public static Element GetObjectTypeAsElement(this Element element, Document document = null)
         {
             return element == null ? null : (document ?? element.Document).GetElement(element.GetTypeId());
         }

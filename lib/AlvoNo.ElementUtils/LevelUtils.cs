@@ -18,12 +18,12 @@ namespace AlvoNo.ElementUtils
             return element?.Document.GetElement(element.LevelId) as Level;
         }
 
-        public static Level GetLevel(Element element)
+        public static Level GetLevel(this Element element)
         {
             return Level(element);
         }
 
-        public static List<Level> GetLevelsFromDocument(Document document)
+        public static List<Level> GetLevelsFromDocument(this Document document)
         {
             return new FilteredElementCollector(document).OfClass(typeof(Level)).Cast<Level>().OrderBy(l => l.Elevation).ToList();
         }

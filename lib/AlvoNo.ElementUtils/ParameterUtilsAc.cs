@@ -8,12 +8,12 @@ namespace AlvoNo.ElementUtils
     /// </summary>
     public static class ParameterUtilsAc
     {
-        public static Parameter GetParameter(Element element, BuiltInParameter parameter)
+        public static Parameter GetParameter(this Element element, BuiltInParameter parameter)
         {
             return element?.get_Parameter(parameter);
         }
 
-        public static Parameter GetParameter(Element element, string name)
+        public static Parameter GetParameter(this Element element, string name)
         {
             return element?.LookupParameter(name);
         }
@@ -21,7 +21,7 @@ namespace AlvoNo.ElementUtils
         /// <summary>
         /// The value as stored (double, int, string or ElementId), or null when the element lacks it.
         /// </summary>
-        public static object GetParameterValue(Element element, BuiltInParameter parameter)
+        public static object GetParameterValue(this Element element, BuiltInParameter parameter)
         {
             Parameter p = GetParameter(element, parameter);
             if (p == null)

@@ -11,7 +11,7 @@ namespace AlvoNo.ElementUtils
         /// <summary>
         /// The phase of a view (its "Phase" parameter) or of a spatial element; null when it has none.
         /// </summary>
-        public static Phase GetPhase(Element element)
+        public static Phase GetPhase(this Element element)
         {
             if (element == null)
             {

@@ -16,7 +16,7 @@ namespace AlvoNo.ElementUtils
             return uiDocument.Selection.GetElementIds().Select(id => uiDocument.Document.GetElement(id)).Where(e => e != null).ToList();
         }
 
-        public static void ClearSelection(UIDocument uiDocument)
+        public static void ClearSelection(this UIDocument uiDocument)
         {
             uiDocument.Selection.SetElementIds(new List<ElementId>());
         }

@@ -7,7 +7,7 @@ namespace AlvoNo.ElementUtils
         /// <summary>
         /// Moves the element by the vector; a zero vector leaves it.
         /// </summary>
-        public static void Move(Document doc, Element element, XYZ translation)
+        public static void Move(this Document doc, Element element, XYZ translation)
         {
             if (element != null && translation != null && !translation.IsZeroLength())
             {

@@ -32,8 +32,7 @@ namespace AlvoNo.Geometry.Extensions
         /// </summary>
         public static bool AreEqualInAnyDirection(this Curve curve, Curve other, double tolerance)
         {
-            XYZ a0 = curve.GetEndPoint(0), a1 = curve.GetEndPoint(1), b0 = other.GetEndPoint(0), b1 = other.GetEndPoint(1);
-            return (a0.IsAlmostEqualTo(b0, tolerance) && a1.IsAlmostEqualTo(b1, tolerance)) || (a0.IsAlmostEqualTo(b1, tolerance) && a1.IsAlmostEqualTo(b0, tolerance));
+            return curve.IsCurvesEqual(other, tolerance);
         }
     }
 }

@@ -20,6 +20,4 @@ public class ActionCommandItem
     public object Icon { get; set; }
 
     public Action<UIDocument> CommandActionCallback { get; set; }
-
-    public bool IsSeparator => Name == SeparatorName;
 }
