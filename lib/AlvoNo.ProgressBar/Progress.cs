@@ -25,24 +25,16 @@ namespace AlvoNo.ProgressBar
             IsShown = false;
         }
 
-        public static int Maximum { get; private set; }
-        public static int Position { get; private set; }
-        public static string Status { get; private set; } = "";
-
         public static void ProgressInit(int maximum)
         {
-            Maximum = maximum;
-            Position = 0;
         }
 
         public static void SetStatus(string status)
         {
-            Status = status;
         }
 
         public static void ProgressNext()
         {
-            Position++;
         }
 
         /// <summary>
@@ -50,15 +42,7 @@ namespace AlvoNo.ProgressBar
         /// </summary>
         public static void ProgressMargue()
         {
-            Maximum = 0;
         }
-
-        /// <summary>
-        /// The comment under the caption, telling what is being done.
-        /// </summary>
-        public static string Comment { get; private set; }
-
-        public static string Caption { get; private set; }
 
         /// <summary>
         /// Whether the user pressed Cancel while the progress was shown.
@@ -67,7 +51,6 @@ namespace AlvoNo.ProgressBar
 
         public static void Show(string caption, bool topMost, bool showCancelButton)
         {
-            Caption = caption;
             CancelButtonVisible = showCancelButton;
             WasTerminatedByUser = false;
             IsShown = true;
@@ -75,7 +58,6 @@ namespace AlvoNo.ProgressBar
 
         public static void SetComment(string comment)
         {
-            Comment = comment;
         }
 
         public static void ShowCancelButton()
@@ -84,14 +66,13 @@ namespace AlvoNo.ProgressBar
         }
 
         /// <summary>
-        /// Hides the progress; the flag says whether its state (comment, cancel) is cleared too.
+        /// Hides the progress; the flag says whether its cancel state is cleared too.
         /// </summary>
         public static void Hide(bool reset)
         {
             Hide();
             if (reset)
             {
-                Comment = null;
                 WasTerminatedByUser = false;
             }
         }
