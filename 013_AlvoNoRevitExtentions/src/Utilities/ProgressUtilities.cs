@@ -1,72 +1,51 @@
+using AlvoNo.ProgressBar;
+
 namespace AlvoNo.Revit.Extentions.Utilities;
 
 /// <summary>
-/// The progress of a long command: a counter, a status text and the user's cancel. Without a
-/// progress window the state is only kept; nothing cancels.
+/// The progress of a long command, kept by the session's progress (AlvoNo.ProgressBar.Progress).
 /// </summary>
 public static class ProgressUtilities
 {
-    public static int Maximum { get; private set; }
-    public static int Counter { get; private set; }
-    public static string Status { get; private set; } = "";
-    public static bool Visible { get; private set; }
-    public static bool CancelVisible { get; private set; }
-
     public static void ShowProgressWithInit(string status, int maximum, bool showCancel, bool show)
     {
-        InitCounter(maximum, false);
-        Status = status;
-        CancelVisible = showCancel;
-        Visible = show;
+        Progress.ProgressInit(maximum);
+        ShowProgress(status, show, showCancel);
     }
 
     public static void InitCounter(int maximum, bool show)
     {
-        Maximum = maximum;
-        Counter = 0;
+        Progress.ProgressInit(maximum);
         if (show)
         {
-            Visible = true;
+            Show();
         }
     }
 
     public static void IncrementProgressCounter(bool updateStatus)
     {
-        Counter++;
+        Progress.ProgressNext();
     }
 
     public static void SetStatus(string status)
     {
-        Status = status;
+        Progress.SetStatus(status);
     }
 
-    /// <summary>
-    /// The user's cancel; there is no window to cancel from.
-    /// </summary>
     public static bool WasTerminatedByUser()
     {
-        return false;
+        return Progress.WasTerminatedByUser;
     }
 
     public static void HideCancel()
     {
-        CancelVisible = false;
+        Progress.HideCancelButton();
     }
 
     public static void Hide()
     {
-        Visible = false;
+        Progress.Hide();
     }
-
-    /// <summary>
-    /// The text under the status (e.g. "3/10").
-    /// </summary>
-    public static string Comment { get; private set; } = "";
-
-    /// <summary>
-    /// Whether the bar runs without a known end (marquee).
-    /// </summary>
-    public static bool Marquee { get; private set; }
 
     /// <summary>
     /// Whether later status and comment calls may change what is shown.
@@ -80,9 +59,15 @@ public static class ProgressUtilities
 
     public static void ShowProgress(string status, bool show, bool showCancel)
     {
-        Status = status;
-        CancelVisible = showCancel;
-        Visible = show;
+        Progress.SetStatus(status);
+        if (show)
+        {
+            Progress.Show(status, false, showCancel);
+        }
+        else
+        {
+            Progress.Hide();
+        }
     }
 
     public static void InitCounter(int maximum)
@@ -97,37 +82,41 @@ public static class ProgressUtilities
 
     public static void SetComment(string comment)
     {
-        Comment = comment;
+        Progress.SetComment(comment);
     }
 
     public static void SetComment(string comment, bool show)
     {
-        Comment = comment;
+        Progress.SetComment(comment);
         if (show)
         {
-            Visible = true;
+            Show();
         }
     }
 
     public static void SetProgressMargue(bool marquee, bool show)
     {
-        Marquee = marquee;
+        if (marquee)
+        {
+            Progress.ProgressMargue();
+        }
         if (show)
         {
-            Visible = true;
+            Show();
         }
     }
 
     /// <summary>
-    /// Hides the progress; the flag says whether its status and comment are cleared too.
+    /// Hides the progress; the flag says whether its comment is cleared too.
     /// </summary>
     public static void Hide(bool reset)
     {
-        Hide();
-        if (reset)
-        {
-            Status = "";
-            Comment = "";
-        }
+        Progress.Hide(reset);
+    }
+
+    // Shows the progress as it stands (its caption and cancel button unchanged).
+    private static void Show()
+    {
+        Progress.Show(Progress.Caption, false, Progress.CancelButtonVisible);
     }
 }

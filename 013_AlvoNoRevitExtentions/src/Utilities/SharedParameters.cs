@@ -57,19 +57,13 @@ public class SharedParameters
     {
         public Definition(string name, ForgeTypeId parameterType, CategorySet categories, ForgeTypeId parameterGroup, bool instance, bool visibleOnly = false)
         {
-            Name = name;
             ParameterType = parameterType;
             Categories = categories;
             ParameterGroup = parameterGroup;
-            Instance = instance;
-            VisibleOnly = visibleOnly;
         }
 
-        public string Name { get; }
         public ForgeTypeId ParameterType { get; }
         public CategorySet Categories { get; }
         public ForgeTypeId ParameterGroup { get; }
-        public bool Instance { get; }
-        public bool VisibleOnly { get; }
     }
 }

@@ -1,9 +1,8 @@
 namespace AlvoNo.SplitExtentions.Models
 {
     /// <summary>
-    /// Options of one split: whether a free panel may be centred between both ends, whether a
-    /// first panel may be wider than the spacing, and whether regions are also split at the
-    /// host's inner split curves (segments).
+    /// Options of one split: whether regions are also split at the host's inner split curves
+    /// (segments). The two flags the re-split passes are not read by the split.
     /// </summary>
     public class LayoutSplitOptions
     {
@@ -13,13 +12,7 @@ namespace AlvoNo.SplitExtentions.Models
 
         public LayoutSplitOptions(bool allowCenterForFreeBoth, bool allowDglrBiggerThenStudSpacing)
         {
-            AllowCenterForFreeBoth = allowCenterForFreeBoth;
-            AllowDglrBiggerThenStudSpacing = allowDglrBiggerThenStudSpacing;
         }
-
-        public bool AllowCenterForFreeBoth { get; set; }
-
-        public bool AllowDglrBiggerThenStudSpacing { get; set; }
 
         public bool SplitBySegments { get; set; }
     }

@@ -7,16 +7,12 @@ namespace AlvoNo.SplitExtentions.View
     {
         public bool SpacingTypeVisible { get; set; } = true;
 
-        public bool FirstPanelWidthVisible { get; set; } = true;
-
-        public bool OrientationVisible { get; set; } = true;
-
         /// <summary>
-        /// For floors: spacing and first panel width, no orientation choice.
+        /// For floors: the spacing kind is shown.
         /// </summary>
         public static PanelWindowVisibility CreateDefaultPanelWindowVisibilityForFloorSplit()
         {
-            return new PanelWindowVisibility { SpacingTypeVisible = true, FirstPanelWidthVisible = true, OrientationVisible = false };
+            return new PanelWindowVisibility { SpacingTypeVisible = true };
         }
     }
 }

@@ -26,10 +26,5 @@ namespace AlvoNo.SplitExtentions.Persistance.Schemas
         {
             return Instance.HasInfo(element);
         }
-
-        public static void DeletePanelInfo(Element element)
-        {
-            Instance.DeleteInfo(element);
-        }
     }
 }
