@@ -10,12 +10,10 @@ namespace AlvoNo.SplitExtentions.Persistance.Providers
     public class MainLayoutSplitSettingsProvider
     {
         private const string FileName = "MainLayoutSplitSettings.xml";
-        private readonly DocumentContainer _docH;
         private readonly FloorDefaultMainLayoutSplitSettingsProvider _defaults;
 
         public MainLayoutSplitSettingsProvider(DocumentContainer docH, FloorDefaultMainLayoutSplitSettingsProvider defaults)
         {
-            _docH = docH;
             _defaults = defaults;
         }
 

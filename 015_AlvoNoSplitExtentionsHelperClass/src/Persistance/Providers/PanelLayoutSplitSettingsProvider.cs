@@ -9,11 +9,9 @@ namespace AlvoNo.SplitExtentions.Persistance.Providers
     public class PanelLayoutSplitSettingsProvider
     {
         private const string FileName = "PanelLayoutSplitSettings.xml";
-        private readonly DocumentContainer _docH;
 
         public PanelLayoutSplitSettingsProvider(DocumentContainer docH)
         {
-            _docH = docH;
         }
 
         public PanelLayoutSplitSettings Provide()

@@ -8,11 +8,8 @@ namespace AlvoNo.SplitExtentions.Persistance.Providers.FloorHost
     /// </summary>
     public class FloorDefaultMainLayoutSplitSettingsProvider
     {
-        private readonly DocumentContainer _docH;
-
         public FloorDefaultMainLayoutSplitSettingsProvider(DocumentContainer docH)
         {
-            _docH = docH;
         }
 
         public MainLayoutSplitSettings Provide()
