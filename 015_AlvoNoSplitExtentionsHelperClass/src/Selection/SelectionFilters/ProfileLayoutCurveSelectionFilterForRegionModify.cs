@@ -1,29 +1,14 @@
 using AlvoNo.SplitExtentions.Persistance.Schemas;
-using Autodesk.Revit.DB;
-using Autodesk.Revit.UI.Selection;
 
 namespace AlvoNo.SplitExtentions.Selection.SelectionFilters
 {
     /// <summary>
-    /// Allows a layout curve, whose region's panels are changed.
+    /// Allows a layout curve, whose region's panels are changed (any layout curve, as for aligning).
     /// </summary>
-    public class ProfileLayoutCurveSelectionFilterForRegionModify : ISelectionFilter
+    public class ProfileLayoutCurveSelectionFilterForRegionModify : ProfileLayoutCurveSelectionFilterForAllign
     {
-        private readonly LayoutCurvePersistanceSchema _schema;
-
-        public ProfileLayoutCurveSelectionFilterForRegionModify(LayoutCurvePersistanceSchema schema)
+        public ProfileLayoutCurveSelectionFilterForRegionModify(LayoutCurvePersistanceSchema schema) : base(schema)
         {
-            _schema = schema;
-        }
-
-        public bool AllowElement(Element element)
-        {
-            return (element is CurveElement || element?.Location is LocationCurve) && _schema.HasInfo(element);
-        }
-
-        public bool AllowReference(Reference reference, XYZ position)
-        {
-            return false;
         }
     }
 }

@@ -1,29 +1,14 @@
 using AlvoNo.SplitExtentions.Persistance.Schemas;
-using Autodesk.Revit.DB;
-using Autodesk.Revit.UI.Selection;
 
 namespace AlvoNo.SplitExtentions.Selection.SelectionFilters
 {
     /// <summary>
-    /// Allows a layout curve, whose side is meant.
+    /// Allows a layout curve, whose side is meant (any layout curve, as for aligning).
     /// </summary>
-    public class ProfileLayoutCurveSelectionFilterForSingleSide : ISelectionFilter
+    public class ProfileLayoutCurveSelectionFilterForSingleSide : ProfileLayoutCurveSelectionFilterForAllign
     {
-        private readonly LayoutCurvePersistanceSchema _schema;
-
-        public ProfileLayoutCurveSelectionFilterForSingleSide(LayoutCurvePersistanceSchema schema)
+        public ProfileLayoutCurveSelectionFilterForSingleSide(LayoutCurvePersistanceSchema schema) : base(schema)
         {
-            _schema = schema;
-        }
-
-        public bool AllowElement(Element element)
-        {
-            return (element is CurveElement || element?.Location is LocationCurve) && _schema.HasInfo(element);
-        }
-
-        public bool AllowReference(Reference reference, XYZ position)
-        {
-            return false;
         }
     }
 }
