@@ -1,7 +1,5 @@
-using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using System.Windows.Forms;
 using AlvoNo.ElementExtentions;
 
 namespace AlvoNo.Revit.Extentions.Common.Controls;
@@ -26,16 +24,6 @@ public class ElementBrowserModify2 : ElementBrowser
     /// Called for each row's element while the rows are read (the add-in attaches its own data).
     /// </summary>
     public System.Action<ElementInfoCS> CollectAdditionalInfoForElement;
-
-    /// <summary>
-    /// The element infos of the selected rows.
-    /// </summary>
-    public List<ElementInfoCS> GetSelectedElementInfoCSList()
-    {
-        return bidBrowser.dataGridView.SelectedRows.Cast<DataGridViewRow>()
-            .Select(r => (r.DataBoundItem as DataRowView)?.Row["AGAElementHid"] as ElementInfoCS)
-            .Where(i => i != null).ToList();
-    }
 
     /// <summary>
     /// Reads every row again from the model (the heavy refresh); the second flag keeps the
