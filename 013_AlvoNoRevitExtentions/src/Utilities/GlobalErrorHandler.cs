@@ -1,16 +1,13 @@
-using System.Collections.Generic;
-
 namespace AlvoNo.Revit.Extentions.Utilities;
 
 /// <summary>
-/// Errors of the session that stop every command until Revit restarts.
+/// Errors of the session that stop every command until Revit restarts. Nothing records such an
+/// error, so no command is stopped.
 /// </summary>
 public static class GlobalErrorHandler
 {
-    public static List<string> Errors { get; } = new List<string>();
-
     public static bool HaveGlobalErrors()
     {
-        return Errors.Count > 0;
+        return false;
     }
 }
