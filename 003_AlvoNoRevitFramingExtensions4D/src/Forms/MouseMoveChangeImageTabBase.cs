@@ -16,13 +16,7 @@ namespace AlvoNo.Revit.FramingExtensions4D.Forms
         public MouseMoveChangeImageTabBase(WeakAction<TreeViewTabProviderWithAddRemove> addTabAction, WeakAction<TreeViewTabProviderWithAddRemove> removeTabAction, WeakFunc<bool> canAddTab, WeakFunc<bool> canRemoveTab)
             : base(addTabAction, removeTabAction)
         {
-            CanAddTab = canAddTab;
-            CanRemoveTab = canRemoveTab;
         }
-
-        public WeakFunc<bool> CanAddTab { get; }
-
-        public WeakFunc<bool> CanRemoveTab { get; }
 
         public string BaseImagePath { get; set; }
 

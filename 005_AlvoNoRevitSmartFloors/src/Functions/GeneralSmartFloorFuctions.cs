@@ -1,5 +1,4 @@
 using AlvoNo.Revit.SmartFloors.Common;
-using AlvoNo.Revit.UnitUtilities;
 using AlvoNo.Utilities.SerializationUtils;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.ExtensibleStorage;
@@ -67,21 +66,15 @@ namespace AlvoNo.Revit.SmartFloors.Functions
         /// </summary>
         public static Parameter GetSharedParameterFromElementByName(this Element element, string parameterName)
         {
-            if (element == null || string.IsNullOrEmpty(parameterName))
-            {
-                return null;
-            }
-            return element.GetParameters(parameterName).FirstOrDefault(p => p.IsShared);
+            return AlvoNo.FloorPanelLayout.Functions.GeneralSmartFloorFuctions.GetSharedParameterFromElementByName(element, parameterName);
         }
 
         /// <summary>
-        /// The floor type's thickness as the dialog shows it: in the document's length unit,
-        /// rounded to one decimal.
+        /// The floor type's thickness as the dialog shows it, in the document's length unit.
         /// </summary>
         public static string GetFloorThicness(Document document, FloorType floorType)
         {
-            double thickness = floorType.GetCompoundStructure()?.GetWidth() ?? 0;
-            return Math.Round(thickness.Document_Length_DUT_FromApi(document), 1).ToString();
+            return AlvoNo.FloorPanelLayout.Functions.GeneralSmartFloorFuctions.GetFloorThicness(document, floorType);
         }
 
         /// <summary>

@@ -29,11 +29,6 @@ namespace AlvoNo.Revit.SmartFloors.Functions
         public bool noSupports;
 
         /// <summary>
-        /// The one floor built when only the panel at a distance was asked for.
-        /// </summary>
-        public Floor insertedFloor;
-
-        /// <summary>
         /// Inserts the group's panels. The cast-in-place position is stored with the layout so an
         /// update lays the group out the same way; with onlyAtDistance only the panel ending at
         /// boundingDistance along the layout is built.
@@ -56,7 +51,6 @@ namespace AlvoNo.Revit.SmartFloors.Functions
             var insertion = new InsertionFunction(uiApp, floorInformation, contour, groupId, insertionInformation) { VoidName = VoidName };
             insertion.InsertSmartFloors(boundingDistance, onlyAtDistance);
             noSupports = insertion.noSupports;
-            insertedFloor = insertion.insertedFloor;
         }
     }
 }

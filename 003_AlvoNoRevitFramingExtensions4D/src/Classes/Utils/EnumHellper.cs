@@ -1,6 +1,5 @@
 using System;
-using System.ComponentModel;
-using System.Reflection;
+using AlvoNo.Utilities;
 
 namespace AlvoNo.Revit.FramingExtensions4D.Classes.Utils;
 public static class EnumHellper {
@@ -8,8 +7,6 @@ public static class EnumHellper {
     /// The value's [Description], or its name when it has none.
     /// </summary>
     public static string GetDescription(Enum value) {
-        var field = value.GetType().GetField(value.ToString());
-        var attribute = field?.GetCustomAttribute<DescriptionAttribute>();
-        return attribute?.Description ?? value.ToString();
+        return value.GetDescription();
     }
 }

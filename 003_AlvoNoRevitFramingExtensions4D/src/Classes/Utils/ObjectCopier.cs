@@ -1,5 +1,4 @@
-using System.IO;
-using System.Xml.Serialization;
+using AlvoNo.Utilities.SerializationUtils;
 
 namespace AlvoNo.Revit.FramingExtensions4D.Classes.Utils;
 public static class ObjectCopier {
@@ -10,10 +9,6 @@ public static class ObjectCopier {
         if (source == null) {
             return default;
         }
-        var serializer = new XmlSerializer(typeof(T));
-        using var stream = new MemoryStream();
-        serializer.Serialize(stream, source);
-        stream.Position = 0;
-        return (T)serializer.Deserialize(stream);
+        return (T)Serializer.DeserializeXml(Serializer.SerializeXml(source), typeof(T), true);
     }
 }

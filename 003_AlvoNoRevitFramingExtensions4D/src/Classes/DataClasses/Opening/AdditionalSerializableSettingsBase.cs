@@ -1,6 +1,5 @@
 using System.Collections.Generic;
-using System.IO;
-using System.Xml.Serialization;
+using AlvoNo.Utilities.SerializationUtils;
 
 namespace AlvoNo.Revit.FramingExtensions4D.Classes.DataClasses.Opening;
 /// <summary>
@@ -9,8 +8,6 @@ namespace AlvoNo.Revit.FramingExtensions4D.Classes.DataClasses.Opening;
 public class AdditionalSerializableSettingsBase {
     public Dictionary<string, string> SerializedSettings { get; } = new Dictionary<string, string>();
     public void SetSerializedSetting<T>(string key, T value) {
-        using var writer = new StringWriter();
-        new XmlSerializer(typeof(T)).Serialize(writer, value);
-        SerializedSettings[key] = writer.ToString();
+        SerializedSettings[key] = Serializer.SerializeXml(value);
     }
 }
