@@ -50,7 +50,7 @@ namespace AlvoNo.Revit.SmartFloors.Functions
             Line endLine = SupportLine(_smartFloor.endSupport?.endSupportX1, _smartFloor.endSupport?.endSupportY1, _smartFloor.endSupport?.endSupportX2, _smartFloor.endSupport?.endSupportY2);
             if (string.IsNullOrEmpty(which))
             {
-                XYZ newMiddle = Flat(newSupportLine.GetLineMiddle());
+                XYZ newMiddle = PointUtils.GetPointWithZ(newSupportLine.GetLineMiddle(), 0);
                 double toBase = baseLine == null ? double.MaxValue : ProjectionUtils.GetPointProjected(LineUtils.MakeLineUnbound(baseLine), newMiddle).DistanceTo(newMiddle);
                 double toEnd = endLine == null ? double.MaxValue : ProjectionUtils.GetPointProjected(LineUtils.MakeLineUnbound(endLine), newMiddle).DistanceTo(newMiddle);
                 which = toBase <= toEnd ? GlobalParameters.position_Begining : GlobalParameters.position_End;
@@ -75,8 +75,8 @@ namespace AlvoNo.Revit.SmartFloors.Functions
             // The side on the old support: the boundary edge most nearly along it and nearest to it.
             XYZ oldDirection = oldSupportLine.Direction;
             int side = Enumerable.Range(0, corners.Count)
-                .Where(i => Math.Abs(Flat(corners[(i + 1) % corners.Count] - corners[i]).Normalize().CrossProduct(oldDirection).GetLength()) < 0.0001)
-                .OrderBy(i => ProjectionUtils.GetPointProjected(LineUtils.MakeLineUnbound(oldSupportLine), Flat(corners[i])).DistanceTo(Flat(corners[i])))
+                .Where(i => Math.Abs(PointUtils.GetPointWithZ(corners[(i + 1) % corners.Count] - corners[i], 0).Normalize().CrossProduct(oldDirection).GetLength()) < 0.0001)
+                .OrderBy(i => ProjectionUtils.GetPointProjected(LineUtils.MakeLineUnbound(oldSupportLine), PointUtils.GetPointWithZ(corners[i], 0)).DistanceTo(PointUtils.GetPointWithZ(corners[i], 0)))
                 .DefaultIfEmpty(-1).First();
             if (side < 0)
             {
@@ -84,9 +84,9 @@ namespace AlvoNo.Revit.SmartFloors.Functions
             }
 
             // The new side: the new support's line moved to its face towards the panel, less the bearing.
-            Line flatSupportLine = Line.CreateBound(Flat(newSupportLine.GetEndPoint(0)), Flat(newSupportLine.GetEndPoint(1)));
-            XYZ foot = ProjectionUtils.GetPointProjected(LineUtils.MakeLineUnbound(flatSupportLine), Flat(centre));
-            XYZ moveVector = (Flat(centre) - foot).Normalize();
+            Line flatSupportLine = Line.CreateBound(PointUtils.GetPointWithZ(newSupportLine.GetEndPoint(0), 0), PointUtils.GetPointWithZ(newSupportLine.GetEndPoint(1), 0));
+            XYZ foot = ProjectionUtils.GetPointProjected(LineUtils.MakeLineUnbound(flatSupportLine), PointUtils.GetPointWithZ(centre, 0));
+            XYZ moveVector = (PointUtils.GetPointWithZ(centre, 0) - foot).Normalize();
             Autodesk.Revit.ApplicationServices.Application applicationServices = _uiApp.Application;
             Line newSide = null;
             LayoutDistributionCalculations.GetMovedLineForSupportElement(moveVector, _newSupport, imposition, _document.Application.Create, flatSupportLine, ref applicationServices, ref newSide);
@@ -99,8 +99,8 @@ namespace AlvoNo.Revit.SmartFloors.Functions
             int n = corners.Count;
             int before = (side + n - 1) % n;
             int after = (side + 2) % n;
-            XYZ first = IntersectionUtils.GetLinesIntersectionPoint(LineUtils.MakeLineUnbound(Line.CreateBound(Flat(corners[before]), Flat(corners[side]))), newSideUnbound);
-            XYZ second = IntersectionUtils.GetLinesIntersectionPoint(LineUtils.MakeLineUnbound(Line.CreateBound(Flat(corners[after]), Flat(corners[(side + 1) % n]))), newSideUnbound);
+            XYZ first = IntersectionUtils.GetLinesIntersectionPoint(LineUtils.MakeLineUnbound(Line.CreateBound(PointUtils.GetPointWithZ(corners[before], 0), PointUtils.GetPointWithZ(corners[side], 0))), newSideUnbound);
+            XYZ second = IntersectionUtils.GetLinesIntersectionPoint(LineUtils.MakeLineUnbound(Line.CreateBound(PointUtils.GetPointWithZ(corners[after], 0), PointUtils.GetPointWithZ(corners[(side + 1) % n], 0))), newSideUnbound);
             if (first == null || second == null)
             {
                 return null;
@@ -116,8 +116,8 @@ namespace AlvoNo.Revit.SmartFloors.Functions
             if (voidPosition != null)
             {
                 // A void at a corner of the moved side moves with that corner.
-                int corner = Enumerable.Range(0, n).OrderBy(i => Flat(oldCorners[i]).DistanceTo(Flat(voidPosition))).First();
-                if (Flat(oldCorners[corner]).DistanceTo(Flat(voidPosition)) < 1e-6 && (corner == side || corner == (side + 1) % n))
+                int corner = Enumerable.Range(0, n).OrderBy(i => PointUtils.GetPointWithZ(oldCorners[i], 0).DistanceTo(PointUtils.GetPointWithZ(voidPosition, 0))).First();
+                if (PointUtils.GetPointWithZ(oldCorners[corner], 0).DistanceTo(PointUtils.GetPointWithZ(voidPosition, 0)) < 1e-6 && (corner == side || corner == (side + 1) % n))
                 {
                     voidPosition = corners[corner];
                 }
@@ -196,8 +196,8 @@ namespace AlvoNo.Revit.SmartFloors.Functions
         /// </summary>
         private static double SpanLength(List<XYZ> corners, XYZ supportDirection)
         {
-            XYZ across = XYZ.BasisZ.CrossProduct(Flat(supportDirection)).Normalize();
-            var extents = corners.Select(c => Flat(c).DotProduct(across)).ToList();
+            XYZ across = XYZ.BasisZ.CrossProduct(PointUtils.GetPointWithZ(supportDirection, 0)).Normalize();
+            var extents = corners.Select(c => PointUtils.GetPointWithZ(c, 0).DotProduct(across)).ToList();
             return extents.Max() - extents.Min();
         }
 
@@ -210,11 +210,6 @@ namespace AlvoNo.Revit.SmartFloors.Functions
             XYZ start = new XYZ(x1.Value, y1.Value, 0);
             XYZ end = new XYZ(x2.Value, y2.Value, 0);
             return start.IsAlmostEqualTo(end) ? null : Line.CreateBound(start, end);
-        }
-
-        private static XYZ Flat(XYZ point)
-        {
-            return new XYZ(point.X, point.Y, 0);
         }
     }
 }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using AlvoNo.Geometry;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Architecture;
 using Autodesk.Revit.UI;
@@ -102,10 +103,7 @@ namespace AlvoNo.Revit.RAS.Classes.Area
         {
             foreach (Curve closed in curves)
             {
-                bool duplicate = list.Any(c =>
-                    (c.GetEndPoint(0).IsAlmostEqualTo(closed.GetEndPoint(0), 1e-6) && c.GetEndPoint(1).IsAlmostEqualTo(closed.GetEndPoint(1), 1e-6)) ||
-                    (c.GetEndPoint(0).IsAlmostEqualTo(closed.GetEndPoint(1), 1e-6) && c.GetEndPoint(1).IsAlmostEqualTo(closed.GetEndPoint(0), 1e-6)));
-                if (!duplicate)
+                if (!list.Any(c => c.IsCurvesEqual(closed, 1e-6)))
                 {
                     list.Add(closed);
                 }
