@@ -114,9 +114,9 @@ public static class ProgressUtilities
         Progress.Hide(reset);
     }
 
-    // Shows the progress as it stands (its caption and cancel button unchanged).
+    // Shows the progress as it stands (its cancel button unchanged).
     private static void Show()
     {
-        Progress.Show(Progress.Caption, false, Progress.CancelButtonVisible);
+        Progress.Show("", false, Progress.CancelButtonVisible);
     }
 }
