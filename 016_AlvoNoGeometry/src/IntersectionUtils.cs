@@ -65,9 +65,9 @@ namespace AlvoNo.Geometry
         /// </summary>
         public static XYZ GetLinesIntersectionPoint(this Line first, Line second)
         {
-            XYZ p = CurveUtils.GetEndPoint(first, 0);
+            XYZ p = first.Origin;
             XYZ r = first.Direction;
-            XYZ q = CurveUtils.GetEndPoint(second, 0);
+            XYZ q = second.Origin;
             XYZ s = second.Direction;
             double denominator = r.X * s.Y - r.Y * s.X;
             if (System.Math.Abs(denominator) < 1e-9)

@@ -39,7 +39,7 @@ namespace AlvoNo.Geometry
         /// </summary>
         public static XYZ GetPointProjected(Line line, XYZ point)
         {
-            XYZ origin = CurveUtils.GetEndPoint(line, 0);
+            XYZ origin = line.Origin;
             XYZ direction = line.Direction;
             double t = (point - origin).DotProduct(direction);
             if (line.IsBound)

@@ -1,5 +1,5 @@
-// Stand-in for Revit's failure-handling API (Autodesk.Revit.DB failures): messages that a
-// transaction posts and that an IFailuresPreprocessor reviews before commit.
+// Stand-in for Revit's failure-handling API (Autodesk.Revit.DB failures): failure messages and the
+// IFailuresPreprocessor that reviews them (the stand-in's transactions post none).
 using System;
 using System.Collections.Generic;
 

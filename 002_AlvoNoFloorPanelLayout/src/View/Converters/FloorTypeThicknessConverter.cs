@@ -6,7 +6,6 @@ using Autodesk.Revit.DB;
 using AlvoNo.ElementExtentions;
 using AlvoNo.ElementUtils;
 using AlvoNo.Revit.UnitUtilities;
-using AlvoNo.Revit.UnitUtilities.Extensions;
 using AlvoNo.FloorPanelLayout.Functions;
 
 namespace AlvoNo.FloorPanelLayout.View.Converters

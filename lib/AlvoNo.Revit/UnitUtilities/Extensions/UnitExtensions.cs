@@ -1,6 +1,0 @@
-namespace AlvoNo.Revit.UnitUtilities.Extensions
-{
-    public static class UnitExtensions
-    {
-    }
-}
