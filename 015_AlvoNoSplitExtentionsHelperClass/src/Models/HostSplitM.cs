@@ -217,7 +217,8 @@ namespace AlvoNo.SplitExtentions.Models
 
         /// <summary>
         /// Matches the stored sides with the host's faces as they are now: a side whose face is
-        /// gone takes a face of the same normal no other side has.
+        /// gone takes a face of the same normal no other side has. Each mapped face takes its
+        /// side's directions.
         /// </summary>
         public void MapSidesWithFaces()
         {
@@ -236,6 +237,7 @@ namespace AlvoNo.SplitExtentions.Models
                     mainPanel.SidePanels.ForEach(p => p.HostSideGUID = face.Guid);
                 }
             }
+            HostInfoPersistance.HostSides.ForEach(s => HostModel.HostAllFaces.Find(f => f.Guid == s.Guid)?.InitFaceVectorsByLeftToRight(s.GetActualLRV()));
         }
 
         public void TryToMapSidesWithFaces()

@@ -123,6 +123,29 @@ namespace AlvoNo.Tests.FloorPanelLayout
         }
 
         [Fact]
+        public void UpdateSplitFloorBySegments_KeepsTheDirectionOfASlabSupportedOnItsShortEdges()
+        {
+            var model = new SupportModel(6 * M, 4 * M, 0.2 * M);
+            var west = model.AddWall(0, -1, 0, 4 * M + 1);
+            var east = model.AddWall(6 * M, -1, 6 * M, 4 * M + 1);
+            model.Run("cAddFloorSupports", model.Floor, west, east);
+            using (new PanelSettingsScope(1.5))
+            {
+                model.Run("cSplit", model.Floor);
+                Assert.Equal(new[] { 1.5, 3.0 }, CutsY(model));
+
+                Assert.Equal(Result.Succeeded, model.Run("cUpdateSplitFloorBySegments", model.Floor));
+            }
+
+            // The cuts still run west-east, 6 m long.
+            Assert.Equal(new[] { 1.5, 3.0 }, CutsY(model));
+            Assert.All(Lines(model, "Panel Layout Line"), c => Assert.Equal(6 * M, c.GeometryCurve.Length, 6));
+        }
+
+        private static double[] CutsY(SupportModel model) =>
+            Lines(model, "Panel Layout Line").Select(c => System.Math.Round(c.GeometryCurve.GetEndPoint(0).Y / M, 3)).OrderBy(y => y).ToArray();
+
+        [Fact]
         public void UpdateSplitFloorFace_RebuildsThePickedSide()
         {
             var model = SupportedSlab();
