@@ -29,6 +29,7 @@ namespace Autodesk.Revit.DB
 
         public WallType WallType { get; set; }
 
+        /// <summary>The direction the exterior side (the type's first layer) faces: to the right of the location line.</summary>
         public XYZ Orientation
         {
             get

@@ -1,4 +1,4 @@
-// Stand-in for Revit's Autodesk.Revit.DB.WallType: a wall's type, its kind and total width (feet).
+// Stand-in for Revit's Autodesk.Revit.DB.WallType: a wall's type, its kind, total width (feet) and layers.
 namespace Autodesk.Revit.DB
 {
     public class WallType : ElementType
@@ -7,9 +7,14 @@ namespace Autodesk.Revit.DB
 
         public WallType(Document document, WallKind kind, double width) : this(document, kind) { Width = width; }
 
+        /// <summary>A type of the given layers (its width is theirs).</summary>
+        public WallType(Document document, WallKind kind, CompoundStructure structure) : this(document, kind, structure.GetWidth()) { _structure = structure; }
+
+        private readonly CompoundStructure _structure;
+
         public WallKind Kind { get; }
         public double Width { get; set; }
 
-        public CompoundStructure GetCompoundStructure() => Kind == WallKind.Curtain ? null : new CompoundStructure(new[] { new CompoundStructureLayer(Width) });
+        public CompoundStructure GetCompoundStructure() => Kind == WallKind.Curtain ? null : _structure ?? new CompoundStructure(new[] { new CompoundStructureLayer(Width) });
     }
 }

@@ -26,6 +26,21 @@ namespace AlvoNo.Tests.FloorPanelLayout
         }
     
         [Fact]
+        public void AddOneFloorSupport_SplitsAlongTheCoreCentreLineOfALayeredWall()
+        {
+            var model = new SupportModel();
+            // 0.1 ft exterior finish (east side), 0.5 ft core, 0.3 ft interior finish: the core
+            // centre is 0.1 ft east of the wall's centre line.
+            var layers = new CompoundStructure(new[] { new CompoundStructureLayer(0.1), new CompoundStructureLayer(0.5), new CompoundStructureLayer(0.3) }, 1, 1);
+            var wall = new Wall(model.Document, Line.CreateBound(new XYZ(5, -1, -1), new XYZ(5, 11, -1)), new WallType(model.Document, WallKind.Basic, layers), true);
+
+            Assert.Equal(Result.Succeeded, model.Run("cAddOneFloorSupport", model.Floor, wall));
+
+            Assert.All(Assert.Single(model.Floor.SlabShapeEditor.SlabShapeCreases).EndPoints, p => Assert.Equal(5.1, p.Position.X, 6));
+            Assert.Equal(0.5, Assert.Single(PersistanceSchema.GetInfoFromElement(model.Floor).EdgeInfos).Support.CoreWidth, 6);
+        }
+
+        [Fact]
         public void AddFloorSupports_LinksAWallUnderTheSlabEdgeWithoutASplitLine()
         {
             var model = new SupportModel();
