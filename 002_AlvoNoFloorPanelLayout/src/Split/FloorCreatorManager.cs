@@ -1073,10 +1073,7 @@ namespace AlvoNo.FloorPanelLayout.Split
                                         HostLayoutSplitSettings newSplitSettings = mainPanel.AppliedSettings;
                                         newSplitSettings.PanelsConfig.WindowTitle = Localization.GetString("cInserHoles");
                                         FamilyInstance existingHole = null;
-                                        var holes = HostUtils.FindElementsHostetByElement(selectedFloor, selectedFloor.Document);
-                                        holes.RemoveAll(x => (x is FamilyInstance)
-                                                || x.Category?.Id.IntOrLong() != -2000151
-                                                || x.GetMultiLanguageParameter( ParameterName.Length.GetDescription()) == null);
+                                        var holes = FindHoles(selectedFloor);
                                         if (holes.Count == 1)
                                         {
                                             existingHole = holes[0] as FamilyInstance;
@@ -1158,6 +1155,19 @@ namespace AlvoNo.FloorPanelLayout.Split
             {
             }
             return false;
+        }
+
+        /// <summary>
+        /// The holes of a panel floor: the generic-model family instances it hosts that have a
+        /// length.
+        /// </summary>
+        internal static List<Element> FindHoles(Floor selectedFloor)
+        {
+            var holes = HostUtils.FindElementsHostetByElement(selectedFloor, selectedFloor.Document);
+            holes.RemoveAll(x => !(x is FamilyInstance)
+                    || x.Category?.Id.IntOrLong() != -2000151
+                    || x.GetMultiLanguageParameter( ParameterName.Length.GetDescription()) == null);
+            return holes;
         }
 
         internal static void SetFloorSharedParameters(Floor createdFloor, HostSide hostSide, MainPanel mainSidePanel, SidePanel panel, string sharedParameterWidthName, string sharedParameterLengthName)
