@@ -13,7 +13,8 @@ namespace Ac.Mui
     /// <summary>
     /// Looks texts up in the MuiResource of the add-in whose code asks. All add-ins are compiled into
     /// one assembly, so the add-in is found by the namespace of the asking code: the MuiResource whose
-    /// root namespace (the part before ".Resources.") starts that namespace is read.
+    /// root namespace (the part before ".Resources.") starts that namespace is read. Keys are looked
+    /// up ignoring case (no MuiResource has two keys that differ only in case).
     /// </summary>
     public static class Localization
     {
@@ -115,7 +116,7 @@ namespace Ac.Mui
             {
                 if (!_managers.TryGetValue(resourceName, out var manager))
                 {
-                    manager = new ResourceManager(resourceName.Substring(0, resourceName.Length - ".resources".Length), assembly);
+                    manager = new ResourceManager(resourceName.Substring(0, resourceName.Length - ".resources".Length), assembly) { IgnoreCase = true };
                     _managers[resourceName] = manager;
                 }
                 return manager;

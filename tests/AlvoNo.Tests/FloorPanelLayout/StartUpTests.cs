@@ -50,6 +50,16 @@ namespace AlvoNo.Tests.FloorPanelLayout
         }
 
         [Fact]
+        public void PaletteTooltips_AreFoundThoughTheirKeysAreStoredAsToolTip()
+        {
+            // The palettes' command provider (it names WPF types, so it does not run here) asks
+            // 002's MuiResource, the assembly's first, for "<command>Tooltip".
+            var assembly = typeof(AlvoNo.FloorPanelLayout.Core.Core).Assembly;
+            foreach (var command in new[] { "cInserHoles", "cPlaceFloor", "cFloorPlacementConfiguration", "cInsertGravityPoints", "cInsertOneGravityPoint", "cModifyPlacedFloors" })
+                Assert.Equal(Ac.Mui.Localization.GetString(assembly, command + "ToolTip", null), Ac.Mui.Localization.GetString(assembly, command + "Tooltip", command + "Tooltip"));
+        }
+
+        [Fact]
         public void CoreStart_IsRefusedWithoutRunningTheAction()
         {
             var document = new Document();
