@@ -51,11 +51,11 @@ namespace AlvoNo.ElementUtils
         }
 
         /// <summary>
-        /// The entries of the element's own document.
+        /// The link entries of the element's own document; none for an element of the host.
         /// </summary>
         public static List<DocumentInfo> GetLinkedDocumentEPP(List<DocumentInfo> documents, Element element)
         {
-            return documents.Where(d => d.Doc == element.Document).ToList();
+            return documents.Where(d => d.LinkDocInst != null && d.Doc == element.Document).ToList();
         }
     }
 }
