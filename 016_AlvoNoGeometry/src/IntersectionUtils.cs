@@ -7,42 +7,19 @@ namespace AlvoNo.Geometry
     public static class IntersectionUtils
     {
         /// <summary>
-        /// The points where the segment enters and leaves the element's solid, taken as the
-        /// element's bounding box; empty when it misses it or the element has no box.
+        /// The points where the segment enters and leaves the element's solids; empty when it misses them.
         /// </summary>
         public static List<XYZ> FindIntersectionsMethod(Line line, Element element)
         {
             List<XYZ> result = new List<XYZ>();
-            BoundingBoxXYZ box = element.get_BoundingBox(null);
-            if (box == null)
+            foreach (Solid solid in element.GetSolids(false))
             {
-                return result;
-            }
-            XYZ a = line.GetEndPoint(0);
-            XYZ d = line.GetEndPoint(1) - a;
-            double t0 = 0, t1 = 1;
-            for (int i = 0; i < 3; i++)
-            {
-                if (Math.Abs(d[i]) < 1e-12)
+                SolidCurveIntersection intersection = solid.IntersectWithCurve(line, new SolidCurveIntersectionOptions());
+                for (int i = 0; i < intersection.SegmentCount; i++)
                 {
-                    if (a[i] < box.Min[i] || a[i] > box.Max[i])
-                    {
-                        return result;
-                    }
-                    continue;
+                    result.Add(intersection.GetCurveSegment(i).GetEndPoint(0));
+                    result.Add(intersection.GetCurveSegment(i).GetEndPoint(1));
                 }
-                double ta = (box.Min[i] - a[i]) / d[i], tb = (box.Max[i] - a[i]) / d[i];
-                t0 = Math.Max(t0, Math.Min(ta, tb));
-                t1 = Math.Min(t1, Math.Max(ta, tb));
-            }
-            if (t0 > t1)
-            {
-                return result;
-            }
-            result.Add(a + d * t0);
-            if (t1 - t0 > 1e-9)
-            {
-                result.Add(a + d * t1);
             }
             return result;
         }

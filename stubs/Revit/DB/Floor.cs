@@ -79,6 +79,19 @@ namespace Autodesk.Revit.DB
             return new GeometryElement(new GeometryObject[] { new Solid(faces) });
         }
 
+        /// <summary>The box of the slab's body; a floor with no outline has the box a test sets.</summary>
+        public override BoundingBoxXYZ get_BoundingBox(View view)
+        {
+            var corners = get_Geometry(null)?.OfType<Solid>().SelectMany(s => s.Faces).SelectMany(f => f.GetEdgesAsCurveLoops()).SelectMany(l => l).Select(c => c.GetEndPoint(0)).ToList();
+            if (corners == null)
+                return BoundingBox;
+            return new BoundingBoxXYZ
+            {
+                Min = new XYZ(corners.Min(p => p.X), corners.Min(p => p.Y), corners.Min(p => p.Z)),
+                Max = new XYZ(corners.Max(p => p.X), corners.Max(p => p.Y), corners.Max(p => p.Z)),
+            };
+        }
+
         /// <summary>The angle (radians, in plan from the X axis) the floor spans in, held in its span direction parameter.</summary>
         public double SpanDirectionAngle
         {

@@ -9,6 +9,8 @@ namespace Autodesk.Revit.DB
 
         public FaceArray Faces { get; }
 
+        public SolidCurveIntersection IntersectWithCurve(Curve curve, SolidCurveIntersectionOptions options) => new SolidCurveIntersection(this, curve);
+
         /// <summary>The enclosed volume (faces planar, normals outward): the sum over the faces of a third of area times the origin's distance along the normal.</summary>
         public double Volume
         {
