@@ -172,19 +172,24 @@ namespace AlvoNo.Tests.Framing
         }
 
         [Fact]
-        public void FamilySymbolAndDimensionDataProvider_RestoresTheDepthFlagOfTheType()
+        public void FamilySymbolAndDimensionDataProvider_SizesARotatedItemByTheJoiningLayerAndRestoresTheDepthFlag()
         {
             var doc = new Document();
-            var type = new JoinItemTypeDefinition { Symbol = new FamilySymbol(doc) };
+            var stud = new Family(doc, "Stud").AddSymbol("45x150");
+            stud.AddParameter("b", StorageType.Double, 150 / 304.8);
+            var type = new JoinItemTypeDefinition { Symbol = stud };
             var item = new CustomJoinItemWithType
             {
                 JoinItemDefinition = new JoinItemDefinition { Rotate90 = true, RotatedPosition = JoinItemRotatedPositionType.AutomaticDepthByJoining },
                 TypeDefinition = type
             };
+            var provider = new FamilySymbolAndDimensionDataProvider();
 
-            var data = new FamilySymbolAndDimensionDataProvider().GetCustomItemSymbol(item, doc, 0.3, 0.5);
+            var sized = provider.GetCustomItemSymbol(item, doc, 150 / 304.8, 45 / 304.8).Symbol;
 
-            Assert.Same(type.Symbol, data.Symbol);
+            Assert.Same(stud.Family, sized.Family);
+            Assert.Equal(45 / 304.8, sized.LookupParameter("b").AsDouble(), 9);
+            Assert.Same(sized, provider.GetCustomItemSymbol(item, doc, 150 / 304.8, 45 / 304.8).Symbol);
             Assert.False(type.IsDepthDefinedByExternalSources);
         }
 
