@@ -11,6 +11,11 @@ namespace Autodesk.Revit.DB
 
         public XYZ GetEndPoint(int index) => Ends[index];
 
+        /// <summary>The references of the ends of a curve of an element's geometry; none for other curves.</summary>
+        internal Reference[] EndReferences;
+
+        public Reference GetEndPointReference(int index) => EndReferences?[index];
+
         public abstract XYZ Evaluate(double parameter, bool normalized);
         public abstract Curve CreateTransformed(Transform transform);
         public abstract Curve CreateReversed();

@@ -36,5 +36,15 @@ namespace Autodesk.Revit.DB
         public Architecture.Room get_Room(Phase phase) => Location is LocationPoint lp ? Document.GetRoomAtPoint(lp.Point, phase) : null;
 
         public Structure.StructuralMaterialType StructuralMaterialType { get; set; } = Structure.StructuralMaterialType.Undefined;
+
+        /// <summary>At coarse detail a line-based instance is drawn as its location line, its ends referenced; no other geometry.</summary>
+        public override GeometryElement get_Geometry(Options options)
+        {
+            if (options.DetailLevel != ViewDetailLevel.Coarse || !(Location is LocationCurve location))
+                return null;
+            var stick = location.Curve.Clone();
+            stick.EndReferences = new[] { new Reference(this, stick.GetEndPoint(0)), new Reference(this, stick.GetEndPoint(1)) };
+            return new GeometryElement(new GeometryObject[] { stick });
+        }
     }
 }

@@ -4,5 +4,6 @@ namespace Autodesk.Revit.DB
     public class Options
     {
         public bool ComputeReferences { get; set; }
+        public ViewDetailLevel DetailLevel { get; set; }
     }
 }

@@ -28,12 +28,12 @@ namespace AlvoNo.Tests.Framing
         }
 
         [Fact]
-        public void SingleElementMeasurerGeneric_DimensionsALineElementWithTheRulesType()
+        public void SingleElementMeasurerGeneric_DimensionsALineElementEndToEndWithTheRulesType()
         {
             var doc = new Document();
             var view = new View(doc);
             var dimensionType = new DimensionType(doc);
-            var beam = new Element(doc) { Location = new LocationCurve(Line.CreateBound(new XYZ(0, 0, 0), new XYZ(10, 0, 0))) };
+            var beam = new FamilyInstance(doc, null, Line.CreateBound(new XYZ(0, 0, 0), new XYZ(10, 0, 0)), BuiltInCategory.OST_StructuralFraming);
             var measurer = new SingleElementMeasurerGeneric(new DocumentContainer(new UIDocument(doc)),
                 new ElementMeasureRule { DimensionType = dimensionType }, new DimensionTypesRepository(doc), view);
 
@@ -42,7 +42,7 @@ namespace AlvoNo.Tests.Framing
             Assert.Same(dimension, doc.GetElement(dimension.Id));
             Assert.Same(dimensionType, dimension.DimensionType);
             Assert.Same(view, dimension.View);
-            Assert.Equal(2, dimension.References.Size);
+            Assert.Equal(10, dimension.Value);
             Assert.Null(measurer.Measure(null));
         }
 

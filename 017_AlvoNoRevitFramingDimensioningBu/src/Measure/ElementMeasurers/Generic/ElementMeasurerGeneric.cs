@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using AlvoNo.Common.ValueProviders.Implementations;
 using AlvoNo.Revit.FramingDimensioning.BusinessLogic.Model.Rule;
 using Autodesk.Revit.DB;
@@ -27,8 +28,8 @@ namespace AlvoNo.Revit.FramingDimensioning.BusinessLogic.Measure.ElementMeasurer
         public Dimensioner Dimensioner { get; }
 
         /// <summary>
-        /// One dimension for an element located by a line; none for any other element. A null view
-        /// is taken from the view provider.
+        /// One dimension for an element located by a line, between the end references of its coarse
+        /// geometry line; none for any other element. A null view is taken from the view provider.
         /// </summary>
         public IList<Dimension> MeasureElement(Element element, ElementMeasureRule rule, View view)
         {
@@ -36,8 +37,9 @@ namespace AlvoNo.Revit.FramingDimensioning.BusinessLogic.Measure.ElementMeasurer
             if ((element.Location as LocationCurve)?.Curve is Line line)
             {
                 var references = new ReferenceArray();
-                references.Append(new Reference(element));
-                references.Append(new Reference(element));
+                Curve geometryCurve = element.get_Geometry(new Options { ComputeReferences = true, DetailLevel = ViewDetailLevel.Coarse }).OfType<Curve>().First();
+                references.Append(geometryCurve.GetEndPointReference(0));
+                references.Append(geometryCurve.GetEndPointReference(1));
                 dimensions.Add(Dimensioner.CreateDimension(view ?? _viewProvider?.Provide(), line, references));
             }
             return dimensions;
