@@ -962,7 +962,7 @@ namespace AlvoNo.Revit.RAS.Forms
             RulesParametrsSerializationInfo rulesParametrsSerializationInfo2 = (RulesParametrsSerializationInfo)AppDomainUtils.ApplicationData.DeserializeXml(typeof(RulesParametrsSerializationInfo), PreselectedRulesXML.xmlFileName, true);
             if (rulesParametrsSerializationInfo2 != null)
             {
-                dgData.DataSource = GetDefaultConfiguration(rulesParametrsSerializationInfo2);
+                SetActiveConfiguration(GetDefaultConfiguration(rulesParametrsSerializationInfo2));
                 RefreshComboBoxItems(rulesParametrsSerializationInfo2, text);
             }
             // Re-enables the buttons that deleting the last preset disables.

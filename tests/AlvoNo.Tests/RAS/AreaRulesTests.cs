@@ -17,7 +17,8 @@ namespace AlvoNo.Tests.RAS
         {
             var model = new RasModel();
             File.Delete(RasModel.UserFile(PreselectedRulesXML.xmlFileName));
-            string[] presetsShown = null;
+            string[] presetsShown = null, presetsAfterSaveAs = null;
+            object selectedAfterSaveAs = null;
             Result result;
             using (new DialogScript(
                 rules =>
@@ -26,6 +27,9 @@ namespace AlvoNo.Tests.RAS
                     presetsShown = ((System.Collections.IEnumerable)DialogScript.Find<ComboBox>(rules, "dimensionPresetComboBox").DataSource).Cast<string>().ToArray();
                     grid.Rows[0].Cells["Value"].Value = "WC";
                     DialogScript.Click(rules, "buttonSaveAs");
+                    var presets = DialogScript.Find<ComboBox>(rules, "dimensionPresetComboBox");
+                    presetsAfterSaveAs = ((System.Collections.IEnumerable)presets.DataSource).Cast<string>().ToArray();
+                    selectedAfterSaveAs = presets.SelectedItem;
                     DialogScript.Click(rules, "buttonClose");
                 },
                 name =>
@@ -39,6 +43,8 @@ namespace AlvoNo.Tests.RAS
 
             Assert.Equal(Result.Succeeded, result);
             Assert.Equal(new[] { "Área utilizável", "Net", "Total" }, presetsShown);
+            Assert.Equal(new[] { "Área utilizável", "Centre lines", "Net", "Total" }, presetsAfterSaveAs);
+            Assert.Equal("Centre lines", selectedAfterSaveAs);
             var preset = saved.rules.Single(r => r.name == "Centre lines");
             Assert.Equal("WC", preset.rulesParameters.RuleParameters[0].ValueString);
         }

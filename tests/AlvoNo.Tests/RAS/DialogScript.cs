@@ -8,13 +8,14 @@ namespace AlvoNo.Tests.RAS
     /// <summary>
     /// Plays the user at the dialogs a job shows: each dialog that comes up (a form, a message box)
     /// gets the next step; a dialog beyond the steps is closed. Shown records each dialog's caption
-    /// and texts.
+    /// and texts. A step that throws fails the test when the script is disposed.
     /// </summary>
     internal sealed class DialogScript : IDisposable
     {
         private readonly Queue<Action<Form>> _steps;
         private readonly HashSet<Form> _handled = new HashSet<Form>();
         private readonly HashSet<Form> _watched = new HashSet<Form>();
+        private System.Runtime.ExceptionServices.ExceptionDispatchInfo _failed;
 
         public DialogScript(params Action<Form>[] steps)
         {
@@ -26,7 +27,11 @@ namespace AlvoNo.Tests.RAS
 
         public int Remaining => _steps.Count;
 
-        public void Dispose() => Application.Idle -= OnIdle;
+        public void Dispose()
+        {
+            Application.Idle -= OnIdle;
+            _failed?.Throw();
+        }
 
         private void OnIdle(object sender, EventArgs e)
         {
@@ -54,7 +59,9 @@ namespace AlvoNo.Tests.RAS
             }
             catch (Exception ex)
             {
-                // A step that does not fit the dialog shown ends the script; the dialog is closed.
+                // A step that does not fit the dialog shown ends the script; the dialog is closed
+                // and the first such exception is thrown again on Dispose.
+                _failed = _failed ?? System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(ex);
                 Shown.Add("step failed: " + ex.Message);
                 _steps.Clear();
                 form.Close();
