@@ -491,12 +491,12 @@ namespace AlvoNo.Revit.RAS.ModifyController
 
                                 if (parameterVolume != null && parameterSource != null && parameterTarget != null)
                                 {
-                                    // Volume is converted to cubic metres. The changes-per-hour
-                                    // value is a plain number with no unit, so it is used as
-                                    // stored.
+                                    // Volume is converted to cubic metres. Times the changes per
+                                    // hour (a plain number) it gives m³/h, converted to L/s
+                                    // (x 1000 / 3600): 45 m³ at 2 changes gives 25 L/s.
                                     double volume = ((double)parameterVolume.AsDouble()).DUT_CUBIC_METERS_FromApi();
                                     double value = (double)parameterSource.AsDouble();
-                                    double calculatedExhaustAir = volume * value;
+                                    double calculatedExhaustAir = volume * value * 1000 / 3600;
 
                                     parameterTarget.Set(((double)calculatedExhaustAir).DUT_LITERS_PER_SECOND_ToApi());
                                 }
@@ -632,10 +632,11 @@ namespace AlvoNo.Revit.RAS.ModifyController
                                 if (parameterVolume != null && parameterSource != null && parameterTarget != null)
                                 {
                                     // Only the target differs from the exhaust changes-per-hour
-                                    // command. The same volume and plain-number handling applies.
+                                    // command. The same volume, plain-number and m³/h to L/s
+                                    // handling applies.
                                     double volume = ((double)parameterVolume.AsDouble()).DUT_CUBIC_METERS_FromApi();
                                     double value = (double)parameterSource.AsDouble();
-                                    double calculatedSupplyAir = volume * value;
+                                    double calculatedSupplyAir = volume * value * 1000 / 3600;
 
                                     parameterTarget.Set(((double)calculatedSupplyAir).DUT_LITERS_PER_SECOND_ToApi());
                                 }

@@ -11,6 +11,7 @@ namespace AlvoNo.Tests.RAS
     {
         private const double SquareFeetPerSquareMeter = 1 / 0.09290304;
         private const double CubicFeetPerLiter = 0.0353146667;
+        private const double CubicFeetPerCubicMeter = 1 / 0.028316846592;
 
         [Fact]
         public void CalculateSpecifiedSupplyAirflow_WritesAreaTimesAirPerAreaIntoEachSpace()
@@ -39,6 +40,28 @@ namespace AlvoNo.Tests.RAS
 
             Assert.Equal(Result.Succeeded, result);
             Assert.Equal(new[] { 40.0, 60.0, 100.0 }, spaces.Select(s => System.Math.Round(s.get_Parameter(BuiltInParameter.RBS_ROOM_DESIGN_SUPPLY_AIRFLOW_PARAM).AsDouble() / CubicFeetPerLiter, 6)));
+        }
+
+        [Fact]
+        public void CalculateSpecifiedSupplyAirflow_ByChangesWritesVolumeTimesChangesPerHourInLitersPerSecond()
+        {
+            var model = new RasModel();
+            var space = model.Document.Create.NewSpace(model.Level0, new UV(5, 5));
+            space.AddParameter("Volume", StorageType.Double, 45 * CubicFeetPerCubicMeter, BuiltInParameter.ROOM_VOLUME, isReadOnly: true);
+            space.AddParameter("Supply Air Changes per Hour", StorageType.Double, 2.0);
+            space.AddParameter("Specified Supply Airflow", StorageType.Double, 0.0, BuiltInParameter.RBS_ROOM_DESIGN_SUPPLY_AIRFLOW_PARAM);
+            Result result;
+            using (new DialogScript(form =>
+            {
+                var grid = (MODIFY2_TEST)form;
+                grid.elementBrowser.bidBrowser.dataGridView.SelectAll();
+                grid.FormController.GridContextMenu.Items.Find("menuItemCalculateSpecifiedSupplyAirflowByChanges", true).Single().PerformClick();
+                DialogScript.Click(form, "buttonOk");
+            }))
+                result = model.Run("CommandCalculateSpecifiedSupplyAirflow");
+
+            Assert.Equal(Result.Succeeded, result);
+            Assert.Equal(25.0, space.get_Parameter(BuiltInParameter.RBS_ROOM_DESIGN_SUPPLY_AIRFLOW_PARAM).AsDouble() / CubicFeetPerLiter, 6);
         }
     }
 }
