@@ -3,6 +3,7 @@ using AlvoNo.Revit.Extentions.Common.Controls;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Mechanical;
 using Autodesk.Revit.UI;
+using System.Windows.Forms;
 using Xunit;
 
 namespace AlvoNo.Tests.RAS
@@ -62,6 +63,32 @@ namespace AlvoNo.Tests.RAS
 
             Assert.Equal(Result.Succeeded, result);
             Assert.Equal(25.0, space.get_Parameter(BuiltInParameter.RBS_ROOM_DESIGN_SUPPLY_AIRFLOW_PARAM).AsDouble() / CubicFeetPerLiter, 6);
+        }
+
+        [Fact]
+        public void CalculateSpecifiedExhaustAirflow_OpensWithItsItemsAndWritesAreaTimesAirPerArea()
+        {
+            var model = new RasModel();
+            var space = model.Document.Create.NewSpace(model.Level0, new UV(5, 5));
+            space.AddParameter("Area", StorageType.Double, 20 * SquareFeetPerSquareMeter, BuiltInParameter.ROOM_AREA, isReadOnly: true);
+            space.AddParameter("Exhaust Air per Area", StorageType.Double, 2 * CubicFeetPerLiter / SquareFeetPerSquareMeter);
+            space.AddParameter("Specified Exhaust Airflow", StorageType.Double, 0.0, BuiltInParameter.RBS_EXHAUST_AIRFLOW_PARAM);
+            string[] items = null;
+            Result result;
+            using (new DialogScript(form =>
+            {
+                var grid = (MODIFY2_TEST)form;
+                items = grid.FormController.GridContextMenu.Items.Cast<ToolStripItem>().Where(i => !string.IsNullOrEmpty(i.Text)).Select(i => i.Name).ToArray();
+                grid.elementBrowser.bidBrowser.dataGridView.SelectAll();
+                grid.FormController.GridContextMenu.Items.Find("menuItemCalculateSpecifiedExhaustAirflowByArea", true).Single().PerformClick();
+                DialogScript.Click(form, "buttonOk");
+            }))
+                result = model.Run("CommandCalculateSpecifiedExhaustAirflow");
+
+            Assert.Equal(Result.Succeeded, result);
+            Assert.Equal(new[] { "ByArea", "ByChangesPerHour", "ByPerson", "ByFixtureUnit", "BySpace", "menuItemDeleteRows" },
+                items.Select(n => n.Replace("menuItemCalculateSpecifiedExhaustAirflow", "")));
+            Assert.Equal(40.0, space.get_Parameter(BuiltInParameter.RBS_EXHAUST_AIRFLOW_PARAM).AsDouble() / CubicFeetPerLiter, 6);
         }
     }
 }

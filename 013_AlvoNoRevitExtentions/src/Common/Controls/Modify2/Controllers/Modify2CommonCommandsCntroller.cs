@@ -37,6 +37,7 @@ public class Modify2CommonCommandsCntroller
     protected ToolStripMenuItem menuItemShowRoomData;
     protected ToolStripMenuItem menuItemCalculateElevations;
     protected ToolStripMenuItem menuItemCalculateCoordinates;
+    protected ToolStripMenuItem menuItemDeleteRows;
 
     /// <summary>
     /// The stored filter and its selection (empty lists when nothing is stored).
@@ -57,7 +58,8 @@ public class Modify2CommonCommandsCntroller
     }
 
     /// <summary>
-    /// The common commands, then a separator before which derived controllers insert theirs.
+    /// The common commands, then a separator before which derived controllers insert theirs (up to
+    /// four places before it). Delete rows takes the selected rows off the grid's list.
     /// </summary>
     public virtual void InitalizeMenuCommands()
     {
@@ -65,9 +67,12 @@ public class Modify2CommonCommandsCntroller
         menuItemShowRoomData = new ToolStripMenuItem() { Name = "menuItemShowRoomData" };
         menuItemCalculateElevations = new ToolStripMenuItem() { Name = "menuItemCalculateElevations" };
         menuItemCalculateCoordinates = new ToolStripMenuItem() { Name = "menuItemCalculateCoordinates" };
+        menuItemDeleteRows = new ToolStripMenuItem() { Name = "menuItemDeleteRows", Text = "Delete rows" };
+        menuItemDeleteRows.Click += (sender, e) => { foreach (DataGridViewRow row in _elementBrowser.bidBrowser.dataGridView.SelectedRows) _elementBrowser.bidBrowser.dataGridView.Rows.Remove(row); };
         GridContextMenu.Items.Add(menuItemShowRoomData);
         GridContextMenu.Items.Add(menuItemCalculateElevations);
         GridContextMenu.Items.Add(menuItemCalculateCoordinates);
+        GridContextMenu.Items.Add(menuItemDeleteRows);
         GridContextMenu.Items.Add(new ToolStripSeparator());
         GridContextMenu.Opening += (sender, e) => cmGrid_Opening(sender, e);
     }
