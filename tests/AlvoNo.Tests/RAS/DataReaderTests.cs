@@ -1,4 +1,6 @@
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using AlvoNo.Revit.Extentions.Common.Controls;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
@@ -30,6 +32,33 @@ namespace AlvoNo.Tests.RAS
             Assert.Equal("Office", office.Name);
             Assert.Equal(4.5, office.LookupParameter("Occupancy").AsDouble(), 6);
             Assert.Equal("", store.Name);
+        }
+
+        [Fact]
+        public void DataReader_OpensATableFromItsMenu()
+        {
+            var model = new RasModel();
+            var office = model.Document.Create.NewRoom(model.Level0, new UV(5, 5));
+            string file = Path.Combine(Path.GetTempPath(), "rooms_" + System.Guid.NewGuid().ToString("N") + ".txt");
+            File.WriteAllText(file, "Guid,Name\n" + office.UniqueId + ",Office\n");
+            Result result;
+            using (new DialogScript(
+                form =>
+                {
+                    DialogScript.All(form).OfType<MenuStrip>().Single().Items.Cast<ToolStripItem>().Single(i => i.Text == "Add").PerformClick();
+                    DialogScript.Click(form, "buttonOk");
+                },
+                open =>
+                {
+                    // The file dialog's file name box (the other box holds the file type).
+                    DialogScript.All(open).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.Text == "").Text = file;
+                    DialogScript.Click(open, "Open");
+                }))
+                result = model.Run("DataReader");
+            File.Delete(file);
+
+            Assert.Equal(Result.Succeeded, result);
+            Assert.Equal("Office", office.Name);
         }
     }
 }

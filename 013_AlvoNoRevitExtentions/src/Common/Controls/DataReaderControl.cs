@@ -49,10 +49,10 @@ public class DataReaderControl : UserControl
     public DataTable dataTable = new DataTable();
     public List<string> _openFiles = new List<string>();
     public BidBrowser bidBrowser = new BidBrowser() { Name = "bidBrowser", Dock = DockStyle.Fill };
-    public ToolStripMenuItem menuItemAdd = new ToolStripMenuItem() { Name = "menuItemAdd" };
-    public ToolStripMenuItem menuItemSave = new ToolStripMenuItem() { Name = "menuItemSave" };
-    public ToolStripMenuItem menuItemSaveView = new ToolStripMenuItem() { Name = "menuItemSaveView" };
-    public ToolStripMenuItem menuItemOpenTemplateDirectory = new ToolStripMenuItem() { Name = "menuItemOpenTemplateDirectory" };
+    public ToolStripMenuItem menuItemAdd = new ToolStripMenuItem() { Name = "menuItemAdd", Text = "Add" };
+    public ToolStripMenuItem menuItemSave = new ToolStripMenuItem() { Name = "menuItemSave", Text = "Save" };
+    public ToolStripMenuItem menuItemSaveView = new ToolStripMenuItem() { Name = "menuItemSaveView", Text = "Save view" };
+    public ToolStripMenuItem menuItemOpenTemplateDirectory = new ToolStripMenuItem() { Name = "menuItemOpenTemplateDirectory", Text = "Open template directory" };
 
     public DataReaderControl()
     {
