@@ -60,5 +60,25 @@ namespace AlvoNo.Tests.RAS
             Assert.Equal(Result.Succeeded, result);
             Assert.Equal("Office", office.Name);
         }
+
+        [Fact]
+        public void DataReader_CancelClosesWithoutLoadingTheTable()
+        {
+            var model = new RasModel();
+            var office = model.Document.Create.NewRoom(model.Level0, new UV(5, 5));
+            string file = Path.Combine(Path.GetTempPath(), "rooms_" + System.Guid.NewGuid().ToString("N") + ".txt");
+            File.WriteAllText(file, "Guid,Name\n" + office.UniqueId + ",Office\n");
+            Result result;
+            using (new DialogScript(form =>
+            {
+                DialogScript.Find<DataReaderControl>(form, "dataReader").OpenFile(file);
+                DialogScript.Click(form, "Cancel");
+            }))
+                result = model.Run("DataReader");
+            File.Delete(file);
+
+            Assert.Equal(Result.Cancelled, result);
+            Assert.Equal("", office.Name);
+        }
     }
 }

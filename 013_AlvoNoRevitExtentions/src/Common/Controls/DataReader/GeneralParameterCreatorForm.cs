@@ -53,6 +53,7 @@ public class GeneralParameterCreatorForm : Form
         buttonOk.Click += buttonOk_Click;
         Button buttonCancel = new Button() { Name = "buttonCancel", Text = "Cancel", DialogResult = DialogResult.Cancel };
         dataReader.bidBrowser.tableLayoutPanel4.Controls.Add(buttonOk, 4, 0);
+        dataReader.bidBrowser.tableLayoutPanel4.Controls.Add(buttonCancel, 5, 0);
         Controls.Add(dataReader);
         AcceptButton = buttonOk;
         CancelButton = buttonCancel;
