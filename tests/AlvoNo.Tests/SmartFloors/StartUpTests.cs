@@ -34,7 +34,7 @@ namespace AlvoNo.Tests.SmartFloors
         }
 
         [Fact]
-        public void About_ShowsThePackageAndSmartFloorsAsUnlicensed()
+        public void About_ShowsItsTextThePackageAndSmartFloorsAsUnlicensed()
         {
             string shown = null;
             void Close(object sender, System.EventArgs e)
@@ -50,7 +50,7 @@ namespace AlvoNo.Tests.SmartFloors
             var result = new AlvoNo.Revit.SmartFloors.Commands.About().Start(null);
 
             Assert.Equal(Result.Succeeded, result);
-            Assert.StartsWith("AlvoNo Tools|", shown);
+            Assert.StartsWith("AlvoNo Tools|the localized text of the About window\n", shown);
             Assert.Contains("Smart Floors (SmartFloors)", shown);
             Assert.Contains("Licence: unlicensed", shown);
         }
