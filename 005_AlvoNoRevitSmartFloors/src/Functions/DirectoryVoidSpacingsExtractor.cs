@@ -52,12 +52,7 @@ public class DirectoryVoidSpacingsExtractor
 
                 foreach (var vFile in vFiles)
                 {
-                    // Takes the name after the last backslash, so this assumes Windows path
-                    // separators.
-                    var p = vFile.Split('\\');
-                    // Replace removes ".rfa" anywhere in the name, not only as a suffix. The match
-                    // is case-sensitive.
-                    string fileName = p[p.Length - 1].Replace(".rfa", string.Empty);
+                    string fileName = Path.GetFileNameWithoutExtension(vFile);
 
                     if (fileName != Revit.SmartFloors.Common.GlobalParameters.Name_M_Gravity_Center &&
                         fileName != Revit.SmartFloors.Common.GlobalParameters.Name_I_Gravity_Center &&

@@ -12,24 +12,40 @@ namespace AlvoNo.Tests.SmartFloors
     public class VoidSpacingTests
     {
         [Fact]
-        public void VoidSpacingDataConfiguration_SavesTheFolderTheVoidFamiliesAreListedFrom()
+        public void VoidSpacingDataConfiguration_ThenInsertVoid_ListsTheFolderVoidsByNameAndPlacesTheChosenOne()
         {
             using var model = new SmartFloorsModel();
             string folder = Path.Combine(Path.GetTempPath(), "voids_" + System.Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
-            File.WriteAllText(Path.Combine(folder, "Void 20.rfa"), "");
+            foreach (string family in new[] { "Void 20", "Void 30", "M_Gravity_Center" })
+                File.WriteAllLines(Path.Combine(folder, family + ".rfa"), new[] { "Category=OST_GenericModel", "FamilyParameter=FAMILY_STRUCT_MATERIAL_TYPE:Integer:2", "InstanceParameter=Length:Double" });
             SmartFloorsModel.WhenShown<LoadSettingsForm>(form =>
             {
                 form.textBoxPath.Text = folder;
                 form.buttonOk.PerformClick();
             });
+            Assert.Equal(Result.Succeeded, model.Run("CommandVoidSpacingDataConfiguration"));
+            var panels = new[] { model.AddPanel(0, 0, 1.2, 6, new XYZ(0, 0, 0), new XYZ(10, 0, 0)), model.AddPanel(1.2, 0, 2.4, 6, new XYZ(0, 0, 0), new XYZ(10, 0, 0)) };
+            model.UiApp.ActiveUIDocument.Selection.SetElementIds(panels.Select(p => p.Id).ToList());
+            List<object> listed = null;
+            SmartFloorsModel.WhenShown<InsertVoidSpacingForm>(form =>
+            {
+                listed = form.comboBoxVoidSpacing.Items.Cast<object>().ToList();
+                form.comboBoxVoidSpacing.SelectedItem = "Void 30";
+                form.buttonOk.PerformClick();
+                if (form.DialogResult == System.Windows.Forms.DialogResult.None)
+                    form.Close(); // the void did not load: the user gives up
+            });
+            var stop = SmartFloorsModel.AnswerMessageBoxes(new List<string>());
 
-            var result = model.Run("CommandVoidSpacingDataConfiguration");
+            var result = model.Run("InsertVoid");
+            stop();
 
             Assert.Equal(Result.Succeeded, result);
-            // The extractor cuts the folder off at '\' (Windows paths), so under Mono the name keeps it.
-            var name = Assert.Single(DirectoryVoidSpacingsExtractor.GetFileNames());
-            Assert.EndsWith("Void 20", name);
+            Assert.Equal(new object[] { "Void 20", "Void 30" }, listed);
+            var voids = new FilteredElementCollector(model.Document).OfClass(typeof(FamilyInstance)).Cast<FamilyInstance>().ToList();
+            Assert.Equal(panels, voids.Select(v => v.Host));
+            Assert.All(voids, v => Assert.Equal("Void 30", v.Symbol.Name));
             Directory.Delete(folder, true);
         }
 
