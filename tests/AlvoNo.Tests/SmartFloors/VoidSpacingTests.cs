@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using AlvoNo.Revit.SmartFloors.Forms;
-using AlvoNo.Revit.SmartFloors.Functions;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Xunit;
