@@ -83,7 +83,7 @@ namespace AlvoNo.Revit.SmartFloors.Core
             if (AlvoNo.Revit.Extentions.Utilities.GlobalErrorHandler.HaveGlobalErrors())
                 return;
 
-            ConfigAppDomain.SetComponentLibaryPath(ConfigAppDomain.GetComponentLibaryPath());
+            ConfigAppDomain.SetComponentLibaryPath(LibraryUtilities.GetInstalledLibraryLocation(CurrentComponent.InstalledComponent?.LibraryLocation));
             Ac.Mui.Localization.DebugMode = false;
 
             // Action keys are matched exactly and case-sensitively. Some take a "Command" or "c"
