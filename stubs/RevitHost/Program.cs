@@ -19,6 +19,10 @@ namespace RevitHost
     {
         public static int Main(string[] args)
         {
+            // As Revit does, an add-in's references are looked for beside the add-in.
+            AppDomain.CurrentDomain.AssemblyResolve += (sender, e) => AppDomain.CurrentDomain.GetAssemblies()
+                .Where(a => !a.IsDynamic && a.Location != "").Select(a => Path.Combine(Path.GetDirectoryName(a.Location), new AssemblyName(e.Name).Name + ".dll"))
+                .Where(File.Exists).Select(Assembly.LoadFrom).FirstOrDefault();
             bool manifest = args.Length > 0 && args[0].EndsWith(".addin", StringComparison.OrdinalIgnoreCase);
             if (args.Length < (manifest ? 1 : 2))
             {
