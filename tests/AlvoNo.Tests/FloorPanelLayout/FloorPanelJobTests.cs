@@ -228,7 +228,7 @@ namespace AlvoNo.Tests.FloorPanelLayout
         }
 
         [Fact]
-        public void InsertHoles_PlacesTheLibrarysVoidInTheCreatedPanel()
+        public void InsertHoles_PlacesTheLibrarysVoidInTheCreatedPanelWhereTheHoleSearchFindsIt()
         {
             var model = ThreePanelSlab();
             model.Run("cCreateAllFloorPanels", model.Floor);
@@ -243,20 +243,7 @@ namespace AlvoNo.Tests.FloorPanelLayout
             var hole = (FamilyInstance)result.Hole;
             Assert.Equal(created.Id, hole.Host.Id);
             Assert.Equal(6 * M, hole.LookupParameter("Length").AsDouble(), 6);
-        }
-
-        [Fact]
-        public void InsertHoles_FindsTheHoleAlreadyInThePanel()
-        {
             // The hole InsertHole looks for before it asks for the hole type (and replaces it).
-            var model = ThreePanelSlab();
-            model.Run("cCreateAllFloorPanels", model.Floor);
-            var layout = new Layout(model);
-            var panel = layout.Region.SidePanels[0];
-            var created = (Floor)model.Document.GetElement(panel.CreatedElementGUID);
-            var symbol = InsertVoidSpacing.GetHoleSymbol(model.Document, true, "Hollow Core Void", HelperUtils.GetConfigPathsSettings(layout.DocH).GetPath());
-            var hole = new HoleInserter(layout.DocH).Provide(new HoleInserterArgs(created, layout.Host, layout.Side, layout.Region, panel, symbol)).Hole;
-
             Assert.Equal(hole.Id, Assert.Single(FloorCreatorManager.FindHoles(created)).Id);
         }
 
