@@ -163,7 +163,7 @@ namespace AlvoNo.Geometry
             var first = curves[0];
             var unbound = first.Clone();
             unbound.MakeUnbound();
-            if (!curves.All(c => c.AreParallel(first, 0.0001) && unbound.IsOnCurve(c, 0.001)))
+            if (!curves.All(c => c.AreParallel(first, 0.0001) && c.IsOnCurve(unbound, 0.001)))
             {
                 return null;
             }

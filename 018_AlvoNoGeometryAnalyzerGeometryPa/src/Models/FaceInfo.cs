@@ -22,8 +22,8 @@ public class FaceInfo
     /// </summary>
     public Curve FindEdgeCurve(Line line)
     {
-        var unbound = line.Clone();
+        var unbound = line.GetHorizontalLineZ0();
         unbound.MakeUnbound();
-        return Face?.GetEdgesAsCurves().FirstOrDefault(e => e.GetHorizontalLineZ0().IsOnCurve(unbound.GetHorizontalLineZ0(), 0.001));
+        return Face?.GetEdgesAsCurves().FirstOrDefault(e => e.GetHorizontalLineZ0().IsOnCurve(unbound, 0.001));
     }
 }

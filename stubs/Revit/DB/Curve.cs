@@ -9,7 +9,11 @@ namespace Autodesk.Revit.DB
         public virtual double Length => Ends[0].DistanceTo(Ends[1]);
         public virtual double ApproximateLength => Length;
 
-        public XYZ GetEndPoint(int index) => Ends[index];
+        /// <summary>Like Revit, an unbound curve has no end points.</summary>
+        public XYZ GetEndPoint(int index) => Unbound ? throw new System.InvalidOperationException("The curve is unbound.") : Ends[index];
+
+        /// <summary>The two points a curve is held by, bound or not (the stand-in's own geometry reads them).</summary>
+        internal XYZ Point(int index) => Ends[index];
 
         /// <summary>The references of the ends of a curve of an element's geometry; none for other curves.</summary>
         internal Reference[] EndReferences;

@@ -75,8 +75,8 @@ namespace Autodesk.Revit.DB
         public override SetComparisonResult Intersect(Curve curve, out IntersectionResultArray results)
         {
             results = null;
-            var a = curve.GetEndPoint(0);
-            var d = curve.GetEndPoint(1) - a;
+            var a = curve.Point(0);
+            var d = curve.Point(1) - a;
             var denom = d.DotProduct(FaceNormal);
             if (System.Math.Abs(denom) < 1e-12)
                 return SetComparisonResult.Disjoint;

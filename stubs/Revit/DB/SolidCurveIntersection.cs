@@ -15,7 +15,7 @@ namespace Autodesk.Revit.DB
         /// </summary>
         internal SolidCurveIntersection(Solid solid, Curve curve)
         {
-            XYZ a = curve.GetEndPoint(0), d = curve.GetEndPoint(1) - a;
+            XYZ a = curve.Point(0), d = curve.Point(1) - a;
             var cuts = new List<double> { 0, 1 };
             foreach (Face face in solid.Faces)
             {
