@@ -78,10 +78,8 @@ namespace Autodesk.Revit.DB
         }
 
         public IList<Guid> GetEntitySchemaGuids() => _entities.Keys.ToList();
-        /// <summary>The element's box; a test sets it for elements whose shape the stand-in does not know.</summary>
-        public BoundingBoxXYZ BoundingBox { get; }
-
-        public virtual BoundingBoxXYZ get_BoundingBox(View view) => BoundingBox;
+        /// <summary>None for an element whose shape the stand-in does not know.</summary>
+        public virtual BoundingBoxXYZ get_BoundingBox(View view) => null;
 
         /// <summary>The view that owns a view-specific element (invalid for model elements).</summary>
         public ElementId OwnerViewId { get; set; } = ElementId.InvalidElementId;

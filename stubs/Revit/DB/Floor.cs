@@ -79,12 +79,12 @@ namespace Autodesk.Revit.DB
             return new GeometryElement(new GeometryObject[] { new Solid(faces) });
         }
 
-        /// <summary>The box of the slab's body; a floor with no outline has the box a test sets.</summary>
+        /// <summary>The box of the slab's body; none for a floor with no outline.</summary>
         public override BoundingBoxXYZ get_BoundingBox(View view)
         {
             var corners = get_Geometry(null)?.OfType<Solid>().SelectMany(s => s.Faces).SelectMany(f => f.GetEdgesAsCurveLoops()).SelectMany(l => l).Select(c => c.GetEndPoint(0)).ToList();
             if (corners == null)
-                return BoundingBox;
+                return null;
             return new BoundingBoxXYZ
             {
                 Min = new XYZ(corners.Min(p => p.X), corners.Min(p => p.Y), corners.Min(p => p.Z)),

@@ -74,7 +74,7 @@ namespace Autodesk.Revit.DB
         {
             var points = BoundaryLoops.SelectMany(l => l).SelectMany(c => new[] { c.GetEndPoint(0), c.GetEndPoint(1) }).ToList();
             if (points.Count == 0)
-                return BoundingBox;
+                return null;
             return new BoundingBoxXYZ
             {
                 Min = new XYZ(points.Min(p => p.X), points.Min(p => p.Y), BottomElevation),

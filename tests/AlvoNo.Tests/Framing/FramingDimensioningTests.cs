@@ -42,7 +42,8 @@ namespace AlvoNo.Tests.Framing
             Assert.Same(dimension, doc.GetElement(dimension.Id));
             Assert.Same(dimensionType, dimension.DimensionType);
             Assert.Same(view, dimension.View);
-            Assert.Equal(10, dimension.Value);
+            // Its two references are the beam's ends, so it measures the beam's length.
+            Assert.Equal(new[] { 0.0, 10.0 }, dimension.References.Cast<Reference>().Select(r => r.GlobalPoint.X));
             Assert.Null(measurer.Measure(null));
         }
 
