@@ -45,7 +45,10 @@ namespace AlvoNo.Tests.RAS
             using (new DialogScript(
                 form =>
                 {
-                    DialogScript.All(form).OfType<MenuStrip>().Single().Items.Cast<ToolStripItem>().Single(i => i.Text == "Add").PerformClick();
+                    var items = DialogScript.All(form).OfType<MenuStrip>().Single().Items.Cast<ToolStripItem>().Where(i => i.Available).ToList();
+                    // Only Add has an action: the menu shows nothing else.
+                    Assert.Equal(new[] { "Add" }, items.Select(i => i.Text));
+                    items.Single().PerformClick();
                     DialogScript.Click(form, "buttonOk");
                 },
                 open =>

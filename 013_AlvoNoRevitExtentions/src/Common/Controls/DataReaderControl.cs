@@ -58,7 +58,7 @@ public class DataReaderControl : UserControl
     {
         menuItemAdd.Click += menuItemAdd_Click;
         MenuStrip menu = new MenuStrip();
-        menu.Items.AddRange(new ToolStripItem[] { menuItemAdd, menuItemSave, menuItemSaveView, menuItemOpenTemplateDirectory });
+        menu.Items.Add(menuItemAdd);
         Controls.Add(bidBrowser);
         Controls.Add(menu);
     }
