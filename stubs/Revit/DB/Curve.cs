@@ -63,7 +63,8 @@ namespace Autodesk.Revit.DB
 
         /// <summary>
         /// Intersects two curves as Revit does for straight segments: a single crossing point
-        /// gives Overlap with one result, identical curves Equal, anything else Disjoint.
+        /// gives Overlap with one result, bound collinear lines sharing a part Overlap with the
+        /// part's two ends, identical curves Equal, anything else Disjoint.
         /// </summary>
         public SetComparisonResult Intersect(Curve other, out IntersectionResultArray results)
         {
@@ -76,12 +77,27 @@ namespace Autodesk.Revit.DB
             var rxs = r.CrossProduct(s);
             if (rxs.GetLength() < tol * r.GetLength() * s.GetLength())
             {
-                // Parallel: only identical curves meet; collinear lines that merely share a part
-                // give Disjoint, which the add-ins' support code reads as "lying along".
+                // Parallel: identical curves are Equal and bound collinear lines overlap along the
+                // part they share; a bound line lying on an unbound one gives Disjoint, which the
+                // Smart Floors contour checks read as "lying along".
                 bool same = !Unbound && !other.Unbound &&
                     ((p.IsAlmostEqualTo(q, 1e-9) && Ends[1].IsAlmostEqualTo(other.Ends[1], 1e-9)) ||
                      (p.IsAlmostEqualTo(other.Ends[1], 1e-9) && Ends[1].IsAlmostEqualTo(q, 1e-9)));
-                return same ? SetComparisonResult.Equal : SetComparisonResult.Disjoint;
+                if (same)
+                    return SetComparisonResult.Equal;
+                if (Unbound || other.Unbound || (q - p).CrossProduct(r).GetLength() > 1e-6 * r.GetLength())
+                    return SetComparisonResult.Disjoint;
+                // The other line's ends as parameters along this one, whose ends are 0 and 1.
+                var a = (q - p).DotProduct(r) / r.DotProduct(r);
+                var b = (other.Ends[1] - p).DotProduct(r) / r.DotProduct(r);
+                var from = System.Math.Max(0, System.Math.Min(a, b));
+                var to = System.Math.Min(1, System.Math.Max(a, b));
+                if ((to - from) * r.GetLength() <= 1e-9)
+                    return SetComparisonResult.Disjoint;
+                results = new IntersectionResultArray();
+                results.Append(new IntersectionResult(p + r * from, 0));
+                results.Append(new IntersectionResult(p + r * to, 0));
+                return SetComparisonResult.Overlap;
             }
 
             // Skew or crossing lines: the closest points of the two lines.
