@@ -121,6 +121,10 @@ namespace AlvoNo.FloorPanelLayout.Helpers
             IList<Tuple<Curve, Curve>> splitedCurveCombinations = null;
             if (remainedCount == 0)
             {
+                if (processedCurves.Count < 2)
+                {
+                    return null;
+                }
                 // With nothing left, the last piece must close against the first processed curve,
                 // so at least two curves must already be processed.
                 splitedCurveCombinations = GetSplitedCurveCombinations(current, processedCurves[0]);
