@@ -691,8 +691,8 @@ namespace AlvoNo.FloorPanelLayout.Split
                                     {
                                         ConfigPaths pathSettings = HelperUtils.GetConfigPathsSettings(DocH);
                                         string error = string.Empty;
-                                        hostSide.MainPanels.ForEach(mp => FloorCreator.CreateFloorForHostSide(floorM, hostSide,
-                                            mp.AppliedSettings, pathSettings, splitLineInfo, ref error));
+                                        FloorCreator.CreateFloorForHostSide(floorM, hostSide,
+                                            hostSide.AppliedSettings, pathSettings, splitLineInfo, ref error);
 
                                         if (!string.IsNullOrEmpty(error))
                                         {
@@ -1518,8 +1518,8 @@ namespace AlvoNo.FloorPanelLayout.Split
                                             {
                                                 ConfigPaths pathSettings = HelperUtils.GetConfigPathsSettings(DocH);
                                                 string error = string.Empty;
-                                                hostSide.MainPanels.ForEach(mp => FloorCreator.CreateFloorForHostSide(floorM, hostSide,
-                                                    mp.AppliedSettings, pathSettings, splitLineInfo, ref error));
+                                                FloorCreator.CreateFloorForHostSide(floorM, hostSide,
+                                                    hostSide.AppliedSettings, pathSettings, splitLineInfo, ref error);
 
                                                 if (!string.IsNullOrEmpty(error))
                                                 {
