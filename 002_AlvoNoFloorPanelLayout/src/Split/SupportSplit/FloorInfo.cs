@@ -55,7 +55,7 @@ namespace AlvoNo.FloorPanelLayout.Split.SupportSplit
             catch (Exception)
             {
             }
-            return HostSide.HostSideVectors.LRV.GetXYZ();
+            return HostSide.HostSideVectors.BTV.GetXYZ();
         }
     }
 }
