@@ -24,7 +24,7 @@ namespace AlvoNo.FloorPanelLayout.Split.SupportSplit.Persistance
                 // Assigning null clears only the line. The previous general curve is kept.
                 if (!(_coreCenterLine is null))
                 {
-                    _coreCenterCurve.SerializedCurve = 
+                    CoreCenterCurve.SerializedCurve = 
                         AlvoNo.ElementUtils.StorageClasses.SerializableCurveFactory.Create(_coreCenterLine.GetLine());
                 }
             }
@@ -53,7 +53,7 @@ namespace AlvoNo.FloorPanelLayout.Split.SupportSplit.Persistance
                 _locationLine = value;
                 if (!(_locationLine is null))
                 {
-                    _locationCurve.SerializedCurve = 
+                    LocationCurve.SerializedCurve = 
                         AlvoNo.ElementUtils.StorageClasses.SerializableCurveFactory.Create(_locationLine.GetLine());
                 }
             }
