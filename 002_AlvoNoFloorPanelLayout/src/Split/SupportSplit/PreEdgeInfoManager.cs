@@ -284,8 +284,8 @@ public class PreEdgeInfoManager
                             IntersectionResultArray intersectionResultArray = null;
                             // The test requires the candidate's projection to overlap the bounded
                             // edge, meaning Intersect does not return Disjoint.
-                            if (edgeOnLevelZero.Intersect(lineProjected, out intersectionResultArray) ==
-                                SetComparisonResult.Disjoint && intersectionResultArray == null)
+                            if (edgeOnLevelZero.Intersect(lineProjected, out intersectionResultArray) !=
+                                SetComparisonResult.Disjoint)
                             {
                                 if (startPoint.GetDistance(startPointProjected).IsLessOrEqual(candidateSupportInfo.SupportInfo.Support.Width / 2))
                                 {
@@ -1057,7 +1057,7 @@ public class PreEdgeInfoManager
         // Lines that cannot be projected onto a face are dropped here.
         candidateSupports = ProjectToFaces(floor, candidateSupports);
 
-        candidateSupports.ToList().Sort(new PreEdgeInfoByGroupNumberComparer());
+        candidateSupports = candidateSupports.OrderBy(i => i, new PreEdgeInfoByGroupNumberComparer()).ToList();
 
         return candidateSupports;
     }
