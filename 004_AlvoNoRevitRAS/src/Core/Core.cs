@@ -1847,7 +1847,7 @@ namespace AlvoNo.Revit.RAS.Core
         }
         /// <summary>
         /// Revit will not switch the active view while a transaction is open, so the outer
-        /// transaction is committed first. It is restarted only if it ended up rolled back, so that
+        /// transaction is committed first. It is restarted whenever it is no longer open, so that
         /// later steps still have an open transaction to write into.
         /// </summary>
         private void SetViewForSpaceInsertion(Level insertionLevel)
@@ -1866,7 +1866,7 @@ namespace AlvoNo.Revit.RAS.Core
             {
             }
 
-            if (_transaction.GetStatus() == TransactionStatus.RolledBack)
+            if (_transaction.GetStatus() != TransactionStatus.Started)
             {
                 _transaction.Start(CurrentPackage.Package.DisplayName);
             }
@@ -1946,11 +1946,10 @@ namespace AlvoNo.Revit.RAS.Core
                                         {
                                         }
 
-                                        // A new outer transaction is started only when the old one
-                                        // ended rolled back. After a successful commit the status
-                                        // is Committed, so no transaction is open again at this
-                                        // point.
-                                        if (_transaction.GetStatus() == TransactionStatus.RolledBack)
+                                        // A new outer transaction is started whenever the old one
+                                        // is no longer open, so later placements still have a
+                                        // transaction to write into.
+                                        if (_transaction.GetStatus() != TransactionStatus.Started)
                                         {
                                             _transaction.Start(CurrentPackage.Package.DisplayName);
                                         }
@@ -2598,7 +2597,7 @@ namespace AlvoNo.Revit.RAS.Core
                                     {
                                         // Same view-switch rule as in PlaceRooms: commit the open
                                         // outer transaction before setting ActiveView, then
-                                        // restart it only if it was rolled back.
+                                        // restart it whenever it is no longer open.
                                         if (_transaction.GetStatus() == TransactionStatus.Started)
                                         {
                                             _transaction.Commit();
@@ -2615,7 +2614,7 @@ namespace AlvoNo.Revit.RAS.Core
                                         {
                                         }
 
-                                        if (_transaction.GetStatus() == TransactionStatus.RolledBack)
+                                        if (_transaction.GetStatus() != TransactionStatus.Started)
                                         {
                                             _transaction.Start(CurrentPackage.Package.DisplayName);
                                         }

@@ -67,6 +67,35 @@ namespace AlvoNo.Tests.RAS
             Assert.Equal("user-shared-parameters.txt", model.UiApp.Application.SharedParametersFilename);
         }
 
+        [Fact]
+        public void PlaceRooms_GoesOnInTheLevelsViewItSwitchedTo()
+        {
+            var model = new RasModel();
+            ApplicationData.SerializeXml(new RoomSpaceConfigurationMembers(0, 0.5, 10.5), "RoomPlacementConfiguration.xml");
+            model.Picks.Enqueue(new XYZ(5, 5, 0));
+            Result result;
+            var script = new DialogScript(
+                regionPrompt => DialogScript.Click(regionPrompt, "OK"),
+                types =>
+                {
+                    // As the configuration's "go to the level's view" leaves it for the next placement.
+                    ((InsertRoomsDataReaderForm)types).GoToLevelView = true;
+                    ((InsertRoomsDataReaderForm)types).insertionLevel = model.Level0;
+                    SelectRow(types, 0);
+                    DialogScript.Click(types, "buttonCreateProjectParameters");
+                },
+                types => DialogScript.Click(types, "buttonOk"));
+            using (script)
+                result = model.Run("PlaceRooms");
+            File.Delete(RasModel.UserFile("RoomPlacementConfiguration.xml"));
+            File.Delete(RasModel.UserFile("T4R_SharedParameters.txt"));
+
+            Assert.Equal(Result.Succeeded, result);
+            Assert.Equal(new[] { "Office" }, model.All<Room>().Select(r => r.Name));
+            // The command ends in the transaction it started again after the switch: no error is shown.
+            Assert.Equal(3, script.Shown.Count);
+        }
+
         private static void SelectRow(Form form, int index)
         {
             var grid = DialogScript.Find<DataGridView>(form, "dataGridView");
