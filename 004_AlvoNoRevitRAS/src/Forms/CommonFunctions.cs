@@ -204,7 +204,7 @@ namespace AlvoNo.Revit.RAS.Forms
                             }
 
                             if (p != null && p.HasValue &&
-                                s.Location != null && s.Location is LocationPoint)
+                                s.Location != null && s.Location is LocationPoint && p.AsString() != null)
                             {
                                 spacesExisting++;
 
