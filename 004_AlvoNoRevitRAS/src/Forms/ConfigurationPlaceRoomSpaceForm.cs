@@ -477,6 +477,13 @@ namespace AlvoNo.Revit.RAS.Forms
                     }
                 }
 
+                // A null _configuration means no file was loaded, so _defaultH still holds the
+                // millimetre value and is converted to document units here.
+                if (_configuration == null)
+                {
+                    _defaultH = Math.Round(_defaultH.DUT_MILLIMETERS_ToApi().Document_Length_DUT_FromApi(_document), 3);
+                }
+
                 if (!_disableNotNeededFields)
                 {
                     FillLevelDataAndCalculatedHeight(dt,levelNames);
@@ -486,16 +493,14 @@ namespace AlvoNo.Revit.RAS.Forms
                 dataGridViewParameters.Rows[3].Cells["Value"].Value = BaseOffset;
 
 
-                // A null _configuration means no file was loaded, so _defaultH still holds the
-                // millimetre value and is converted for display.
+                // _defaultH already holds document units at this point.
                 if (_configuration != null)
                 {
                     dataGridViewParameters.Rows[4].Cells["Value"].Value = Math.Round(_defaultH, 3);
                 }
                 else
                 {
-                    double defaultH = _defaultH.DUT_MILLIMETERS_ToApi() ;
-                    defaultH = defaultH.Document_Length_DUT_FromApi(_document);
+                    double defaultH = _defaultH;
                     dataGridViewParameters.Rows[4].Cells["Value"].Value = Math.Round(defaultH,3);
 
                 }
@@ -530,6 +535,7 @@ namespace AlvoNo.Revit.RAS.Forms
             if (InsertionLevel == null && _uiApp != null && _uiApp.ActiveUIDocument != null && _uiApp.ActiveUIDocument.ActiveView != null && _uiApp.ActiveUIDocument.ActiveView.GenLevel != null)
             {
                 InsertionLevel = _uiApp.ActiveUIDocument.ActiveView.GenLevel;
+                InsertionLevelElevation = InsertionLevel.Elevation.Document_Length_DUT_FromApi(_document);
             }
 
 
@@ -577,8 +583,8 @@ namespace AlvoNo.Revit.RAS.Forms
             {
                 SetNearestLevelByDefaultH();
 
-                // If row 1 holds no known level name, the lookup throws and the default height
-                // itself is taken as the calculated height.
+                // If row 1 holds no known level name, the lookup throws; the base level then
+                // stands as the upper limit and the default height as the limit offset.
                 try
                 {
                     calculatedHeight = _levelDic[dataGridViewParameters.Rows[1].Cells["Value"].Value.ToString()].Elevation;
@@ -586,8 +592,8 @@ namespace AlvoNo.Revit.RAS.Forms
                 }
                 catch
                 {
-                    calculatedHeight = _defaultH;
-                    LimitOffset = calculatedHeight;
+                    calculatedHeight = InsertionLevelElevation;
+                    LimitOffset = _defaultH;
                 }
 
                
@@ -822,7 +828,7 @@ namespace AlvoNo.Revit.RAS.Forms
         /// </summary>
         private void SetNearestLevelByDefaultH()
         {
-            if (_levels != null && _levelDic != null)
+            if (_levels != null && _levelDic != null && InsertionLevel != null)
             {
                 double insertionLevelElevation = InsertionLevel.Elevation;
                 double minDistance = double.MaxValue;
