@@ -1125,6 +1125,8 @@ namespace AlvoNo.Revit.RAS.Forms
                     CalculateInformationForSpace();
 
                     limitOffset = this.LimitOffset;
+
+                    baseOffset = this.BaseOffset;
                 }
 
 
