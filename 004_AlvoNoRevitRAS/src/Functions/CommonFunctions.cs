@@ -363,7 +363,7 @@ namespace AlvoNo.Revit.RAS.Functions
                     // The fallback uses the "ISO." prefix for both the default name and the search
                     // prefix.
                     initialTypesFile_with_rgn = "ISO." + initialTypesFile; space_types = "ISO." + types;
-                    foreach (var fileName in fileNames_df)
+                    foreach (var fileName in Directory.GetFiles(initialDirectory, "*.txt", SearchOption.TopDirectoryOnly))
                     {
                         try
                         {
