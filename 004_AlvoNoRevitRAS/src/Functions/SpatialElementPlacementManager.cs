@@ -1135,7 +1135,9 @@ namespace AlvoNo.Revit.RAS.Functions
                             XYZ bboxMinInRealLevel = t.LinkDocInst.GetTransform().Inverse.OfPoint(bBox.Min);
                             XYZ bboxMaxInRealLevel = t.LinkDocInst.GetTransform().Inverse.OfPoint(bBox.Max);
 
-                            outline = new Autodesk.Revit.DB.Outline(bboxMinInRealLevel, bboxMaxInRealLevel);
+                            outline = new Autodesk.Revit.DB.Outline(
+                                new XYZ(System.Math.Min(bboxMinInRealLevel.X, bboxMaxInRealLevel.X), System.Math.Min(bboxMinInRealLevel.Y, bboxMaxInRealLevel.Y), System.Math.Min(bboxMinInRealLevel.Z, bboxMaxInRealLevel.Z)),
+                                new XYZ(System.Math.Max(bboxMinInRealLevel.X, bboxMaxInRealLevel.X), System.Math.Max(bboxMinInRealLevel.Y, bboxMaxInRealLevel.Y), System.Math.Max(bboxMinInRealLevel.Z, bboxMaxInRealLevel.Z)));
                         }
 
                         BoundingBoxIntersectsFilter bbfilter = new BoundingBoxIntersectsFilter(outline);
@@ -1440,8 +1442,10 @@ namespace AlvoNo.Revit.RAS.Functions
                         // The search box is built in host coordinates, so it is converted per
                         // linked document; the host itself has a null link instance and keeps the
                         // box as is.
-                        p11 = t.LinkDocInst.GetTransform().Inverse.OfPoint(p11);
-                        p21 = t.LinkDocInst.GetTransform().Inverse.OfPoint(p21);
+                        XYZ q11 = t.LinkDocInst.GetTransform().Inverse.OfPoint(p11);
+                        XYZ q21 = t.LinkDocInst.GetTransform().Inverse.OfPoint(p21);
+                        p11 = new XYZ(System.Math.Min(q11.X, q21.X), System.Math.Min(q11.Y, q21.Y), System.Math.Min(q11.Z, q21.Z));
+                        p21 = new XYZ(System.Math.Max(q11.X, q21.X), System.Math.Max(q11.Y, q21.Y), System.Math.Max(q11.Z, q21.Z));
                     }
 
                     var bbfilter = new BoundingBoxIntersectsFilter(new Autodesk.Revit.DB.Outline(p11, p21));
