@@ -180,10 +180,9 @@ namespace AlvoNo.Revit.RAS.GlobalParameters
                 {
                     paramArea = space.GetParameter(BuiltInParameter.ROOM_AREA);
                     paramVolume = space.GetParameter(BuiltInParameter.ROOM_VOLUME);
-                    // Unlike the other mapped quantities, air changes per hour is looked up
-                    // directly by name, skipping the mapping data and its built-in or tooltip
-                    // fallbacks.
-                    paramExhaustAirChangesPerHour = space.GetParameter(RoomSpaceGlobalParameters.ExhaustAirChangesPerHour_ParameterName(parametersMappingData));
+                    // Like the other mapped quantities, air changes per hour is looked up
+                    // through the mapping data and its built-in or tooltip fallbacks.
+                    paramExhaustAirChangesPerHour = ParametersMappingData.GetParameterByMappingData(space, parametersMappingData, RoomSpaceGlobalParameters.ExhaustAirChangesPerHour_ParameterName(parametersMappingData));
                     paramExhaustAirPerArea = ParametersMappingData.GetParameterByMappingData(space, parametersMappingData, RoomSpaceGlobalParameters.ExhaustAirPerArea_ParameterName(parametersMappingData));
                     paramExhaustAirPerPerson = ParametersMappingData.GetParameterByMappingData(space, parametersMappingData, RoomSpaceGlobalParameters.ExhaustAirPerPerson_ParameterName(parametersMappingData));
                     paramExhaustAirPerSpace = ParametersMappingData.GetParameterByMappingData(space, parametersMappingData, RoomSpaceGlobalParameters.ExhaustAirPerSpace_ParameterName(parametersMappingData));
@@ -327,16 +326,16 @@ namespace AlvoNo.Revit.RAS.GlobalParameters
         /// <param name="parameterMapedData">Parameters mapping data to fill.</param>
         internal static void ReadFileForParameterMapingData(string fileName, ref ParametersMappingData parameterMapedData)
         {
-            // The file must hold two lines: column names, then values. A missing first line throws
-            // on Contains, and a missing second line throws on Split. None of this is caught here.
+            // The file must hold two lines: column names, then values. A missing first line skips
+            // the file, and a missing second line is read as empty and fails the checks below.
             using (StreamReader streamReader = new StreamReader(fileName, Encoding.Default))
             {
                 string line = streamReader.ReadLine();
                 // When the header line contains the "##" marker, the file is skipped entirely.
-                if (!line.Contains("##"))
+                if ((line != null) && !line.Contains("##"))
                 {
                     string[] dataNames = line.Split(',');
-                    string[] dataValues = streamReader.ReadLine().Split(',');
+                    string[] dataValues = (streamReader.ReadLine() ?? string.Empty).Split(',');
                     // If the names and values do not match in count, the file is ignored rather
                     // than partly mapped.
                     if (dataNames.Length == dataValues.Length)
