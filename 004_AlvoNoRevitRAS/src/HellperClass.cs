@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.Windows.Forms;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Architecture;
@@ -641,7 +642,6 @@ namespace AlvoNo.Revit.RAS
                         if(oRooms.Count > 1)
                         {
                             AddFoundElementDataRow(oRooms, elem, ref dtNotHosted, true);
-                            AddFoundElementDataRow(oRooms, elem, ref dtNotHosted, true);
                         }
 
                         // Reverses the direction to probe the back face, using the same bounding
@@ -1050,12 +1050,12 @@ namespace AlvoNo.Revit.RAS
                 // 0.001 on every axis, meaning the segment that ends where this one begins. The
                 // coordinates are inserted as text into the filter expression.
                 string filter = "WallId is not null"
-                    + " AND (LineEndX - " + drNotFound["LineStartX"].ToString() + ") > (-0.001) "
-                    + " AND (LineEndX - " + drNotFound["LineStartX"].ToString() + ") < (0.001) "
-                    + " AND (LineEndY - " + drNotFound["LineStartY"].ToString() + ") > (-0.001) "
-                    + " AND (LineEndY - " + drNotFound["LineStartY"].ToString() + ") < (0.001) "
-                    + " AND (LineEndZ - " + drNotFound["LineStartZ"].ToString() + ") > (-0.001) "
-                    + " AND (LineEndZ - " + drNotFound["LineStartZ"].ToString() + ") < (0.001) ";
+                    + " AND (LineEndX - " + Convert.ToString(drNotFound["LineStartX"], CultureInfo.InvariantCulture) + ") > (-0.001) "
+                    + " AND (LineEndX - " + Convert.ToString(drNotFound["LineStartX"], CultureInfo.InvariantCulture) + ") < (0.001) "
+                    + " AND (LineEndY - " + Convert.ToString(drNotFound["LineStartY"], CultureInfo.InvariantCulture) + ") > (-0.001) "
+                    + " AND (LineEndY - " + Convert.ToString(drNotFound["LineStartY"], CultureInfo.InvariantCulture) + ") < (0.001) "
+                    + " AND (LineEndZ - " + Convert.ToString(drNotFound["LineStartZ"], CultureInfo.InvariantCulture) + ") > (-0.001) "
+                    + " AND (LineEndZ - " + Convert.ToString(drNotFound["LineStartZ"], CultureInfo.InvariantCulture) + ") < (0.001) ";
 
                 DataView dv = new DataView(dtRoomsWalls, filter, "", DataViewRowState.CurrentRows);
 
