@@ -261,6 +261,7 @@ namespace AlvoNo.Revit.SmartFloors.FloorCreationManager
                     ProgressUtilities.Hide(true);
                     CommitModelessTransaction(true);
                     MessageBox.Show(Localization.GetString("messagePleaseDefineFloorTypeInConfiguration"), AppDomainUtils.ConfigAppDomain.GetComponentDisplayName(), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    _elementBrowser.ExecuteUpdater = true;
                     return;
                 }
 
@@ -492,6 +493,7 @@ namespace AlvoNo.Revit.SmartFloors.FloorCreationManager
                     ProgressUtilities.Hide(true);
                     CommitModelessTransaction(true);
                     MessageBox.Show(Localization.GetString("messagePleaseDefineFloorTypeInConfiguration"), AppDomainUtils.ConfigAppDomain.GetComponentDisplayName(), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    _elementBrowser.ExecuteUpdater = true;
                     return;
 
                 }
