@@ -382,6 +382,7 @@ namespace AlvoNo.Revit.SmartFloors.FloorCreationManager
                     ProgressUtilities.Hide(true);
                     CommitModelessTransaction(true);
                     MessageBox.Show(Ac.Mui.Localization.GetString("messagePleaseDefineFloorTypeInConfiguration"), AppDomainUtils.ConfigAppDomain.GetComponentDisplayName(), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    _elementBrowser.ExecuteUpdater = true;
                     return;
                 }
 
