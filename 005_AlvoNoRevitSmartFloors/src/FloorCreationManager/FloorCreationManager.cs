@@ -241,9 +241,9 @@ namespace AlvoNo.Revit.SmartFloors.FloorCreationManager
                     List<Curve> offsetedLines = new List<Curve>();
                     foreach (Curve l in originalCurves)
                     {
-                        // Every curve is rebuilt as a straight bound line between its endpoints,
-                        // lifted by offset. An arc therefore becomes a chord.
-                        offsetedLines.Add(LineUtils.NewLineBound(new XYZ(CurveUtils.GetEndPoint(l, 0).X, CurveUtils.GetEndPoint(l, 0).Y, CurveUtils.GetEndPoint(l, 0).Z + offset), new XYZ(CurveUtils.GetEndPoint(l, 1).X, CurveUtils.GetEndPoint(l, 1).Y, CurveUtils.GetEndPoint(l, 1).Z + offset)));
+                        // Every curve is copied and lifted by offset, so an arc keeps its
+                        // curved shape.
+                        offsetedLines.Add(l.CreateTransformed(Transform.CreateTranslation(new XYZ(0, 0, offset))));
                     }
 
                     // If reordering changed the curve count, the count test below uses the room's
@@ -1330,7 +1330,7 @@ namespace AlvoNo.Revit.SmartFloors.FloorCreationManager
 					var margetTestPoint = sred + wallVector2Room * ((oWall.Width) + oWall.Width / 2 + 0.001);
 					if (oRoom.IsPointInRoom(margetTestPoint) && posAmp == 0)
 					{
-						Autodesk.Revit.DB.Line l1 = (oLineRt?.Clone()) as Autodesk.Revit.DB.Line;
+						Autodesk.Revit.DB.Arc l1 = (oLineRt?.Clone()) as Autodesk.Revit.DB.Arc;
 						Autodesk.Revit.DB.XYZ l1nS = CurveUtils.GetEndPoint(l1, 0) + wallVector2Room * oWall.Width;
 						Autodesk.Revit.DB.XYZ l1nE = CurveUtils.GetEndPoint(l1, 1) + wallVector2Room * oWall.Width;
 						oRoomsLines.Add(oRoom, oLineRt, oWall, (int)dr["agaId"]);
@@ -1342,7 +1342,7 @@ namespace AlvoNo.Revit.SmartFloors.FloorCreationManager
 					var margetTestPoint = sred + wallVector2Room * ((oWall.Width) + deltaInterior + 0.001);
 					if (oRoom.IsPointInRoom(margetTestPoint) && posAmp == 0)
 					{
-						Autodesk.Revit.DB.Line l1 = (oLineRt?.Clone()) as Autodesk.Revit.DB.Line;
+						Autodesk.Revit.DB.Arc l1 = (oLineRt?.Clone()) as Autodesk.Revit.DB.Arc;
 						Autodesk.Revit.DB.XYZ l1nS = CurveUtils.GetEndPoint(l1, 0) + wallVector2Room * deltaInterior * 2;
 						Autodesk.Revit.DB.XYZ l1nE = CurveUtils.GetEndPoint(l1, 1) + wallVector2Room * deltaInterior * 2;
 						if (!(oWall.Width > maxInteriorWallWidth + 0.001))
