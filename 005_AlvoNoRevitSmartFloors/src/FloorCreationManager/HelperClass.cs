@@ -350,7 +350,7 @@ namespace AlvoNo.Revit.SmartFloors.FloorCreationManager
 
                             //požadvek na to, aby posuvné dveře fungovaly as they should
 
-                            if (((point.Z - 0.01) <= dLevelRoomElevation) && (point.Z <= oLine.GetEndPoint(0).Z + oRoom.UnboundedHeight - 0.01))
+                            if (((point.Z + 0.01) >= dLevelRoomElevation) && (point.Z <= oLine.GetEndPoint(0).Z + oRoom.UnboundedHeight - 0.01))
                             {
                                 //test mezi teoretickým bodem instance umístěným na úrovni místnosti
                                 XYZ oPointUsedForCheck = new XYZ(point.X, point.Y, oLine.GetEndPoint(0).Z);
