@@ -602,9 +602,10 @@ namespace AlvoNo.Revit.SmartFloors.FloorCreationManager
                     this.CommitModelessTransaction(true);
                     MessageBox.Show(Localization.GetString("messagePleaseDefineFloorTypeInConfiguration"),
                                  ConfigAppDomain.GetComponentDisplayName(), MessageBoxButtons.OK, MessageBoxIcon.Information);
-                    // This returns before the refresh block, so _makeCheck and ExecuteUpdater are
-                    // not touched here. ExecuteUpdater stays false, the buttons keep their state,
-                    // and no report is shown.
+                    // This returns before the refresh block, so _makeCheck is not touched here.
+                    // ExecuteUpdater is switched back on, the buttons keep their state, and no
+                    // report is shown.
+                    this.ElementBrowser.ExecuteUpdater = true;
                     return;
                 }
             }
@@ -773,6 +774,7 @@ namespace AlvoNo.Revit.SmartFloors.FloorCreationManager
                     this.CommitModelessTransaction(true);
                     MessageBox.Show(Localization.GetString("messagePleaseDefineFloorTypeInConfiguration"),
                                  ConfigAppDomain.GetComponentDisplayName(), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    this.ElementBrowser.ExecuteUpdater = true;
                     return;
                 }
             }
@@ -969,6 +971,7 @@ namespace AlvoNo.Revit.SmartFloors.FloorCreationManager
                     this.CommitModelessTransaction(true);
                     MessageBox.Show(Localization.GetString("messagePleaseDefineFloorTypeInConfiguration"),
                                  ConfigAppDomain.GetComponentDisplayName(), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    this.ElementBrowser.ExecuteUpdater = true;
                     return;
                 }
             }
