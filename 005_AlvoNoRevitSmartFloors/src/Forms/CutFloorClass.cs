@@ -185,9 +185,9 @@ using System.Windows.Forms;
                         deleteVoid.RollBack();
                     }
                     // This recovery path only runs when the deletion subtransaction is in the
-                    // RolledBack state. In that case a void is placed again between the recognised
+                    // Committed state. In that case a void is placed again between the recognised
                     // corner points, provided a type was found.
-                    if (deleteVoid.GetStatus() == TransactionStatus.RolledBack)
+                    if (deleteVoid.GetStatus() == TransactionStatus.Committed)
                     {
                         SpacingInformation spacingInformation = null;
                         
@@ -239,7 +239,7 @@ using System.Windows.Forms;
                                     // points replaces the spacing length only when it is positive
                                     // and longer.
                                     double length = InsertVoidSpacing.GetLengthNumber(floorLines.firstLine, points, application, RevitApplication);
-                                    if (length > 0 && length > spacingInformation.length)
+                                    if (spacingInformation != null && length > 0 && length > spacingInformation.length)
                                     {
                                         spacingInformation.length = length;
                                     }
