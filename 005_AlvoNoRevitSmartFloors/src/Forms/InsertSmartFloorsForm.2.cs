@@ -115,9 +115,9 @@ namespace AlvoNo.Revit.SmartFloors.Forms
 
                     for (int j = 0; j < _smartFloors.Count; j++)
                     {
-                        // Matching uses the lower-cased current group name against the stored
-                        // name.
-                        if (_groupName.ToLower().Equals(_smartFloors[j].floorGeneralInformation.groupName))
+                        // Matching compares the current group name with the stored name,
+                        // ignoring case.
+                        if (_groupName.ToLower().Equals(_smartFloors[j].floorGeneralInformation.groupName.ToLower()))
                         {
                             // Each floor is written separately, and a failure is ignored so that
                             // one missing or unreadable floor does not stop the rest of the group
