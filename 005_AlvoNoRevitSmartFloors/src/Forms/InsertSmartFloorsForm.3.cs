@@ -701,7 +701,7 @@ namespace AlvoNo.Revit.SmartFloors.Forms
                     else //if user is updating
                     {
                         // the layout panel extent can exceed the length of the wall - in that case the inposition widths are set to 0
-                        if (!layoutCalculations.LayoutBeginningOffsetError || !layoutCalculations.LayoutEndOffsetError || !layoutCalculations.StartOffsetError || !layoutCalculations.EndOffsetError)
+                        if (layoutCalculations.LayoutBeginningOffsetError || layoutCalculations.LayoutEndOffsetError || layoutCalculations.StartOffsetError || layoutCalculations.EndOffsetError)
                         {
                             settings.inpositionDirectionWidth = 0;
                             this.textBoxInpositionDirection.Text = "0";
