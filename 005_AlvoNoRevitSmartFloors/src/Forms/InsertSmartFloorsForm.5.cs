@@ -31,14 +31,15 @@ namespace AlvoNo.Revit.SmartFloors.Forms
                 // The TextChanged handler is detached while the group is reloaded, so the
                 // programmatic changes below do not re-enter it; it is attached again after
                 // SelectFloorsInProject.
-                this.comboBoxExistingGroups.TextChanged -= this.comboBoxExistingGroups_TextChanged;
                 if (_smartFloorsGroupForUpdate != null && _smartFloors != null && String.IsNullOrEmpty(_groupName) == false)
                 {
+                    this.comboBoxExistingGroups.TextChanged -= this.comboBoxExistingGroups_TextChanged;
                     _groupName = comboBoxExistingGroups.SelectedItem.ToString();
                     _smartFloorsGroupForUpdate.Clear();
-                    _smartFloorsGroupForUpdate = _smartFloors.Where(smFloor => smFloor.floorGeneralInformation.groupName.ToLower() == _groupName).ToList();
+                    _smartFloorsGroupForUpdate = _smartFloors.Where(smFloor => smFloor.floorGeneralInformation.groupName.ToLower() == _groupName.ToLower()).ToList();
                     // The first member whose element still exists in the document becomes the
                     // reference floor. Members whose element was deleted are skipped.
+                    _selectedFloor = null;
                     for (int i = 0; i < _smartFloorsGroupForUpdate.Count; i++)
                     {
                         Element element = CollectorUtils.GetElement(_document, _smartFloorsGroupForUpdate[i].floorGeneralInformation.smartFloorId);
