@@ -10,6 +10,8 @@ using AlvoNo.Utilities;
 using AlvoNo.Utilities.AppDomainUtils;
 using AlvoNo.Utilities.Extensions;
 using Autodesk.Revit.DB;
+using Form = System.Windows.Forms.Form;
+using Color = System.Drawing.Color;
 using Autodesk.Revit.UI;
 using AlvoNo.ElementUtils;
 using AlvoNo.Revit.Extentions.Common.Controls;

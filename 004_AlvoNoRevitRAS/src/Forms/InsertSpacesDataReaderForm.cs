@@ -1,6 +1,7 @@
 using Ac.Mui;
 
 using Autodesk.Revit.DB;
+using Form = System.Windows.Forms.Form;
 using Autodesk.Revit.DB.Architecture;
 using Autodesk.Revit.DB.Mechanical;
 using Autodesk.Revit.UI;

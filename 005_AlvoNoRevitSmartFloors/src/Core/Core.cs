@@ -19,6 +19,7 @@ using AlvoNo.Survey.BusinessLogic;
 using AlvoNo.Utilities;
 using AlvoNo.Utilities.AppDomainUtils;
 using Autodesk.Revit.DB;
+using Form = System.Windows.Forms.Form;
 using Autodesk.Revit.UI;
 using System;
 using System.Collections.Generic;

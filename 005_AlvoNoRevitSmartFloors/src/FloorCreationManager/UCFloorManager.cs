@@ -13,6 +13,7 @@ namespace AlvoNo.Revit.SmartFloors.FloorCreationManager
     using AlvoNo.Wpf.Controls;
     using AlvoNo.Wpf.Styles;
     using Autodesk.Revit.DB;
+    using Color = System.Drawing.Color;
     using Autodesk.Revit.DB.Architecture;
     using System;
     using System.Collections.Generic;

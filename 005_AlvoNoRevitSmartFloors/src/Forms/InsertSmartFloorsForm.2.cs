@@ -1,4 +1,5 @@
 using Autodesk.Revit.DB;
+using Form = System.Windows.Forms.Form;
 using System.Collections.Generic;
 using System.IO;
 using AlvoNo.ElementUtils;

@@ -8,6 +8,8 @@ using System.Text;
 using System.Windows.Forms;
 
 using Autodesk.Revit.DB;
+using Form = System.Windows.Forms.Form;
+using Color = System.Drawing.Color;
 using Autodesk.Revit.UI;
 
 using AlvoNo.Revit.SmartFloors;

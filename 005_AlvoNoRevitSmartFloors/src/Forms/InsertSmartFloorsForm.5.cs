@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Autodesk.Revit.DB;
+using Form = System.Windows.Forms.Form;
 using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.UI;
 using AlvoNo.ElementUtils;

@@ -10,6 +10,8 @@ using AlvoNo.Revit.UnitUtilities;
 using AlvoNo.ProgressBar;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
+using Form = System.Windows.Forms.Form;
+using Color = System.Drawing.Color;
 using System.Xml.Serialization;
 
 

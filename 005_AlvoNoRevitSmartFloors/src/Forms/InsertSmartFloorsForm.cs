@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB;
+using Form = System.Windows.Forms.Form;
 using AlvoNo.Revit.SmartFloors.Common;
 using AlvoNo.Revit.SmartFloors.Functions;
 using Ac.Mui;

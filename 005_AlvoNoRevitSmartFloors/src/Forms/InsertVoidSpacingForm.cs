@@ -5,6 +5,7 @@ using AlvoNo.Revit.SmartFloors.Functions;
 using AlvoNo.Utilities.Extensions;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
+using ComboBox = System.Windows.Forms.ComboBox;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Windows.Forms;
 using AlvoNo.Revit.Extentions.Common.Controls.DataReader.DataReaderForRooms;
 using Autodesk.Revit.DB;
+using Form = System.Windows.Forms.Form;
 using Autodesk.Revit.UI;
 
 namespace AlvoNo.Revit.Extentions.Common.Controls.DataReader;

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using AlvoNo.Revit.Extentions.Common.Controls.DataReader.DataReaderForRooms;
 using AlvoNo.Revit.Extentions.Utilities;
 using Autodesk.Revit.DB;
+using Form = System.Windows.Forms.Form;
 using Autodesk.Revit.UI;
 
 namespace AlvoNo.Revit.Extentions.Common.Controls.DataReader;
