@@ -175,8 +175,8 @@ namespace AlvoNo.Revit.SmartFloors.Functions
                         var myproject1 = ProjectionUtils.GetPointProjected(unboundDirection, projectionLineDx);
                         var myproject2 = ProjectionUtils.GetPointProjected(unboundDirection, projectionLineSd);
 
-                        var distanceProject1 = directionProjection.DistanceTo(projectionLineDx);
-                        var distanceProject2 = directionProjection.DistanceTo(projectionLineSd);
+                        var distanceProject1 = myproject1.DistanceTo(projectionLineDx);
+                        var distanceProject2 = myproject2.DistanceTo(projectionLineSd);
                         // The nearer span-parallel edge becomes the first side and the other
                         // becomes the third.
                         if (distanceProject1 < distanceProject2) 
@@ -425,8 +425,8 @@ namespace AlvoNo.Revit.SmartFloors.Functions
                                 var myproject1 = ProjectionUtils.GetPointProjected(unboundDirection, projectionLineDx);
                                 var myproject2 = ProjectionUtils.GetPointProjected(unboundDirection, projectionLineSd);
 
-                                var distanceProject1 = directionProjection.DistanceTo(projectionLineDx);
-                                var distanceProject2 = directionProjection.DistanceTo(projectionLineSd);
+                                var distanceProject1 = myproject1.DistanceTo(projectionLineDx);
+                                var distanceProject2 = myproject2.DistanceTo(projectionLineSd);
                                 // With five edges, one span-parallel edge is the first side.
                                 // Whether the other is the third or the fourth side depends on
                                 // whether the base and end field angles are acute and how they
@@ -574,13 +574,13 @@ namespace AlvoNo.Revit.SmartFloors.Functions
                                     {
                                         if (distanceProject1 < distanceProject2)
                                         {
-                                            floorLines.firstLine = parallelLine2;
-                                            floorLines.thirdLine = parallelLine1;
+                                            floorLines.firstLine = parallelLine1;
+                                            floorLines.thirdLine = parallelLine2;
                                         }
                                         else
                                         {
-                                            floorLines.firstLine = parallelLine1;
-                                            floorLines.thirdLine = parallelLine2;
+                                            floorLines.firstLine = parallelLine2;
+                                            floorLines.thirdLine = parallelLine1;
                                         }
                                     }
                                 }
@@ -602,6 +602,7 @@ namespace AlvoNo.Revit.SmartFloors.Functions
                             floorLines.secondLine = line;
                             curves.RemoveAt(i);
                             i = -1;
+                            continue;
                         }
 
                         // An edge collinear with the base line closes the outline as the fifth
@@ -611,6 +612,7 @@ namespace AlvoNo.Revit.SmartFloors.Functions
                             floorLines.fifthLine = line;
                             curves.RemoveAt(i);
                             i = -1;
+                            continue;
                         }
 
                         // Field-parallel edges fill the third side first and the fourth side
