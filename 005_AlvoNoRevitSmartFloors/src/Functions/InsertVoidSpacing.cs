@@ -411,13 +411,13 @@ namespace AlvoNo.Revit.SmartFloors.Functions
                     inRangePoints.Add(pointOnLine);
                 }
 
-                // in order to calculate the spacing length projecting over X and then over Y the points will be left ordered by ascending
+                // in order to calculate the spacing length the points will be left ordered ascending along the line direction
                 if(inRangePoints != null && inRangePoints.Count > 0)
                 {
-                    // The extremes come from sorting by X then Y. On a line parallel to Y, all X
-                    // values tie, so Y decides the order; e.g. projections (0,0),(0,3),(0,1) give
+                    // The extremes come from sorting by position along the picked line's
+                    // direction; e.g. projections (0,0),(0,3),(0,1) on a line parallel to Y give
                     // a length of 3.
-                    List<XYZ> orderedList = inRangePoints.OrderBy(k => k.X).ThenBy(k => k.Y).ToList();
+                    List<XYZ> orderedList = inRangePoints.OrderBy(k => k.DotProduct(firstLine.Direction)).ToList();
 
                     if(orderedList != null && orderedList.Count >= 1)
                         spacingInformation.length = orderedList[0].DistanceTo(orderedList[orderedList.Count - 1]);
@@ -464,10 +464,10 @@ namespace AlvoNo.Revit.SmartFloors.Functions
                         inRangePoints.Add(pointOnLine);
                 }
 
-                // in order to calculate the spacing length projecting over X and then over Y the points will be left ordered by ascending
+                // in order to calculate the spacing length the points will be left ordered ascending along the line direction
                 if (inRangePoints != null && inRangePoints.Count > 0)
                 {
-                    List<XYZ> orderedList = inRangePoints.OrderBy(k => k.X).ThenBy(k => k.Y).ToList();
+                    List<XYZ> orderedList = inRangePoints.OrderBy(k => k.DotProduct(firstLine.Direction)).ToList();
 
                     if (orderedList != null && orderedList.Count >= 1)
                         length = (orderedList[0].DistanceTo(orderedList[orderedList.Count - 1]));
