@@ -363,6 +363,14 @@ namespace AlvoNo.Revit.SmartFloors.Functions
 
                 if (moveVector == null || moveVector2 == null || moveVector3 == null || moveVector4 == null)
                 {
+                    if (!updateAll)
+                    {
+                        ProgressUtilities.Hide();
+                        MessageBox.Show(Localization.GetString("messageWrongOrder"),
+                            CurrentPackage.Package.DisplayName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    }
+
+                    _properOrder = false;
                     return false;
                 }
 
