@@ -20,7 +20,7 @@ namespace AlvoNo.Revit.SmartFloors.Functions
             //Check if the line is not parallel to the panels edges
             if (notParallel)
             {
-                for (int i = 0; i < panelsPoints.Count - 1; i++)
+                for (int i = 0; i < panelsPoints.Count; i++)
                 {
                     // With a shorter top boundary a panel may have no top point, and is then
                     // measured from its bottom point to its field point instead.
