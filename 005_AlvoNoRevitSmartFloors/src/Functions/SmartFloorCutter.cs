@@ -372,12 +372,12 @@ namespace AlvoNo.Revit.SmartFloors.Functions
                     }
                     catch { }
 
-                    // The original floor is deleted before its two replacements are created. Its
+                    // The original floor is deleted after its two replacements are created. Its
                     // span angle, level and type are read beforehand because the deleted element
                     // can't be queried afterwards. Both new floors reuse that type and level.
-                    uiApp.ActiveUIDocument.Document.DeleteElement(floorToCut);
                     floorOne = Floor.Create(documentReference, floorOneCurveArray.ToCurveLoopList(), floorToCutFloorType.Id, floorToCutLevel.Id);
                     floorTwo = Floor.Create(documentReference, floorTwoCurveArray.ToCurveLoopList(), floorToCutFloorType.Id, floorToCutLevel.Id);
+                    uiApp.ActiveUIDocument.Document.DeleteElement(floorToCut);
                     
                     // Failing to set the span angle does not undo the cut. The new floors just
                     // keep their default direction.
@@ -392,6 +392,18 @@ namespace AlvoNo.Revit.SmartFloors.Functions
                 }
                 catch 
                 {
+                    try
+                    {
+                        if (floorOne != null)
+                        {
+                            documentReference.DeleteElement(floorOne);
+                        }
+                        if (floorTwo != null)
+                        {
+                            documentReference.DeleteElement(floorTwo);
+                        }
+                    }
+                    catch { }
                     CutOK = false;
                     return CancelCut();
                 }
