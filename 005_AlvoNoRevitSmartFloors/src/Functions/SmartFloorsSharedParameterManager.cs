@@ -23,8 +23,8 @@ namespace AlvoNo.Revit.SmartFloors.Functions
     public class SmartFloorsSharedParameterManager
     {
         /// <summary>
-        /// Returns false only when the parameter exists with a non-text type or creation throws; a
-        /// failed creation that returns false without throwing still yields true.
+        /// Returns false when the parameter exists with a non-text type or when its creation fails,
+        /// whether by throwing or by returning false.
         /// </summary>
         public static bool SharedParameterCheck(Autodesk.Revit.UI.UIApplication uiApp)
         {
@@ -63,6 +63,10 @@ namespace AlvoNo.Revit.SmartFloors.Functions
                         MessageBox.Show(Ac.Mui.Localization.GetString("messageSharedParameterCreated"), 
                                         CurrentPackage.Package.DisplayName,
                                         MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    }
+                    else
+                    {
+                        return false;
                     }
                 }
                 catch
