@@ -20,10 +20,10 @@ using System.Windows.Forms;
         public object ConvertToDouble(Document document, string number) 
         {
             string inputNumber = number;
-            inputNumber.Replace(',', '.');
+            inputNumber = inputNumber.Replace(',', '.');
             double doubleNumber = 0;
             object convertedDistance = null;
-            if (double.TryParse(inputNumber, out doubleNumber))
+            if (double.TryParse(inputNumber, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out doubleNumber))
             {
                 // The parsed value is treated as a length in the document's display units and
                 // converted before it is returned.

@@ -15,7 +15,7 @@ namespace AlvoNo.Tests.SmartFloors
 
         // A room 4800 mm wide between its side walls and 20 ft between its bearing walls; its
         // four walls picked in the Smart Floors dialog and a group of 1200 mm panels inserted.
-        internal static (Result Result, List<string> Messages, Wall EndWall) InsertGroup(SmartFloorsModel model)
+        internal static (Result Result, List<string> Messages, Wall EndWall) InsertGroup(SmartFloorsModel model, string panelWidth = "1200")
         {
             double width = 4800 / 304.8;
             var baseWall = model.AddWall(new XYZ(-0.5, -0.5, 0), new XYZ(width + 0.5, -0.5, 0), 1);
@@ -34,7 +34,7 @@ namespace AlvoNo.Tests.SmartFloors
                 form =>
                 {
                     form.textBoxSmartFloorGroupId.Text = "Group A";
-                    form.textBoxWidth.Text = "1200";
+                    form.textBoxWidth.Text = panelWidth;
                     Click(form, "buttonCreate");
                     Click(form, "buttonOk");
                 });
@@ -64,6 +64,18 @@ namespace AlvoNo.Tests.SmartFloors
             var xs = floors.Select(f => Outline(f).Min(c => c.GetEndPoint(0).X) * 304.8).OrderBy(x => x);
             Assert.Equal(new[] { 0.0, 1200, 2400, 3600 }, xs.Select(x => System.Math.Round(x, 3)));
             Assert.All(floors, f => Assert.Equal(20, Outline(f).Max(c => c.GetEndPoint(0).Y) - Outline(f).Min(c => c.GetEndPoint(0).Y), 6));
+        }
+
+        [Fact]
+        public void InsertFloors_ReadsAWidthTypedWithADecimalComma()
+        {
+            using var model = new SmartFloorsModel();
+
+            var (result, shown, _) = InsertGroup(model, "1200,0");
+
+            Assert.Empty(shown);
+            Assert.Equal(Result.Succeeded, result);
+            Assert.Equal(4, GeneralSmartFloorFuctions.GetExistingSmartFloors(model.Document).Count);
         }
 
         [Fact]
