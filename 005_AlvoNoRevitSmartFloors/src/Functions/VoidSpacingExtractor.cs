@@ -65,18 +65,18 @@ namespace AlvoNo.Revit.SmartFloors.Functions
         }
         /// <summary>
         /// Adds to the set the first void instance hosted by each element already in the set. The
-        /// set is the same object as the ref argument, so it grows while it is being enumerated.
+        /// set is the same object as the ref argument; a snapshot of it is enumerated while it grows.
         /// </summary>
         public static void FindAppropriateVoidForFloor(List<FamilyInstance> elementInstances, ref ElementSet elementsIntersection)
         {
             ElementSet set = elementsIntersection;
             if (elementInstances != null && elementInstances.Count > 0)
             {
-                foreach (Element element in set)
+                foreach (Element element in set.Cast<Element>().ToList())
                 {
                     foreach (var elementInstance in elementInstances)
                     {
-                        if (elementInstance != null && elementInstance.Host.Id.IntOrLong() == element.Id.IntOrLong())
+                        if (elementInstance != null && elementInstance.Host != null && elementInstance.Host.Id.IntOrLong() == element.Id.IntOrLong())
                         {
                             elementsIntersection.Insert(elementInstance);
                             break;
