@@ -294,8 +294,8 @@ namespace AlvoNo.Revit.SmartFloors.Persistance
                         // A room with near-zero area is treated as unplaced or unenclosed and is
                         // not attached. The room must also carry its own record, and this floor
                         // must be the one the record names.
-                        if (room.Area > 0.0001 && GetInfoFromElement(room) != null &&
-                            info.FloorId == elementInfo.Element.Id.IntOrLong())
+                        if (room.Area > 0.0001 && GetInfoFromElement(room) is SmartFloorsInsertionData infoRoom &&
+                            infoRoom.FloorId == elementInfo.Element.Id.IntOrLong())
                         {
                             elementInfo.Room = room;
 
