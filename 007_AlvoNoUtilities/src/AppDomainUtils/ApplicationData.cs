@@ -204,7 +204,7 @@ public class ApplicationData
     }
 
     /// <summary>
-    /// The folders created here are built from the segments of FileName, not from Folder.
+    /// The folders created here are Folder and the subfolder segments of FileName.
     /// </summary>
     public static string GetFileNameInFolder(string FileName, string Folder, FileExistsAction fileExistsAction)
     {
@@ -213,7 +213,8 @@ public class ApplicationData
         {
             string[] array = FileName.Split('\\');
             string text2 = Folder;
-            for (int i = 0; i <= array.Length - 1; i++)
+            Directory.CreateDirectory(text2);
+            for (int i = 0; i < array.Length - 1; i++)
             {
                 text2 = text2 + "\\" + array[i];
                 if (!Directory.Exists(text2))
