@@ -918,7 +918,7 @@ namespace AlvoNo.Revit.RAS.Core
                 {
                     // Only FloorPlan views are kept. Ceiling plans and area plans share the
                     // ViewPlan class and are excluded by the ViewType check.
-                    if (viewElem != null && viewElem is ViewPlan && viewElem is ViewPlan && ((ViewPlan)(viewElem as ViewPlan)).ViewType == ViewType.FloorPlan)
+                    if (viewElem != null && viewElem is ViewPlan && ((ViewPlan)viewElem).ViewType == ViewType.FloorPlan)
                     {
                         ViewPlan addInside = viewElem as ViewPlan;
                         if (addInside != null)

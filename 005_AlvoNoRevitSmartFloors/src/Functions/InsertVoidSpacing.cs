@@ -383,7 +383,7 @@ namespace AlvoNo.Revit.SmartFloors.Functions
             // never receive a zero length.
             var spacingInformation = new SpacingInformation(null, 1); //its created as 1 because for structural reasons it can not be zero
 
-            if (firstLine as Autodesk.Revit.DB.Line != null && floorPoints != null && floorPoints.Count > 0)
+            if (firstLine != null && floorPoints != null && floorPoints.Count > 0)
             {
                 // first the line will be unbounded
                 var unboundedLine = LineUtils.MakeLineUnbound(firstLine);
@@ -440,7 +440,7 @@ namespace AlvoNo.Revit.SmartFloors.Functions
             // input is missing.
             double length = 0;
 
-            if (firstLine as Autodesk.Revit.DB.Line != null && floorPoints != null && floorPoints.Count > 0)
+            if (firstLine != null && floorPoints != null && floorPoints.Count > 0)
             {
                 // first the line will be unbounded
                 var unboundedLine = LineUtils.MakeLineUnbound(firstLine);
