@@ -225,7 +225,7 @@ namespace AlvoNo.SplitExtentions.Models
             foreach (var side in HostInfoPersistance.HostSides.Where(s => HostModel.HostAllFaces.All(f => f.Guid != s.Guid)).ToList())
             {
                 var normal = side.HostSideVectors.NV.GetXYZ();
-                var face = HostModel.HostAllFaces.FirstOrDefault(f => f.Face.FaceNormal.IsAlmostEqualTo(normal, 1e-6) && HostInfoPersistance.FindHostSide(f.Guid) == null);
+                var face = HostModel.HostAllFaces.FirstOrDefault(f => f.Face.FaceNormal.IsAlmostEqualTo(normal, Tolerance) && HostInfoPersistance.FindHostSide(f.Guid) == null);
                 if (face == null)
                 {
                     continue;
@@ -530,7 +530,7 @@ namespace AlvoNo.SplitExtentions.Models
 
         private static bool Continues(Curve a, Curve b)
         {
-            if (a == null || b == null || !a.AreParallel(b, 1e-6))
+            if (a == null || b == null || !a.AreParallel(b, Tolerance))
             {
                 return false;
             }
