@@ -44,8 +44,7 @@ namespace AlvoNo.FloorPanelLayout.Helpers
             // The size comes from the curves' points, so extents along the vector are measured at
             // those points only.
             profilePoints = AlvoNo.Geometry.CurveUtils.GetPointsOfCurves(profileCurves);
-            double profileDimension = GetProfileDimensionSize(profilePoints, dimensonVector);
-            return profileDimension;
+            return GetProfileDimensionSize(profilePoints, dimensonVector);
         }
 
         /// <summary>

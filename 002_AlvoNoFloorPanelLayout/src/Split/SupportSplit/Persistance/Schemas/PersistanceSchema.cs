@@ -60,8 +60,7 @@ namespace AlvoNo.FloorPanelLayout.Split.SupportSplit.Persistance.Schemas
 		{
 			try
 			{
-				var schema = Schema.Lookup(_schemaGuid);
-				return schema;
+				return Schema.Lookup(_schemaGuid);
 			}
 			catch (Exception e)
 			{
