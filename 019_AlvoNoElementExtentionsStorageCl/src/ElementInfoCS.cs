@@ -3,14 +3,15 @@ using Autodesk.Revit.DB;
 namespace AlvoNo.ElementExtentions
 {
     /// <summary>
-    /// A row of the element browser: an element and, when read, the number of its space.
+    /// A row of the element browser: an element and, when read, the number of its space (of the
+    /// space it stands in, for a placed family).
     /// </summary>
     public class ElementInfoCS
     {
         public ElementInfoCS(Element element, bool readSpaceNumber)
         {
             Element = element;
-            SpaceNumber = readSpaceNumber ? (element as SpatialElement)?.Number ?? "" : "";
+            SpaceNumber = readSpaceNumber ? (element as SpatialElement)?.Number ?? (element as FamilyInstance)?.Space?.Number ?? "" : "";
         }
 
         public Element Element { get; }

@@ -730,8 +730,9 @@ namespace AlvoNo.FloorPanelLayout.Split
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                error = ex.Message;
             }
             return false;
         }
@@ -1698,7 +1699,7 @@ namespace AlvoNo.FloorPanelLayout.Split
             // slope line.
             Line slopeLineTmp = (Line)ProjectionUtils.CurveProjectionOnPlane(LineUtils.NewLineBound(levelLowestPoint, levelLowestPoint + slopeVector), levelPlane);
 
-            slopeLine = lines.Select(k => k.Item2).Where(l => PointUtils.IsTwoPointsEqual(l.Direction, slopeLineTmp.Direction) || PointUtils.IsTwoPointsEqual(l.Direction.Negate(), slopeLineTmp.Direction)).First();
+            slopeLine = lines.Select(k => k.Item2).Where(l => PointUtils.IsTwoPointsEqual(l.Direction, slopeLineTmp.Direction) || PointUtils.IsTwoPointsEqual(l.Direction.Negate(), slopeLineTmp.Direction)).FirstOrDefault();
 
             if (slopeLine == null)
             {

@@ -344,10 +344,10 @@ namespace AlvoNo.Revit.RAS.Classes
             }
 
             // FUNCTION_PARAM of the wall type selects the branch: 0 is handled as interior and 1
-            // as exterior. Any other value leaves oLine2 null, and GetMiddlePointOfCurve then
-            // throws before anything is added.
+            // as exterior. Any other value (foundation, retaining, soffit, core-shaft) keeps the
+            // boundary segment where it is.
             int intArea = (int)AlvoNo.ElementUtils.ParameterUtilsAc.GetParameterValue(oWall.WallType, BuiltInParameter.FUNCTION_PARAM);
-            Line oLine2 = null;
+            Line oLine2 = oLine;
             // Falls back to the wall's orientation when the row carries no vector.
             XYZ wallVector2 = oWall.Orientation.Normalize();
             if (!(dr["Vector"] is DBNull))
@@ -412,8 +412,8 @@ namespace AlvoNo.Revit.RAS.Classes
                         case "EF":
                             if (blnInsideRoom)
                             {
-                                p1_ = oLine.GetEndPoint(0);//
-                                p2_ = oLine.GetEndPoint(1);//
+                                p1_ = oLine.GetEndPoint(0) + wallVector2 * oWall.Width;
+                                p2_ = oLine.GetEndPoint(1) + wallVector2 * oWall.Width;
                             }
                             else
                             {
@@ -436,8 +436,8 @@ namespace AlvoNo.Revit.RAS.Classes
                         case "IF":
                             if (blnInsideRoom)
                             {
-                                p1_ = oLine.GetEndPoint(0) + wallVector2 * oWall.Width;
-                                p2_ = oLine.GetEndPoint(1) + wallVector2 * oWall.Width;
+                                p1_ = oLine.GetEndPoint(0);
+                                p2_ = oLine.GetEndPoint(1);
                             }
                             else
                             {
@@ -546,7 +546,7 @@ namespace AlvoNo.Revit.RAS.Classes
 
             int intArea = (int)AlvoNo.ElementUtils.ParameterUtilsAc.GetParameterValue(oWall.WallType, BuiltInParameter.FUNCTION_PARAM);
             XYZ center = oArc.Center;
-            Arc oArc2 = null;
+            Arc oArc2 = oArc;
             // Default arc direction points from the arc midpoint toward its center. A non-null
             // "Vector" cell overrides it.
             XYZ wallVector2 = (center - midPoint).Normalize();
@@ -690,12 +690,14 @@ namespace AlvoNo.Revit.RAS.Classes
 
         #region insert areas
         /// <summary>
-        /// Places areas inside boundaries that already exist without drawing new lines. Unlike
-        /// CreateAreas, it does not check ds for null.
+        /// Places areas inside boundaries that already exist without drawing new lines.
         /// </summary>
         public void InsertAreas(List<Room> roomList, ElementSet InsertedElementSet = null)
         {
             DataSet ds = HellperClass.GetRoomsWalls(uiApp, ref roomList);
+
+            if (ds == null)
+                return;
             DataTable wallsTable = ds.Tables["Walls"];
 
             AgaRoomsLines oRoomsLines = new AgaRoomsLines(uiApp);

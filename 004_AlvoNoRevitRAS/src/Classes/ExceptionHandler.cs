@@ -6,8 +6,7 @@ using System.Windows.Forms;
 namespace AlvoNo.Revit.RAS.Classes
 {
     /// <summary>
-    /// Turns an unhandled Windows Forms thread exception into a warning box, but only for
-    /// access-denied errors; every other exception is dropped without any message.
+    /// Turns an unhandled Windows Forms thread exception into a warning box.
     /// </summary>
     internal class ExceptionHandler
     {
@@ -19,7 +18,7 @@ namespace AlvoNo.Revit.RAS.Classes
         private static void HandleUnhandledException(object o)
         {
             var ex = o as System.Exception;
-            if (ex is UnauthorizedAccessException ex1)
+            if (o != null)
             {
                 string message = "";
                 string caption = Localization.GetString("messageBoxCaptionError");

@@ -2985,7 +2985,7 @@ namespace AlvoNo.Revit.RAS.Core
                     AlvoNo.Revit.RAS.Classes.AreaCreationManager.uiApp = uiApp;
                     AlvoNo.Revit.RAS.Forms.RulesParametrsSerializationInfo rulesFpam = (AlvoNo.Revit.RAS.Forms.RulesParametrsSerializationInfo)AppDomainUtils.ApplicationData.DeserializeXml(typeof(AlvoNo.Revit.RAS.Forms.RulesParametrsSerializationInfo), AlvoNo.Revit.RAS.Forms.PreselectedRulesXML.xmlFileName, true);
 
-                    if (rulesFpam == null)
+                    if (rulesFpam == null || rulesFpam.rules.Count == 0)
                     {
                         Forms.AreasInsertConfigurationForm.InitializeDefaultConfiguration();
                         rulesFpam = (AlvoNo.Revit.RAS.Forms.RulesParametrsSerializationInfo)AppDomainUtils.ApplicationData.DeserializeXml(typeof(AlvoNo.Revit.RAS.Forms.RulesParametrsSerializationInfo), AlvoNo.Revit.RAS.Forms.PreselectedRulesXML.xmlFileName, true);

@@ -164,7 +164,8 @@ namespace AlvoNo.Revit.RAS.Forms
             // Load order: the user file first, then the shipped English defaults, then the
             // built-in presets.
             RulesParametrsSerializationInfo rulesParametrsSerializationInfo = (RulesParametrsSerializationInfo)AppDomainUtils.ApplicationData.DeserializeXml(typeof(RulesParametrsSerializationInfo), PreselectedRulesXML.xmlFileName, true);
-            if (rulesParametrsSerializationInfo == null)
+            // A user file whose presets were all deleted counts as no file.
+            if (rulesParametrsSerializationInfo == null || rulesParametrsSerializationInfo.rules.Count == 0)
             {
                 try
                 {
@@ -184,7 +185,7 @@ namespace AlvoNo.Revit.RAS.Forms
                     rulesParametrsSerializationInfo = null;
                 }
             }
-            if (rulesParametrsSerializationInfo == null)
+            if (rulesParametrsSerializationInfo == null || rulesParametrsSerializationInfo.rules.Count == 0)
             {
                 InitializeDefaultConfiguration();
                 // Re-read from the file just written, so every later step works from the saved
@@ -193,8 +194,7 @@ namespace AlvoNo.Revit.RAS.Forms
             }
             if (rulesParametrsSerializationInfo != null)
             {
-                // Expects defaultRuleName to name an existing preset; GetDefaultConfiguration
-                // returns null otherwise.
+                // The preset named by defaultRuleName, or the first one when it names none.
                 RulesPaerametersSerializationEntity defaultConfiguration = GetDefaultConfiguration(rulesParametrsSerializationInfo);
                 SetActiveConfiguration(defaultConfiguration);
                 SetGridMultilanguage();
@@ -368,10 +368,11 @@ namespace AlvoNo.Revit.RAS.Forms
         public static RulesPaerametersSerializationEntity GetDefaultConfiguration(RulesParametrsSerializationInfo ds)
         {
             // Picks the first preset whose name equals defaultRuleName exactly; the comparison is
-            // case-sensitive. Returns null if none matches.
+            // case-sensitive. When none matches, the first preset is taken; null only when there
+            // are none.
             foreach (RulesPaerametersSerializationEntity item in ds.rules)
             {
-                if (item.name == ds.defaultRuleName)
+                if (item.name == ds.defaultRuleName || !ds.rules.Any(x => x.name == ds.defaultRuleName))
                 {
                     foreach (RuleParameter item2 in item.rulesParameters.RuleParameters)
                     {
@@ -658,9 +659,9 @@ namespace AlvoNo.Revit.RAS.Forms
                     }
                     else
                     {
-                        dgData[e.ColumnIndex, e.ColumnIndex].ReadOnly = false;
-                        dgData[e.ColumnIndex, e.ColumnIndex].Style.BackColor = Color.White;
-                        dgData[e.ColumnIndex, e.ColumnIndex].Value = 0;
+                        dgData[e.ColumnIndex, e.RowIndex].ReadOnly = false;
+                        dgData[e.ColumnIndex, e.RowIndex].Style.BackColor = Color.White;
+                        dgData[e.ColumnIndex, e.RowIndex].Value = 0;
                         dgData[e.ColumnIndex, 2].ReadOnly = false;
                         dgData[e.ColumnIndex, 2].Style.BackColor = Color.White;
                     }
@@ -694,9 +695,9 @@ namespace AlvoNo.Revit.RAS.Forms
                     }
                     else
                     {
-                        dgData[e.ColumnIndex, e.ColumnIndex].ReadOnly = false;
-                        dgData[e.ColumnIndex, e.ColumnIndex].Style.BackColor = Color.White;
-                        dgData[e.ColumnIndex, e.ColumnIndex].Value = 0;
+                        dgData[e.ColumnIndex, e.RowIndex].ReadOnly = false;
+                        dgData[e.ColumnIndex, e.RowIndex].Style.BackColor = Color.White;
+                        dgData[e.ColumnIndex, e.RowIndex].Value = 0;
                         dgData[e.ColumnIndex, 2].ReadOnly = false;
                         dgData[e.ColumnIndex, 2].Style.BackColor = Color.White;
                     }
@@ -1075,6 +1076,10 @@ namespace AlvoNo.Revit.RAS.Forms
                     rulesParametrsSerializationInfo.defaultRuleName = rulesParametrsSerializationInfo.rules[0].name;
                     RefreshComboBoxItems(rulesParametrsSerializationInfo, rulesParametrsSerializationInfo.rules[0].name);
                 }
+                else
+                {
+                    RefreshComboBoxItems(rulesParametrsSerializationInfo, rulesParametrsSerializationInfo.defaultRuleName);
+                }
                 // Written even when the name was not found, which leaves the file content as it
                 // was read.
                 AppDomainUtils.ApplicationData.SerializeXml(rulesParametrsSerializationInfo, PreselectedRulesXML.xmlFileName);
@@ -1083,7 +1088,7 @@ namespace AlvoNo.Revit.RAS.Forms
 
         /// <summary>
         /// Reloads the preset from the file each time. Grid edits not stored with Save or Save As
-        /// are therefore discarded when another preset is picked. The empty string set while
+        /// are therefore discarded when another preset is picked. The empty selection left by
         /// deleting the last preset is skipped.
         /// </summary>
         public virtual void dimensionPresetComboBox_SelectedIndexChanged(object sender, EventArgs e)
@@ -1093,7 +1098,7 @@ namespace AlvoNo.Revit.RAS.Forms
             if (rulesParametrsSerializationInfo != null)
             {
                 string text = (string)comboBox.SelectedItem;
-                if (text != "")
+                if (!string.IsNullOrEmpty(text))
                 {
                     RulesPaerametersSerializationEntity configuration = GetConfiguration(rulesParametrsSerializationInfo, text);
                     SetActiveConfiguration(configuration);
@@ -1103,8 +1108,8 @@ namespace AlvoNo.Revit.RAS.Forms
         }
 
         /// <summary>
-        /// Same lookup as GetDefaultConfiguration, but by an explicit name: the first exact,
-        /// case-sensitive match, or null if none.
+        /// Looks a preset up by an explicit name: the first exact, case-sensitive match, or null if
+        /// none.
         /// </summary>
         public RulesPaerametersSerializationEntity GetConfiguration(RulesParametrsSerializationInfo ds, string configurationName)
         {
@@ -1150,8 +1155,8 @@ namespace AlvoNo.Revit.RAS.Forms
             RulesParametrsSerializationInfo rulesParametrsSerializationInfo = (RulesParametrsSerializationInfo)AppDomainUtils.ApplicationData.DeserializeXml(typeof(RulesParametrsSerializationInfo), PreselectedRulesXML.xmlFileName, true);
             if (rulesParametrsSerializationInfo != null)
             {
-                // An existing name is refused. Otherwise the grid values are stored as a new
-                // preset under the new name.
+                // An existing name is refused. Otherwise the grid values are stored under the new
+                // name in place of the old preset.
                 if (!rulesParametrsSerializationInfo.rules.Any((RulesPaerametersSerializationEntity x) => x.name == newName))
                 {
                     activeParameterSet.Refresh(dtt);
@@ -1159,7 +1164,9 @@ namespace AlvoNo.Revit.RAS.Forms
                     rulesPaerametersSerializationEntity.name = newName;
                     rulesPaerametersSerializationEntity.rulesParameters = activeParameterSet;
                     rulesParametrsSerializationInfo.rules.Add(rulesPaerametersSerializationEntity);
+                    rulesParametrsSerializationInfo.rules.Remove(GetConfiguration(rulesParametrsSerializationInfo, oldName));
                     AppDomainUtils.ApplicationData.SerializeXml(rulesParametrsSerializationInfo, PreselectedRulesXML.xmlFileName);
+                    RefreshComboBoxItems(rulesParametrsSerializationInfo, newName);
                 }
                 else
                 {

@@ -325,7 +325,7 @@ namespace AlvoNo.Revit.RAS.ModifyController
 
         /// <summary>
         /// Sets exhaust airflow to the per-fixture rate times the count of plumbing fixtures found
-        /// by the bounding box and name match.
+        /// by the bounding box and space number match.
         /// </summary>
         private void menuItemCalculateSpecifiedExhaustAirflowByFixtureUnit_Click(object sender, EventArgs e)
         {
@@ -350,20 +350,20 @@ namespace AlvoNo.Revit.RAS.ModifyController
                                 {
                                     Parameter parameterSource = ParametersMappingData.GetParameterByMappingData(element, parameterMappingData, RoomSpaceGlobalParameters.ExhaustAirPerFixtureUnit_ParameterName(parameterMappingData));
                                     Parameter parameterTarget = ParameterUtilsAc.GetParameter(element, BuiltInParameter.RBS_EXHAUST_AIRFLOW_PARAM);
-                                    // The room name is read because it is the value compared
-                                    // against each fixture below.
-                                    Parameter parameterSpaceName = ParameterUtilsAc.GetParameter(element, BuiltInParameter.ROOM_NAME);
+                                    // The space number is read because it is the value compared
+                                    // against each fixture's space number below.
+                                    Parameter parameterSpaceName = ParameterUtilsAc.GetParameter(element, BuiltInParameter.ROOM_NUMBER);
 
                                     if (parameterSource != null && parameterTarget != null)
                                     {
                                         if ((object)parameterSpaceName != null && (object)parameterSource != null && (object)parameterTarget != null)
                                         {
-                                            //room filter by name
+                                            //room filter by number
                                             BoundingBoxXYZ bb = element.get_BoundingBox(null);
                                             if ((object)bb != null)
                                             {
                                                 string spaceRoom = string.Empty;
-                                                // A name that cannot be read stays empty. The
+                                                // A number that cannot be read stays empty. The
                                                 // comparison still runs, using that empty value.
                                                 try { spaceRoom = parameterSpaceName.AsString(); } catch { }
 

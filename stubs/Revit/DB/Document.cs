@@ -138,7 +138,7 @@ namespace Autodesk.Revit.DB
             _elements.Values.OfType<Mechanical.Space>().FirstOrDefault(s => (phase == null || s.PhaseId == phase.Id) && s.IsPointInSpace(point));
 
         /// <summary>Where room, space and area boundaries are taken (area and volume settings).</summary>
-        public SpatialElementBoundaryLocation SpatialElementBoundaryLocation { get; } = SpatialElementBoundaryLocation.Finish;
+        public SpatialElementBoundaryLocation SpatialElementBoundaryLocation { get; set; } = SpatialElementBoundaryLocation.Finish;
 
         /// <summary>
         /// Loads the type from a family file; a family of that name already in the project is

@@ -35,6 +35,13 @@ namespace Autodesk.Revit.DB
         public Architecture.Room get_ToRoom(Phase phase) => ToRoom;
         public Architecture.Room get_Room(Phase phase) => Location is LocationPoint lp ? Document.GetRoomAtPoint(lp.Point, phase) : null;
 
+        /// <summary>The space around the instance, if any.</summary>
+        public Mechanical.Space Space => Location is LocationPoint lp ? Document.GetSpaceAtPoint(lp.Point) : null;
+
+        /// <summary>A point-based instance's box is its insertion point; others have none.</summary>
+        public override BoundingBoxXYZ get_BoundingBox(View view) =>
+            Location is LocationPoint lp ? new BoundingBoxXYZ { Min = lp.Point, Max = lp.Point } : null;
+
         public Structure.StructuralMaterialType StructuralMaterialType { get; set; } = Structure.StructuralMaterialType.Undefined;
 
         /// <summary>At coarse detail a line-based instance is drawn as its location line, its ends referenced; no other geometry.</summary>

@@ -66,6 +66,31 @@ namespace AlvoNo.Tests.RAS
         }
 
         [Fact]
+        public void CalculateSpecifiedExhaustAirflow_ByFixtureUnitWritesTheRateTimesTheFixturesInTheSpace()
+        {
+            var model = new RasModel();
+            var space = model.Document.Create.NewSpace(model.Level0, new UV(5, 5));
+            space.Number = "S1";
+            space.Name = "Toilets";
+            space.AddParameter("Exhaust Air per Fixture Unit", StorageType.Double, 12 * CubicFeetPerLiter);
+            space.AddParameter("Specified Exhaust Airflow", StorageType.Double, 0.0, BuiltInParameter.RBS_EXHAUST_AIRFLOW_PARAM);
+            new FamilyInstance(model.Document, BuiltInCategory.OST_PlumbingFixtures, new XYZ(2, 2, 0));
+            new FamilyInstance(model.Document, BuiltInCategory.OST_PlumbingFixtures, new XYZ(8, 3, 0));
+            Result result;
+            using (new DialogScript(form =>
+            {
+                var grid = (MODIFY2_TEST)form;
+                grid.elementBrowser.bidBrowser.dataGridView.SelectAll();
+                grid.FormController.GridContextMenu.Items.Find("menuItemCalculateSpecifiedExhaustAirflowByFixtureUnit", true).Single().PerformClick();
+                DialogScript.Click(form, "buttonOk");
+            }))
+                result = model.Run("CommandCalculateSpecifiedExhaustAirflow");
+
+            Assert.Equal(Result.Succeeded, result);
+            Assert.Equal(24.0, space.get_Parameter(BuiltInParameter.RBS_EXHAUST_AIRFLOW_PARAM).AsDouble() / CubicFeetPerLiter, 6);
+        }
+
+        [Fact]
         public void CalculateSpecifiedExhaustAirflow_OpensWithItsItemsAndWritesAreaTimesAirPerArea()
         {
             var model = new RasModel();

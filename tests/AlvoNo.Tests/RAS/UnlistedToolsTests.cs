@@ -28,6 +28,25 @@ namespace AlvoNo.Tests.RAS
         }
 
         [Fact]
+        public void InsertAreasFromDefault_EndsWithNoAreaWhenTheUserKeepsAnotherBoundarySetting()
+        {
+            var model = new RasModel();
+            var plan = new ViewPlan(model.Document, ViewType.AreaPlan, model.Level0) { AreaScheme = new AreaScheme(model.Document, "Rentable", false) };
+            model.Document.ActiveView = plan;
+            // Boundaries at the wall centres, not at their finish faces.
+            model.Document.SpatialElementBoundaryLocation = (SpatialElementBoundaryLocation)1;
+            model.Document.Create.NewRoom(model.Level0, new UV(5, 5));
+            var script = new DialogScript(computation => DialogScript.Click(computation, "No"));
+            Result result;
+            using (script)
+                result = model.Run("InsertAreasFromDefault");
+
+            Assert.Equal(Result.Succeeded, result);
+            Assert.Empty(model.All<Area>());
+            Assert.Single(script.Shown);
+        }
+
+        [Fact]
         public void GeneralParameter_GivesTheTablesCategoryTheParametersOfItsColumns()
         {
             var model = new RasModel();
